@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component; its presence is what matters, as it has no behaviour.
+/// </summary>
+public class DontColor : MonoBehaviour
+{
+	void Start()
+	{
+	}
+}

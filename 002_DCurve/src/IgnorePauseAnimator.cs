@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// 对动画播放器设置为不暂停
+/// </summary>
+public class IgnorePauseAnimator : MonoBehaviour
+{
+    public Animator animator;
+
+    float _preTime;
+    bool isSimulate;
+    void Start()
+    {
+        if (animator == null)
+        {
+            animator = transform.GetComponent<Animator>();
+        }
+    }
+
+    void Update()
+    {
+        // Real time, unaffected by timeScale. _preTime starts at 0, so the first frame's step
+        // spans all time since startup.
+        var dur = Time.realtimeSinceStartup - _preTime;
+        _preTime = Time.realtimeSinceStartup;
+        if (animator)
+        {
+            // Steps the Animator by hand only while paused; otherwise it runs normally.
+            if (Time.timeScale <= 0)
+            {
+                animator.Update(dur);
+                isSimulate = true;
+            }
+            else
+            {
+                if (isSimulate)
+                {
+                    isSimulate = false;
+                }
+            }
+        }
+    }
+
+
+    void OnGUI()
+    {
+    }
+}

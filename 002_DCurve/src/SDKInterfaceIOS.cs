@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; the Android calls have no iOS counterpart in this class.
+/// </summary>
+public class SDKInterfaceIOS {
+    
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class UILuaScript : MonoBehaviour
+{
+	public string luaName;
+
+	void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+}
