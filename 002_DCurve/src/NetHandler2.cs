@@ -474,9 +474,9 @@ public class NetHandler2 : DragonObject, NetworkMgr2.INetHandler2
                 LastError = processed;
                 if (processed == -1)
                 {
-                    // On -1, Parse is expected to set protocol so that its session id can be
-                    // reported.
-                    _tempSession = protocol.sessionId;
+                    // Parse leaves protocol null on -1 (header length too short), so no session
+                    // id is reported then.
+                    _tempSession = protocol != null ? protocol.sessionId : 0;
                     OnError(NetworkMgr2.NetworkErrorCode2.ServerException, "Maybe an error occured in server.");
                 }
                 else if (processed == -2)

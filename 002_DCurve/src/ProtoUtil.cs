@@ -116,7 +116,7 @@ public class ProtoUtil
 		using (MemoryStream stream = new MemoryStream(protocol.Bytes()))
 		{
 			// The `as` cast yields null when type does not implement IExtensible.
-			ProtoBuf.IExtensible recvProto = ProtoBuf.Serializer.Deserialize(stream, type) as ProtoBuf.IExtensible;
+			ProtoBuf.IExtensible recvProto = ProtoBuf.Serializer.Deserialize(type, stream) as ProtoBuf.IExtensible;
 			return recvProto;
 		}
 	}
@@ -415,7 +415,7 @@ public class ProtoUtil2
 		using (MemoryStream stream = new MemoryStream(protocol.Bytes()))
 		{
 			// The `as` cast yields null when type does not implement IExtensible.
-			ProtoBuf.IExtensible recvProto = ProtoBuf.Serializer.Deserialize(stream, type) as ProtoBuf.IExtensible;
+			ProtoBuf.IExtensible recvProto = ProtoBuf.Serializer.Deserialize(type, stream) as ProtoBuf.IExtensible;
 			return recvProto;
 		}
 	}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the SDK's plain (non-component) objects that Lua sees, such as the net handlers.
+/// </summary>
+public class DragonObject
+{
+}
