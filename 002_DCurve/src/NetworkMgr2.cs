@@ -37,16 +37,21 @@ public class NetworkMgr2
 
 	private volatile Socket _socket;
 	private Thread _thread;
+	private Thread _closedThread;
 	private readonly object _lock = new object();
 
 	public void Connect(string ip, int port)
 	{
 		Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
 		socket.NoDelay = true;
-		_socket = socket;
-		_thread = new Thread(() => Run(socket, ip, port));
-		_thread.IsBackground = true;
-		_thread.Start();
+		Thread thread = new Thread(() => Run(socket, ip, port));
+		thread.IsBackground = true;
+		lock (_lock)
+		{
+			_socket = socket;
+			_thread = thread;
+		}
+		thread.Start();
 	}
 
 	void Run(Socket socket, string ip, int port)
@@ -147,6 +152,8 @@ public class NetworkMgr2
 				return;
 			}
 			_socket = null;
+			_closedThread = _thread;
+			_thread = null;
 		}
 		try
 		{
@@ -162,12 +169,12 @@ public class NetworkMgr2
 	}
 
 	/// <summary>
-	/// Waits for the receive thread to end, so nothing of the old connection arrives later.
+	/// Waits for the thread of the closed connection to end, so nothing of it arrives later.
 	/// </summary>
 	public void DisconnectEnd()
 	{
-		Thread thread = _thread;
-		_thread = null;
+		Thread thread = _closedThread;
+		_closedThread = null;
 		if (thread != null && thread != Thread.CurrentThread)
 		{
 			thread.Join();
