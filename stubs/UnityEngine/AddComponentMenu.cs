@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.AddComponentMenu (Unity engine): editor-only.
+namespace UnityEngine
+{
+    [System.AttributeUsage(System.AttributeTargets.Class)]
+    public sealed partial class AddComponentMenu : System.Attribute
+    {
+        public AddComponentMenu(string menuName) { }
+        public AddComponentMenu(string menuName, int order) { }
+    }
+}

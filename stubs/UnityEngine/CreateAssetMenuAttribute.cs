@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.CreateAssetMenuAttribute (Unity engine): editor-only.
+namespace UnityEngine
+{
+    [System.AttributeUsage(System.AttributeTargets.Class)]
+    public sealed partial class CreateAssetMenuAttribute : System.Attribute
+    {
+        public string menuName { get; set; }
+        public string fileName { get; set; }
+        public int order { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.HeaderAttribute (Unity engine): editor-only.
+namespace UnityEngine
+{
+    [System.AttributeUsage(System.AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
+    public partial class HeaderAttribute : PropertyAttribute
+    {
+        public readonly string header;
+        public HeaderAttribute(string header) { this.header = header; }
+    }
+}

@@ -1,0 +1,120 @@
+// Stand-in for UnityEngine.MonoBehaviour (Unity engine): messages found by name (private too) and called in
+// Unity's order by the frame loop in EngineHost; coroutines and Invoke.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public partial class MonoBehaviour : Behaviour
+    {
+        internal bool m_Awoken, m_Started, m_EnabledCalled;
+        static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
+
+        public bool useGUILayout { get; set; } = true;
+
+        internal static MethodInfo FindMethod(Type type, string name)
+        {
+            lock (s_Methods)
+            {
+                if (s_Methods.TryGetValue((type, name), out var m)) return m;
+                for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.ContainsGenericParameters) { m = mi; break; }
+                    if (m != null) break;
+                }
+                return s_Methods[(type, name)] = m;
+            }
+        }
+
+        // Calls the message if the script has it; an exception is logged, as Unity does, and the loop goes on.
+        internal bool Send(string message, object arg = null)
+        {
+            var m = FindMethod(GetType(), message);
+            if (m == null) return false;
+            try
+            {
+                object r = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
+                if (r is IEnumerator e && (message == "Start" || m.ReturnType == typeof(IEnumerator))) StartCoroutine(e);
+            }
+            catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
+            return true;
+        }
+
+        internal void OnBecameActive()
+        {
+            if (!m_Awoken)
+            {
+                m_Awoken = true;
+                Send("Awake");
+                if (m_Destroyed || !gameObject.m_ActiveInHierarchy) return;
+            }
+            ApplyEnabled();
+        }
+
+        internal void OnBecameInactive()
+        {
+            ApplyEnabled();
+            StopAllCoroutines();
+        }
+
+        internal void ApplyEnabled()
+        {
+            bool want = m_Enabled && !m_Destroyed && gameObject.m_ActiveInHierarchy;
+            if (want == m_EnabledCalled) return;
+            m_EnabledCalled = want;
+            Send(want ? "OnEnable" : "OnDisable");
+        }
+
+        public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
+        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            var m = FindMethod(GetType(), methodName);
+            if (m == null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
+            var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            return StartCoroutine(e, methodName);
+        }
+        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
+
+        Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        {
+            if (routine == null) throw new NullReferenceException("routine is null");
+            if (m_Destroyed || !gameObject.activeInHierarchy)
+            {
+                Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!");
+                return null;
+            }
+            var co = new Coroutine(this, routine, methodName);
+            EngineHost.s_Coroutines.Add(co);
+            co.Step();
+            return co;
+        }
+
+        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_Owner == this) routine.Stop(); }
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (var co in EngineHost.s_Coroutines.ToArray()) if (co.m_Owner == this && co.m_Root == routine) co.Stop();
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var co in EngineHost.s_Coroutines.ToArray()) if (co.m_Owner == this && co.m_Method == methodName) co.Stop();
+        }
+        public void StopAllCoroutines()
+        {
+            foreach (var co in EngineHost.s_Coroutines.ToArray()) if (co.m_Owner == this) co.Stop();
+        }
+
+        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+            => EngineHost.s_Invokes.Add(new EngineHost.InvokeEntry { Owner = this, Method = methodName, Due = Time.time + time, Rate = repeatRate });
+        public void CancelInvoke() => EngineHost.s_Invokes.RemoveAll(i => i.Owner == this);
+        public void CancelInvoke(string methodName) => EngineHost.s_Invokes.RemoveAll(i => i.Owner == this && i.Method == methodName);
+        public bool IsInvoking() => EngineHost.s_Invokes.Exists(i => i.Owner == this);
+        public bool IsInvoking(string methodName) => EngineHost.s_Invokes.Exists(i => i.Owner == this && i.Method == methodName);
+
+        public static void print(object message) => Debug.Log(message);
+    }
+}

@@ -1,0 +1,93 @@
+// Stand-in for UnityEngine.Resources (Unity engine): loads from Application.dataPath + "/Resources".
+// A path names a file without its last extension. GameObject: `<path>.prefab` (PrefabLoader's JSON format);
+// TextAsset: any other file's bytes; a component type: the prefab's component; any other Object type: a blank
+// placeholder of that type named after the file (art is not in the repository). Missing: null. Loads are cached.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public sealed partial class Resources
+    {
+        static readonly Dictionary<(string, Type), Object> s_Cache = new Dictionary<(string, Type), Object>();
+
+        internal static void ClearCache() { lock (s_Cache) s_Cache.Clear(); }
+
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            lock (s_Cache)
+            {
+                if (s_Cache.TryGetValue((path, systemTypeInstance), out var hit) && hit) return hit;
+                var obj = LoadUncached(path, systemTypeInstance);
+                if (obj != null) s_Cache[(path, systemTypeInstance)] = obj;
+                return obj;
+            }
+        }
+
+        static string FindFile(string path, bool prefab)
+        {
+            string full = Path.Combine(Application.dataPath, "Resources", path);
+            string dir = Path.GetDirectoryName(full), stem = Path.GetFileName(full);
+            if (!Directory.Exists(dir)) return null;
+            return Directory.EnumerateFiles(dir)
+                .Where(f => Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta"))
+                .OrderBy(f => f.EndsWith(".prefab") == prefab ? 0 : 1)
+                .FirstOrDefault();
+        }
+
+        static Object LoadUncached(string path, Type type)
+        {
+            bool wantsPrefab = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            string file = FindFile(path, wantsPrefab || type == typeof(Object));
+            if (file == null) return null;
+            bool isPrefab = file.EndsWith(".prefab");
+            if (isPrefab && (wantsPrefab || type == typeof(Object)))
+            {
+                var go = PrefabLoader.Load(file);
+                return type == typeof(GameObject) || type == typeof(Object) ? go : go.GetComponent(type);
+            }
+            if (type == typeof(TextAsset) || (type == typeof(Object) && !isPrefab))
+                return new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file));
+            if (wantsPrefab || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            var o = (Object)Activator.CreateInstance(type);
+            o.name = Path.GetFileNameWithoutExtension(file);
+            return o;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
+        public static Object[] LoadAll(string path, Type type)
+        {
+            string dir = Path.Combine(Application.dataPath, "Resources", path);
+            if (!Directory.Exists(dir)) return new Object[0];
+            return Directory.EnumerateFiles(dir).Where(f => !f.EndsWith(".meta")).OrderBy(f => f)
+                .Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/'), type))
+                .Where(o => o != null).ToArray();
+        }
+
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var r = new ResourceRequest { asset = Load(path, type) };
+            r.Complete();
+            return r;
+        }
+
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            lock (s_Cache)
+                foreach (var k in s_Cache.Where(p => ReferenceEquals(p.Value, assetToUnload)).Select(p => p.Key).ToList()) s_Cache.Remove(k);
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
+    }
+}

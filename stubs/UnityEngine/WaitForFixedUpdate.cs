@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.WaitForFixedUpdate (Unity engine).
+namespace UnityEngine
+{
+    public sealed partial class WaitForFixedUpdate : YieldInstruction { }
+}
