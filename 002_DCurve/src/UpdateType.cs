@@ -1,0 +1,10 @@
+/// <summary>
+/// What a version change asks for (UpdateManager.GetUpdateType).
+/// </summary>
+public enum UpdateType
+{
+    None,
+    Package,
+    Resource,
+    Optional,
+}
