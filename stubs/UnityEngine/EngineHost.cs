@@ -10,6 +10,7 @@
 //   EngineHost.RunFrames(n)                 Tick n times (stops early on Application.Quit).
 //   EngineHost.RunUntil(cond, maxFrames)    Tick until cond() holds; false if it did not within maxFrames.
 //   EngineHost.QuitRequested                set by Application.Quit; the frame that sees it sends OnApplicationQuit.
+//   Input: EngineHost.SetMouse / SetTouches / SetKey / TouchSupported (EngineHost.Input.cs).
 //   SceneManager.RegisterBuilder(name, fn)  a scene's root objects, built by fn when the scene loads.
 using System;
 using System.Collections.Generic;
@@ -58,6 +59,7 @@ namespace UnityEngine
             s_InFixed = s_QuitSent = false; QuitRequested = false;
             Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f; Application.targetFrameRate = -1;
             Resources.ClearCache();
+            Input.ResetState();
             PlayerPrefs.s_Loaded = false;
             SceneManager.ResetScenes();
         }
@@ -90,6 +92,7 @@ namespace UnityEngine
             s_DeltaTime = step * Time.timeScale;
             s_Time += s_DeltaTime;
 
+            Input.BeginFrame();
             SceneManager.ProcessPending();
             RunStarts();
             s_InFixed = true;
