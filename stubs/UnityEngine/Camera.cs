@@ -21,7 +21,7 @@ namespace UnityEngine
             get
             {
                 foreach (var c in FindObjectsOfType<Camera>())
-                    if (c.CompareTag("MainCamera")) return c;
+                    if (c.enabled && c.CompareTag("MainCamera")) return c;
                 return null;
             }
         }

@@ -9,6 +9,7 @@
 //                                           coroutines and Invoke, LateUpdate, end-of-frame coroutines, Destroy.
 //   EngineHost.RunFrames(n)                 Tick n times (stops early on Application.Quit).
 //   EngineHost.RunUntil(cond, maxFrames)    Tick until cond() holds; false if it did not within maxFrames.
+//                                           Each frame also waits 1 ms of real time for work on other threads.
 //   EngineHost.QuitRequested                set by Application.Quit; the frame that sees it sends OnApplicationQuit.
 //   Input: EngineHost.SetMouse / SetTouches / SetKey / TouchSupported (EngineHost.Input.cs).
 //   SceneManager.RegisterBuilder(name, fn)  a scene's root objects, built by fn when the scene loads.
@@ -79,6 +80,7 @@ namespace UnityEngine
             {
                 if (cond()) return true;
                 Tick();
+                System.Threading.Thread.Sleep(1);   // lets real work on other threads (sockets, HTTP) get on
             }
             return cond();
         }

@@ -14,18 +14,22 @@ namespace UnityEngine
 
         public bool useGUILayout { get; set; } = true;
 
+        // The most derived method of that name taking no argument, else one taking one argument.
         internal static MethodInfo FindMethod(Type type, string name)
         {
             lock (s_Methods)
             {
                 if (s_Methods.TryGetValue((type, name), out var m)) return m;
-                for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
+                MethodInfo one = null;
+                for (var t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
                     foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.ContainsGenericParameters) { m = mi; break; }
-                    if (m != null) break;
-                }
-                return s_Methods[(type, name)] = m;
+                        if (mi.Name == name && !mi.ContainsGenericParameters)
+                        {
+                            int n = mi.GetParameters().Length;
+                            if (n == 0) { m = mi; break; }
+                            if (n == 1 && one == null) one = mi;
+                        }
+                return s_Methods[(type, name)] = m ?? one;
             }
         }
 
@@ -34,10 +38,11 @@ namespace UnityEngine
         {
             var m = FindMethod(GetType(), message);
             if (m == null) return false;
+            var ps = m.GetParameters();
+            if (ps.Length == 1 && (arg == null ? ps[0].ParameterType.IsValueType : !ps[0].ParameterType.IsInstanceOfType(arg))) return false;
             try
             {
-                object r = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (r is IEnumerator e && (message == "Start" || m.ReturnType == typeof(IEnumerator))) StartCoroutine(e);
+                if (m.Invoke(this, ps.Length == 0 ? null : new[] { arg }) is IEnumerator e) StartCoroutine(e);
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
             return true;
