@@ -1,0 +1,23 @@
+// Stand-in for UnityEngine.Renderer (Unity engine): its material and bounds; nothing is drawn. Reading material
+// gives the renderer its own copy of the shared material, as in Unity.
+namespace UnityEngine
+{
+    public partial class Renderer : Component
+    {
+        Material m_Material;
+        bool m_Own;
+        public Bounds bounds;
+        public bool enabled = true;
+
+        public Material sharedMaterial { get => m_Material; set { m_Material = value; m_Own = false; } }
+        public Material material
+        {
+            get
+            {
+                if (!m_Own && m_Material != null) { m_Material = new Material(m_Material); m_Own = true; }
+                return m_Material;
+            }
+            set { m_Material = value; m_Own = true; }
+        }
+    }
+}

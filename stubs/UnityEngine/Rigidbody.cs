@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.Rigidbody (Unity engine): no physics; MovePosition moves the object.
+namespace UnityEngine
+{
+    public partial class Rigidbody : Component
+    {
+        public Vector3 position { get => transform.position; set => transform.position = value; }
+        public void MovePosition(Vector3 position) => transform.position = position;
+    }
+}
