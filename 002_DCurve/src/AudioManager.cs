@@ -942,7 +942,7 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
     /// play ui sound
     /// </summary>
     /// <param name="volume">Volume.</param>
-    public string PlayUIAudio(AudioClip clip, float volume)
+    public string PlayUIAudio(AudioClip clip, float volume = 1f)
     {
         // Each UI sound takes a new track number, so UI sounds never cut each other off.
         var track = soundTrack;

@@ -12,11 +12,18 @@ public class ResManager : ResLoader
     }
     /// <summary>
     /// Casts the shared ResLoader singleton, so this is null when that instance is not a
-    /// ResManager.
+    /// ResManager. When there is no loader yet a ResManager is made, so that is the one shared.
     /// </summary>
     public static new ResManager Instance
     {
-        get { return MonoSingleton<ResLoader>.Instance as ResManager; }
+        get
+        {
+            if (FindObjectOfType<ResLoader>() == null)
+            {
+                new GameObject(typeof(ResManager).Name).AddComponent<ResManager>();
+            }
+            return MonoSingleton<ResLoader>.Instance as ResManager;
+        }
     }
     public override void Init()
     {
