@@ -1,0 +1,28 @@
+using System;
+using LuaInterface;
+
+/// <summary>
+/// Registers every wrap with the Lua state, each under the module its Lua name lives in. Each area keeps its
+/// Register lines in its own block.
+/// </summary>
+public static class LuaBinder
+{
+    public static void Bind(LuaState L)
+    {
+        L.BeginModule(null);
+        // Lua runtime
+        L.BeginModule("EngineGlobal");
+        EngineGlobal_LuaModeWrap.Register(L);
+        L.EndModule();
+        // resources
+        // boot
+        // sockets
+        // UI
+        // rich text
+        // cutscenes
+        // characters
+        // map
+        // rendering
+        L.EndModule();
+    }
+}
