@@ -36,9 +36,10 @@ public class LuaTests
                     Debugger.LogEnable = false
                     Debugger.Log('hidden')
                     function OnLoadError(file, msg) loaded = file .. ':' .. msg end
-                    return mode == EngineGlobal.LuaMode.ResourceMode, mode");
+                    return mode == EngineGlobal.LuaMode.ResourceMode, mode, DUtil.FormatRfc822Date()");
                 Assert.Equal(true, r[0]);
                 Assert.Equal(EngineGlobal.LuaMode.ResourceMode, r[1]);
+                Assert.EndsWith(" GMT", (string)r[2]);
                 Assert.Equal(new[] { "mode ResourceMode" }, logs);
                 Assert.False(Debugger.LogEnable);
             }

@@ -15,6 +15,7 @@ public static class LuaBinder
         EngineGlobal_LuaModeWrap.Register(L);
         L.EndModule();
         // resources
+        DUtilWrap.Register(L);
         // boot
         // sockets
         // UI
