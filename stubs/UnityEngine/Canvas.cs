@@ -1,9 +1,13 @@
-// Stand-in for UnityEngine.Canvas (Unity engine): render settings only; nothing is drawn.
+// Stand-in for Unity's UnityEngine.Canvas: the root of a UI tree with its render mode and sorting.
 namespace UnityEngine
 {
-    public partial class Canvas : Behaviour
+    public sealed partial class Canvas : Behaviour
     {
-        public RenderMode renderMode;
+        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera;
+        public bool overrideSorting;
+        public int sortingOrder;
+        public string sortingLayerName = "Default";
+        public float referencePixelsPerUnit = 100;
     }
 }

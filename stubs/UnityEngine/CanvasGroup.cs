@@ -1,8 +1,10 @@
-// Stand-in for UnityEngine.CanvasGroup (Unity engine): the group's alpha.
+// Stand-in for Unity's UnityEngine.CanvasGroup: alpha and input flags for a UI subtree.
 namespace UnityEngine
 {
-    public partial class CanvasGroup : Behaviour
+    public sealed partial class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
+        public float alpha = 1;
+        public bool interactable = true;
+        public bool blocksRaycasts = true;
     }
 }

@@ -11,11 +11,12 @@ namespace UnityEngine
         public Material(Material source)
         {
             m_Colors = new Dictionary<string, Color>(source.m_Colors);
+            m_Floats = new Dictionary<string, float>(source.m_Floats);
             name = source.name;
         }
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public bool HasProperty(string name) => m_Colors.ContainsKey(name);
+        public bool HasProperty(string name) => m_Colors.ContainsKey(name) || m_Floats.ContainsKey(name);
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out var c) ? c : default;
         public void SetColor(string name, Color value) => m_Colors[name] = value;
     }

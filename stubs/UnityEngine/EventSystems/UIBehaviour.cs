@@ -1,7 +1,17 @@
-// Stand-in for UnityEngine.EventSystems.UIBehaviour (Unity engine): base of the UI components.
+// Stand-in for Unity's UnityEngine.EventSystems.UIBehaviour: the base of every UI component.
 namespace UnityEngine.EventSystems
 {
-    public partial class UIBehaviour : MonoBehaviour
+    public abstract partial class UIBehaviour : MonoBehaviour
     {
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+        protected virtual void OnDestroy() { }
+
+        public virtual bool IsActive()
+        {
+            return isActiveAndEnabled;
+        }
     }
 }

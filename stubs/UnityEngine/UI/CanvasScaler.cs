@@ -1,7 +1,10 @@
-// Stand-in for UnityEngine.UI.CanvasScaler (Unity engine): marks a scaled canvas; no layout is computed.
+// Stand-in for Unity's UnityEngine.UI.CanvasScaler: the reference resolution a canvas is laid out for.
+using UnityEngine.EventSystems;
+
 namespace UnityEngine.UI
 {
-    public partial class CanvasScaler : EventSystems.UIBehaviour
+    public partial class CanvasScaler : UIBehaviour
     {
+        public Vector2 referenceResolution = new Vector2(800, 600);
     }
 }
