@@ -39,7 +39,7 @@ public class EngineTests
         public Recorder other;
         public GameObject target;
         public int[] values;
-        void Awake() => log.Add("Awake");
+        void Awake() => log.Add(GetComponent<Chain>() != null ? "Awake+" : "Awake");
         void OnEnable() => log.Add("OnEnable");
         void Start() => log.Add("Start");
         void Update() => log.Add("Update");
@@ -135,13 +135,16 @@ public class EngineTests
     {
         EngineHost.Reset();
         bool built = false;
-        SceneManager.RegisterBuilder("Next", () => { built = true; new GameObject("inNext"); });
+        // Awake finds the component added after it: a scene's objects wake once all of them exist.
+        SceneManager.RegisterBuilder("Next", () => { built = true; var g = new GameObject("inNext"); g.AddComponent<Recorder>(); g.AddComponent<Chain>(); });
+        Recorder.log.Clear();
         var old = new GameObject("old");
         int ticks = 0;
         MonoNewSingleton<CoroutineManager>.Instance.StartCoroutine(Count(() => ticks++));
         SceneManager.LoadScene("Next");
         EngineHost.RunFrames(3);
         Assert.True(built && old == null && GameObject.Find("inNext") != null);
+        Assert.Equal("Awake+", Recorder.log[0]);
         Assert.Equal("Next", SceneManager.GetActiveScene().name);
         Assert.True(ticks >= 3);
     }

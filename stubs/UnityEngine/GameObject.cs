@@ -9,7 +9,7 @@ namespace UnityEngine
     public sealed partial class GameObject : Object
     {
         internal readonly List<Component> m_Components = new List<Component>();
-        internal bool m_ActiveSelf = true, m_ActiveInHierarchy, m_IsAsset;
+        internal bool m_ActiveSelf = true, m_ActiveInHierarchy, m_IsAsset, m_Pending;
         internal LoadedScene m_Scene;
 
         public GameObject() : this("New Game Object") { }
@@ -26,7 +26,8 @@ namespace UnityEngine
             {
                 EngineHost.s_Objects.Add(this);
                 m_Scene = SceneManager.ActiveSceneData;
-                m_ActiveInHierarchy = true;
+                m_Pending = SceneManager.s_Building;
+                m_ActiveInHierarchy = !m_Pending;
             }
             foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
@@ -50,7 +51,7 @@ namespace UnityEngine
 
         internal void RefreshActive()
         {
-            bool now = !m_IsAsset && !m_Destroyed && m_ActiveSelf && (transform.parent == null || transform.parent.gameObject.m_ActiveInHierarchy);
+            bool now = !m_IsAsset && !m_Pending && !m_Destroyed && m_ActiveSelf && (transform.parent == null || transform.parent.gameObject.m_ActiveInHierarchy);
             if (now == m_ActiveInHierarchy) return;
             m_ActiveInHierarchy = now;
             foreach (var c in m_Components.ToArray())

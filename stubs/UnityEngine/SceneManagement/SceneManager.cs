@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.SceneManagement.SceneManager (Unity engine). Engine scenes are not written: the host
 // registers a builder per scene name (RegisterBuilder); its build index is the order of registration.
 // A load takes effect at the start of the next frame, as in Unity; Single mode destroys the loaded scenes' roots
-// except those kept with DontDestroyOnLoad, then runs the builder.
+// except those kept with DontDestroyOnLoad, then runs the builder; what it builds wakes once it returns.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +16,7 @@ namespace UnityEngine.SceneManagement
         static LoadedScene s_Active;
         internal static LoadedScene DontDestroyScene = new LoadedScene { name = "DontDestroyOnLoad" };
         internal static double s_LoadTime;
+        internal static bool s_Building;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
@@ -112,8 +113,14 @@ namespace UnityEngine.SceneManagement
                 if (mode == LoadSceneMode.Single || s_Active == null) s_Active = scene;
                 var active = s_Active;
                 s_Active = scene;   // the builder's objects belong to the scene being loaded
-                s_Builders.First(b => b.name == name).build?.Invoke();
+                s_Building = true;
+                try { s_Builders.First(b => b.name == name).build?.Invoke(); }
+                finally { s_Building = false; }
                 s_Active = active;
+                // As in a loaded scene, the objects wake (Awake, OnEnable) once all of them exist.
+                var built = EngineHost.s_Objects.Where(g => g.m_Pending).ToList();
+                foreach (var g in built) g.m_Pending = false;
+                foreach (var g in built) g.RefreshActive();
                 if (mode == LoadSceneMode.Single) s_LoadTime = EngineHost.s_Time;
                 sceneLoaded?.Invoke(new Scene(scene), mode);
                 if (s_Active != previous) activeSceneChanged?.Invoke(new Scene(previous), new Scene(s_Active));
