@@ -63,6 +63,39 @@ public class ResourcesTests
     }
 
     [Fact]
+    public void PoolManagerSpawnsFromPathAndTemplateRespawnsFreedObjectsAndClears()
+    {
+        NewData();
+        var pools = PoolManager.Instance;
+        pools.clear();                                         // the pools are static
+        GameObject a = null;
+        PoolManager.Spawn("UI/View.prefab", go => a = go);
+        Assert.True(EngineHost.RunUntil(() => a != null, 10));
+        Assert.Same(PoolManager.objRoot.transform, a.transform.parent);
+        PoolManager.Free(a);
+        Assert.False(a.activeSelf);
+        var b = PoolManager.SpawnSync("UI/View.prefab");
+        Assert.Same(a, b);
+        Assert.True(b.activeSelf);
+        Assert.NotSame(b, PoolManager.SpawnSync("UI/View.prefab"));
+
+        var template = new GameObject("Shot");
+        template.transform.position = new Vector3(3, 4, 5);
+        var shot = PoolManager.SpawnTemplate(template, true);
+        Assert.NotSame(template, shot);
+        Assert.Equal(Vector3.zero, shot.transform.position);
+        PoolManager.Free(shot);
+        Assert.Same(shot, PoolManager.SpawnTemplate(template));
+
+        var stray = new GameObject("Stray");                   // not from a pool: destroyed
+        PoolManager.Free(stray);
+        pools.clear();
+        EngineHost.RunFrames(1);
+        Assert.True(stray == null && a == null && shot == null);
+        Assert.False(template == null);
+    }
+
+    [Fact]
     public void AutoPackLoaderIndexesAPackAndResLoaderLoadsFromIt()
     {
         string data = NewData();
@@ -196,5 +229,23 @@ public class ResourcesTests
         Time.timeScale = 0f;
         EngineHost.RunFrames(30);
         Assert.Equal((1, 0, 0), (real, scaled, held));
+    }
+
+    [Fact]
+    public void LuaMakesAndStartsATimerWhoseLuaCallbackFires()
+    {
+        NewData();
+        using (var l = new LuaInterface.LuaState())
+        {
+            LuaBinder.Bind(l);
+            l.Start();
+            l.DoString(@"
+                fired = {}
+                local t = DTimer.TimerInfo.New(0.25, function(n, args) fired[#fired + 1] = n .. args[0] end, 'x')
+                t.MaxRepeatNum = 2
+                t:Start()");
+            EngineHost.RunFrames(40);
+            Assert.Equal(new object[] { "1x", "2x", null }, l.DoString("return fired[1], fired[2], fired[3]"));
+        }
     }
 }

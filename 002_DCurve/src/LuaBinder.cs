@@ -16,6 +16,10 @@ public static class LuaBinder
         L.EndModule();
         // resources
         DUtilWrap.Register(L);
+        DTimerWrap.Register(L);
+        L.BeginModule("DTimer");
+        DTimer_TimerInfoWrap.Register(L);
+        L.EndModule();
         // boot
         // sockets
         // UI
