@@ -318,14 +318,6 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
             return null;
         }
 
-        public LuaTable GetTable(string name)
-        {
-            PushPath(name);
-            if (LuaDLL.lua_type(L, -1) == LuaTypes.LUA_TTABLE) return new LuaTable(Ref(), this);
-            LuaDLL.lua_pop(L, 1);
-            return null;
-        }
-
         public object this[string name]
         {
             get
