@@ -22,6 +22,8 @@ public static class LuaBinder
         L.EndModule();
         // boot
         // sockets
+        DragonObjectWrap.Register(L);
+        DragonBehaviourWrap.Register(L);
         // UI
         // rich text
         // cutscenes
