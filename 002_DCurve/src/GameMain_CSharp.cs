@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Security;
-using UIProgressBarEx;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Networking;

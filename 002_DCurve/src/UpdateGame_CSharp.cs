@@ -8,7 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnitySolution;
 using System.Net;
-using LitJSON;
+using LitJson;
 
 using VoidFunc = System.Action;
 using SharpJson;
