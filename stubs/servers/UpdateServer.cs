@@ -25,6 +25,8 @@ namespace Servers
         // Keys added here go into the version JSON too, over the computed ones (e.g. "uploading", "uploadLog").
         public readonly Dictionary<string, string> Extra = new Dictionary<string, string>();
         public readonly List<string> Uploads = new List<string>();
+        // "METHOD path" of every request, in order.
+        public readonly List<string> Requests = new List<string>();
         HttpListener listener;
 
         public UpdateServer(string root, int port)
@@ -66,6 +68,7 @@ namespace Servers
         void Handle(HttpListenerContext ctx)
         {
             string path = Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath).TrimStart('/');
+            lock (Requests) Requests.Add(ctx.Request.HttpMethod + " " + path);
             byte[] body = null;
             if (ctx.Request.HttpMethod == "POST" && path == "upload")
             {
