@@ -8,7 +8,6 @@ using System.Net;
 using System.Net.Security;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 /// <summary>
