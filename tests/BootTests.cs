@@ -1,37 +1,89 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Servers;
 using UnityEngine;
 using Xunit;
 
-// Boot path B through the start (player/): first-run install, hot update, Lua's Main, the error box.
+// Boot path B's install and update steps, joined on a GameObject as GameMain_CSharp's InitStep and
+// UpdateStep join them (GameMain_CSharp itself waits for the cutscene area's DDirectorClass).
 public class BootTests : IDisposable
 {
+    static readonly string Repo = FindRepo();
     readonly string persistent = Path.Combine(Path.GetTempPath(), "boot_" + Guid.NewGuid().ToString("N"));
     readonly string cdn = Path.Combine(Path.GetTempPath(), "cdn_" + Guid.NewGuid().ToString("N"));
     UpdateServer server;
 
+    static string FindRepo()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "002_DCurve")))
+            dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+        return dir;
+    }
+
+    [Serializable]
+    class Config { public string configURL; public int appid; public int version1; public int version2; public int version4; }
+
     // A server over a copy of the start's cdn folder, announcing the given version.
     UpdateServer Serve(string version)
     {
-        foreach (string f in Directory.GetFiles(Path.Combine(Player.RepoRoot, "stubs", "servers", "cdn"), "*", SearchOption.AllDirectories))
+        string src = Path.Combine(Repo, "stubs", "servers", "cdn");
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
         {
-            string dest = Path.Combine(cdn, Path.GetRelativePath(Path.Combine(Player.RepoRoot, "stubs", "servers", "cdn"), f));
+            string dest = Path.Combine(cdn, Path.GetRelativePath(src, f));
             Directory.CreateDirectory(Path.GetDirectoryName(dest));
             File.Copy(f, dest, true);
         }
         File.WriteAllText(Path.Combine(cdn, "version.txt"), version);
-        return server = new UpdateServer(cdn, Player.ServerPort()).Start();
+        return server = new UpdateServer(cdn, new Uri(EngineGlobal.ConfigURL).Port).Start();
     }
 
-    // One launch of the start with this test's persistent folder; true once Lua's Main has run.
-    bool Launch(Func<bool> until = null, int frames = 900)
+    // A fresh launch over the game's data: the settings GameMain_CSharp.Initialize takes from the config.
+    void Launch()
     {
         EngineHost.Reset();
-        Player.Boot(persistent);
-        return Player.Run(until ?? (() => UnityEngine.Object.FindObjectOfType<LuaLooper>() != null), frames);
+        EngineHost.SetPaths(Path.Combine(Repo, "002_DCurve", "Assets"), persistent);
+        EngineGlobal.luaMode = EngineGlobal.LuaMode.PackMode;
+        Config c = JsonUtility.FromJson<Config>(Resources.Load<TextAsset>("Origin/config").text);
+        EngineGlobal.ConfigURL = c.configURL;
+        EngineGlobal.AppId = c.appid;
+        EngineGlobal.PublishCode1 = c.version1;
+        EngineGlobal.PublishCode2 = c.version2;
+        EngineGlobal.PublishCode3 = int.Parse(MonoSingleton<SDKManager>.Instance.getChannelLoginNumber());
+        EngineGlobal.PublishCode4 = c.version4;
+    }
+
+    // Ticks frames in real time (network replies come in real time) until cond holds.
+    static bool Run(Func<bool> cond, int maxFrames = 900)
+    {
+        var clock = Stopwatch.StartNew();
+        for (int i = 1; i <= maxFrames && !cond(); i++)
+        {
+            EngineHost.Tick();
+            int wait = (int)(i * 1000.0 / 30 - clock.ElapsedMilliseconds);
+            if (wait > 0) Thread.Sleep(wait);
+        }
+        return cond();
+    }
+
+    bool Install(Action<UIDownload> watch = null)
+    {
+        bool done = false;
+        var init = new GameObject("GameMain").AddComponent<InitGame_CSharp>();
+        init.InitFinished = () => done = true;
+        return Run(() => { var ui = UnityEngine.Object.FindObjectOfType<UIDownload>(); if (ui && watch != null) watch(ui); return done; });
+    }
+
+    bool Update(Func<bool> until = null)
+    {
+        bool done = false;
+        var update = new GameObject("GameMain").AddComponent<UpdateGame_CSharp>();
+        update.UpdateFinished = () => done = true;
+        return Run(until ?? (() => done));
     }
 
     string R(string rel) => Path.Combine(persistent, "R", rel);
@@ -46,26 +98,11 @@ public class BootTests : IDisposable
     }
 
     [Fact]
-    public void StartRunsBootBToLuaStartersMain()
-    {
-        Serve("1.0.0.0");
-        Assert.True(Launch());
-        var looper = UnityEngine.Object.FindObjectOfType<LuaLooper>();
-        Assert.NotNull(looper.GetComponent<GameMain_CSharp>());   // Main(gameMain) started Lua on GameMain's object
-        Assert.Equal(1.0, Singleton<LuaMgr>.Instance.lua["StarterVersion"]);
-    }
-
-    [Fact]
     public void FirstRunInstallsThePacksWithProgressAndIsSkippedNextTime()
     {
-        Serve("1.0.0.0");
+        Launch();
         var progress = new List<float>();
-        Assert.True(Launch(() =>
-        {
-            var ui = UnityEngine.Object.FindObjectOfType<UIDownload>();
-            if (ui != null) progress.Add(ui.sliderImage.fillAmount);
-            return UnityEngine.Object.FindObjectOfType<LuaLooper>() != null;
-        }));
+        Assert.True(Install(ui => progress.Add(ui.sliderImage.fillAmount)));
         Assert.Contains(progress, p => p > 0f && p < 1f);
         Assert.True(File.Exists(R("Lua/LuaStarter.lua")));
         Assert.True(File.Exists(R("Bundle/placeholder.bytes")));
@@ -74,24 +111,28 @@ public class BootTests : IDisposable
         Assert.Equal("1.0.0.0", PlayerPrefs.GetString("__ResCode__"));
 
         File.WriteAllText(R("Bundle/placeholder.bytes"), "kept");
-        Assert.True(Launch());
+        Launch();
+        Assert.True(Install());
         Assert.Equal("kept", File.ReadAllText(R("Bundle/placeholder.bytes")));
     }
 
     [Fact]
     public void HotUpdateDownloadsCheckedFilesAppliesThemAndThenHasNothingToDo()
     {
+        Launch();
+        Assert.True(Install());
         Serve("1.0.0.1");
-        Assert.True(Launch());
+        Assert.True(Update());
         Assert.Equal(File.ReadAllText(Path.Combine(cdn, "script", "LuaStarter.lua")), File.ReadAllText(R("Lua/LuaStarter.lua")));
-        Assert.Equal(2.0, Singleton<LuaMgr>.Instance.lua["StarterVersion"]);
         Assert.Equal("1.0.0.1", PlayerPrefs.GetString("__ResCode__"));
         Assert.Contains("GET script/LuaStarter.lua", server.Requests);
         Assert.DoesNotContain("GET res/placeholder.bytes", server.Requests); // same hash as the installed one
         Assert.False(Directory.Exists(R("Update")));
 
         server.Requests.Clear();
-        Assert.True(Launch());
+        Launch();
+        Assert.True(Install());
+        Assert.True(Update());
         Assert.Equal(new[] { "GET version/1/0" }, server.Requests);
     }
 
@@ -101,15 +142,19 @@ public class BootTests : IDisposable
         Func<UIErrorMsgBox> box = () => UnityEngine.Object.FindObjectOfType<UIErrorMsgBox>();
         Func<string> text = () => box().transform.Find("Role_bg/content/PromptTxt").GetComponent<TMPro.TextMeshProUGUI>().text;
 
-        Assert.True(Launch(() => box() != null));               // no server: three version tries, then 2002
+        Launch();
+        Assert.True(Install());
+        Assert.True(Update(() => box() != null));                // no server: three version tries, then 2002
         Assert.Contains("2002", text());
 
+        Launch();
         Serve("1.0.0.1").Extra["scriptListPath"] = "missing.txt";
-        Assert.True(Launch(() => box() != null));
+        Assert.True(Install());
+        Assert.True(Update(() => box() != null));
         Assert.Contains("2005", text());
         Assert.Equal(3, server.Requests.Count(r => r == "GET missing.txt"));
         box().transform.Find("Role_bg/BtnBox/buttonOk").GetComponent<ClickLongPressListener>().onClick(Vector2.zero);
-        Player.Run(() => false, 2);
+        EngineHost.Tick();
         Assert.True(EngineHost.QuitRequested);
     }
 }
