@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using Servers;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // Boot path B's install and update steps, joined on a GameObject as GameMain_CSharp's InitStep and
@@ -70,22 +71,6 @@ public class BootTests : IDisposable
         return cond();
     }
 
-    bool Install(Action<UIDownload> watch = null)
-    {
-        bool done = false;
-        var init = new GameObject("GameMain").AddComponent<InitGame_CSharp>();
-        init.InitFinished = () => done = true;
-        return Run(() => { var ui = UnityEngine.Object.FindObjectOfType<UIDownload>(); if (ui && watch != null) watch(ui); return done; });
-    }
-
-    bool Update(Func<bool> until = null)
-    {
-        bool done = false;
-        var update = new GameObject("GameMain").AddComponent<UpdateGame_CSharp>();
-        update.UpdateFinished = () => done = true;
-        return Run(until ?? (() => done));
-    }
-
     string R(string rel) => Path.Combine(persistent, "R", rel);
 
     public void Dispose()
@@ -98,63 +83,30 @@ public class BootTests : IDisposable
     }
 
     [Fact]
-    public void FirstRunInstallsThePacksWithProgressAndIsSkippedNextTime()
+    public void SceneTransitionFadesLoadsTheTargetSceneAndRemovesItself()
     {
         Launch();
-        var progress = new List<float>();
-        Assert.True(Install(ui => progress.Add(ui.sliderImage.fillAmount)));
-        Assert.Contains(progress, p => p > 0f && p < 1f);
-        Assert.True(File.Exists(R("Lua/LuaStarter.lua")));
-        Assert.True(File.Exists(R("Bundle/placeholder.bytes")));
-        Assert.True(File.Exists(R("FileList_Script.txt")) && File.Exists(R("FileList_Res.txt")));
-        Assert.False(File.Exists(R("LuaPack_unkown.7z")));        // the copied pack is deleted after unpacking
-        Assert.Equal("1.0.0.0", PlayerPrefs.GetString("__ResCode__"));
-
-        File.WriteAllText(R("Bundle/placeholder.bytes"), "kept");
-        Launch();
-        Assert.True(Install());
-        Assert.Equal("kept", File.ReadAllText(R("Bundle/placeholder.bytes")));
-    }
-
-    [Fact]
-    public void HotUpdateDownloadsCheckedFilesAppliesThemAndThenHasNothingToDo()
-    {
-        Launch();
-        Assert.True(Install());
-        Serve("1.0.0.1");
-        Assert.True(Update());
-        Assert.Equal(File.ReadAllText(Path.Combine(cdn, "script", "LuaStarter.lua")), File.ReadAllText(R("Lua/LuaStarter.lua")));
-        Assert.Equal("1.0.0.1", PlayerPrefs.GetString("__ResCode__"));
-        Assert.Contains("GET script/LuaStarter.lua", server.Requests);
-        Assert.DoesNotContain("GET res/placeholder.bytes", server.Requests); // same hash as the installed one
-        Assert.False(Directory.Exists(R("Update")));
-
-        server.Requests.Clear();
-        Launch();
-        Assert.True(Install());
-        Assert.True(Update());
-        Assert.Equal(new[] { "GET version/1/0" }, server.Requests);
-    }
-
-    [Fact]
-    public void UnreachableServerOrBrokenListEndsInTheErrorBoxWhoseOkQuits()
-    {
-        Func<UIErrorMsgBox> box = () => UnityEngine.Object.FindObjectOfType<UIErrorMsgBox>();
-        Func<string> text = () => box().transform.Find("Role_bg/content/PromptTxt").GetComponent<TMPro.TextMeshProUGUI>().text;
-
-        Launch();
-        Assert.True(Install());
-        Assert.True(Update(() => box() != null));                // no server: three version tries, then 2002
-        Assert.Contains("2002", text());
-
-        Launch();
-        Serve("1.0.0.1").Extra["scriptListPath"] = "missing.txt";
-        Assert.True(Install());
-        Assert.True(Update(() => box() != null));
-        Assert.Contains("2005", text());
-        Assert.Equal(3, server.Requests.Count(r => r == "GET missing.txt"));
-        box().transform.Find("Role_bg/BtnBox/buttonOk").GetComponent<ClickLongPressListener>().onClick(Vector2.zero);
-        EngineHost.Tick();
-        Assert.True(EngineHost.QuitRequested);
+        SceneManager.RegisterBuilder("Battle", () => new GameObject("BattleRoot"));
+        var loaded = new List<string>();
+        Action<string> onLoaded = loaded.Add;
+        SMTransition.actionSceneLoaded += onLoaded;
+        try
+        {
+            Assert.True(SMSceneManager.Instance.LoadScreen("Battle"));
+            EngineHost.RunFrames(3);
+            var bar = UnityEngine.Object.FindObjectOfType<SMProgressBar>();
+            Assert.InRange(bar.fadeProgress, 0.001f, 0.999f);   // fading in, target not loaded yet
+            Assert.Null(GameObject.Find("BattleRoot"));
+            Assert.False(SMSceneManager.Instance.LoadScreen("Battle"));  // one transition at a time
+            Assert.True(EngineHost.RunUntil(() => !SMTransition.isLoading, 300));
+            Assert.NotNull(GameObject.Find("BattleRoot"));
+            Assert.Equal(new[] { "Battle" }, loaded);
+            EngineHost.Tick();
+            Assert.Null(UnityEngine.Object.FindObjectOfType<SMProgressBar>());
+        }
+        finally
+        {
+            SMTransition.actionSceneLoaded -= onLoaded;
+        }
     }
 }

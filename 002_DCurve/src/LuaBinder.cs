@@ -21,6 +21,7 @@ public static class LuaBinder
         DTimer_TimerInfoWrap.Register(L);
         L.EndModule();
         // boot
+        SMTransitionWrap.Register(L);
         // sockets
         DragonObjectWrap.Register(L);
         DragonBehaviourWrap.Register(L);
