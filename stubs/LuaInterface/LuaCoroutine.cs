@@ -9,15 +9,20 @@ namespace LuaInterface
     {
         const string Script = @"
 local wait = ...
+local function running()
+  local co, main = coroutine.running()
+  if main then error('attempt to wait outside a coroutine', 3) end
+  return co
+end
 function StartCoroutine(f, ...)
   local co = coroutine.create(f)
   local ok, err = coroutine.resume(co, ...)
   if not ok then error(err, 2) end
   return co
 end
-function WaitForSeconds(t) wait(coroutine.running(), t) return coroutine.yield() end
-function WaitForEndOfFrame() wait(coroutine.running(), -1) return coroutine.yield() end
-function Yield() wait(coroutine.running(), 0) return coroutine.yield() end
+function WaitForSeconds(t) wait(running(), t) return coroutine.yield() end
+function WaitForEndOfFrame() wait(running(), -1) return coroutine.yield() end
+function Yield() wait(running(), 0) return coroutine.yield() end
 ";
         static MonoBehaviour runner;
 
@@ -35,7 +40,6 @@ function Yield() wait(coroutine.running(), 0) return coroutine.yield() end
         {
             try
             {
-                if (LuaDLL.lua_type(L, 1) != LuaTypes.LUA_TTHREAD) throw new LuaException("attempt to wait outside a coroutine");
                 LuaDLL.lua_pushvalue(L, 1);
                 int co = LuaDLL.luaL_ref(L, LuaIndexes.LUA_REGISTRYINDEX);
                 double t = LuaDLL.luaL_checknumber(L, 2);
