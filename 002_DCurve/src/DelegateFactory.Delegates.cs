@@ -26,6 +26,7 @@ public static partial class DelegateFactory
         Add<Action<Vector2>>();
         Add<Func<bool>>();
         // sockets
+        Add<Action<Protocol2>>();
         // UI
         // boot
         // rich text

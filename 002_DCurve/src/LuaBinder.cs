@@ -25,6 +25,9 @@ public static class LuaBinder
         // sockets
         DragonObjectWrap.Register(L);
         DragonBehaviourWrap.Register(L);
+        L.BeginModule("NetworkMgr2");
+        NetworkMgr2_NetworkDisconnnectCodeWrap.Register(L);
+        L.EndModule();
         // UI
         // rich text
         // cutscenes
