@@ -36,7 +36,7 @@ public class SimpleController : MonoBehaviour
     {
         var target = gameObject.GetComponentInChildren<SplineController>();
         target.Spline = Spline;
-        target.Space = moveType;
+        target.Space = (Space)moveType;
         target.Speed = speed;
         target.Clamping = clamping;
         // Start sets WorldUnits mode, so initPosition is a fraction of the length. For example,
