@@ -34,7 +34,7 @@ public class CurvePosUpdate : MonoBehaviour
 		Camera cam = Camera.main;
 		if (cam != null)
 		{
-			mt = cam.worldToCameraMatrix;
+			mt = cam.transform.worldToLocalMatrix;
 		}
 		vPos = mt.MultiplyPoint(olpPos);
 		float zOff = vPos.z / Dist;

@@ -33,6 +33,19 @@ public static class LuaBinder
         // cutscenes
         // characters
         // map
+        AdventureMapWrap.Register(L);
+        AnimEventWrap.Register(L);
+        ChapterLevelWrap.Register(L);
+        ChapterLineWrap.Register(L);
+        CurvePosUpdateWrap.Register(L);
+        MapAnimationWrap.Register(L);
+        NewParabolaWrap.Register(L);
+        PassEventWrap.Register(L);
+        PathEventWrap.Register(L);
+        PointEventWrap.Register(L);
+        AtkValueWrap.Register(L);
+        HurtValueWrap.Register(L);
+        TableValueWrap.Register(L);
         // rendering
         L.EndModule();
     }

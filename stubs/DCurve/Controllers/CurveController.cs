@@ -85,7 +85,7 @@ namespace DCurve.Controllers
                         break;
                     case CurveClamping.PingPong:
                         mDirection = -mDirection;
-                        mDistance = Mathf.PingPong(mDistance, length);
+                        mDistance = mDistance > length ? 2 * length - mDistance : -mDistance;
                         break;
                     default:
                         mDistance = Mathf.Clamp(mDistance, 0, length);
