@@ -7,6 +7,7 @@ using System.Threading;
 using Servers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using VoxelBusters.NativePlugins;
 using Xunit;
 
 // Boot path B's install and update steps, joined on a GameObject as GameMain_CSharp's InitStep and
@@ -108,5 +109,73 @@ public class BootTests : IDisposable
         {
             SMTransition.actionSceneLoaded -= onLoaded;
         }
+    }
+
+    [Fact]
+    public void SdkBridgeHandsTheLoginCallbackToSDKManager()
+    {
+        EngineHost.Reset();
+        EngineHost.Platform = RuntimePlatform.Android;
+        try
+        {
+            AndroidJavaObject.Calls.Clear();
+            SDKManager sdk = MonoSingleton<SDKManager>.Instance;     // starts the bridge, which sets its listener
+            var listener = (AndroidJavaProxy)AndroidJavaObject.Calls.Single(c => c.member == "setListener").args[0];
+            var java = new Thread(() => listener.Invoke("loginSuccess", new object[] { "token-1" }));
+            java.Start();
+            java.Join();
+            Assert.True(sdk.IsLogin);
+            Assert.Equal("token-1", sdk.Token);
+            listener.Invoke("switchUserAccount", new object[] { "1" });
+            Assert.False(sdk.IsLogin);
+        }
+        finally
+        {
+            EngineHost.Platform = RuntimePlatform.LinuxPlayer;
+        }
+    }
+
+    [Fact]
+    public void WebControllOpensAndClosesItsWebView()
+    {
+        Launch();
+        new GameObject("UICanvas", typeof(RectTransform));        // the scene's UI canvas, which UIManager takes up
+        MonoSingleton<UIManager>.Instance.ToString();
+        var web = new GameObject("Web", typeof(RectTransform)).AddComponent<WebControll>();
+        web.transform.SetParent(UIManager.GetUIRoot(), false);
+        int shown = 0;
+        web.Init(() => shown++);
+        web.OpenURL("http://127.0.0.1/notice");
+        WebView view = web.GetComponent<WebView>();
+        Assert.True(view.Visible);
+        Assert.Equal(new[] { "http://127.0.0.1/notice" }, view.Requests);
+        EngineHost.Tick();
+        Assert.Equal(1, shown);
+
+        web.CloseWeb();
+        Assert.False(view.Visible);
+        EngineHost.Tick();
+        Assert.Null(web.GetComponent<WebView>());
+        web.OpenURL("http://127.0.0.1/notice");                  // a fresh view after closing
+        Assert.NotSame(view, web.GetComponent<WebView>());
+    }
+
+    [Fact]
+    public void LogManagerWritesTheSessionLogOfWhatTheLoaderLogged()
+    {
+        Launch();
+        MonoNewSingleton<UpdateManager_CSharp>.Instance.InitVersion();
+        LogManager logs = MonoNewSingleton<LogManager>.Instance;
+        EngineHost.Tick();                                        // Start hooks the loader's log
+        logs.StartLog("session.log");
+        UnitySolution.AutoPackLoader loader = UnitySolution.AutoPackLoader.Instance;
+        loader.Initialise(UpdateManager_CSharp.BundlePath, UnitySolution.LoadType.Persistance);
+        for (int i = 0; i < 7; i++)
+            loader.LoadPackData("Index" + i + ".bytes", null);
+        EngineHost.Tick();
+        logs.EndLog();                                            // writes the rest
+        string[] lines = File.ReadAllLines(Path.Combine(UpdateManager_CSharp.LogDirPath, "session.log"));
+        Assert.Equal(7, lines.Length);
+        Assert.Equal("pack index Index6.bytes could not be read", lines[6]);
     }
 }

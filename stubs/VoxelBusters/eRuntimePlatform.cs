@@ -1,0 +1,5 @@
+// Stand-in for VoxelBusters Native Plugins' eRuntimePlatform.
+namespace VoxelBusters.NativePlugins
+{
+    public enum eRuntimePlatform { UNKNOWN, IOS, ANDROID, AMAZON }
+}
