@@ -113,7 +113,7 @@ namespace DG.Tweening.Core
     /// A tween of one value read through getter and written through setter; its plugin turns the
     /// start and end values and the eased position into the value.
     /// </summary>
-    public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
+    public partial class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
     {
         public T2 startValue, endValue;
         public TPlugOptions plugOptions;
@@ -132,7 +132,7 @@ namespace DG.Tweening.Core
 
         internal override void Startup()
         {
-            startValue = plugin.ConvertToStartValue(this, getter());
+            if (!startValueChanged) startValue = plugin.ConvertToStartValue(this, getter());
         }
 
         internal override void Apply(float loopPosition)

@@ -203,7 +203,7 @@ namespace DG.Tweening
         }
     }
 
-    public abstract class Tweener : Tween
+    public abstract partial class Tweener : Tween
     {
     }
 

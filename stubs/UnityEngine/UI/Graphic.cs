@@ -44,6 +44,9 @@ namespace UnityEngine.UI
         public virtual void SetVerticesDirty() { }
         public virtual void SetMaterialDirty() { }
 
+        /// <summary>Fades the drawn alpha; nothing is drawn here.</summary>
+        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { }
+
         protected virtual void OnPopulateMesh(VertexHelper vh) { }
 
         protected virtual void OnFillVBO(List<UIVertex> vbo) { }

@@ -6,6 +6,14 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public Sprite overrideSprite;
 
+        [SerializeField] float m_FillAmount = 1;
+
+        public float fillAmount
+        {
+            get { return m_FillAmount; }
+            set { m_FillAmount = Mathf.Clamp01(value); }
+        }
+
         public virtual void SetNativeSize()
         {
             var s = overrideSprite != null ? overrideSprite : sprite;
