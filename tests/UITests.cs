@@ -72,4 +72,179 @@ public class UITests
         Assert.Equal(0, sr.content.anchoredPosition.x, 3);
         Assert.Equal(0, view.curIndex);
     }
+
+    // A 100 x 100 button at the origin; with no UI camera, screen points are world points.
+    static ClickLongPressListener NewButton(List<string> log)
+    {
+        var rt = NewRect("button", null, new Vector2(100, 100));
+        var l = rt.gameObject.AddComponent<ClickLongPressListener>();
+        l.onClick = p => log.Add("click");
+        l.onLongpress = p => log.Add("longpress");
+        l.onLongPressClick = p => log.Add("longpressclick");
+        l.onBeginDrag = p => log.Add("begindrag");
+        l.onEndDrag = p => log.Add("enddrag");
+        l.onBeginGesture = (g, p, deg) => log.Add(g + "@" + Mathf.RoundToInt(deg));
+        l.onUp = p => log.Add("up");
+        EngineHost.RunFrames(1);
+        return l;
+    }
+
+    static void Press(GameObject go, Vector2 at)
+    {
+        EngineHost.SetMouse(at, 0, true);
+        ExecuteEvents.Execute(go, Pointer(at), ExecuteEvents.pointerDownHandler);
+    }
+
+    [Fact]
+    public void ClickLongPressListenerTellsAClickALongPressAndASwipeApart()
+    {
+        EngineHost.Reset();
+        var log = new List<string>();
+        var l = NewButton(log);
+
+        Press(l.gameObject, new Vector2(10, 10));
+        EngineHost.RunFrames(2);
+        EngineHost.SetMouse(new Vector2(12, 10), 0, false);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { "up", "click" }, log);
+
+        // Until ClickUpdate runs, a click anywhere is blocked.
+        log.Clear();
+        Press(l.gameObject, new Vector2(10, 10));
+        EngineHost.RunFrames(1);
+        EngineHost.SetMouse(new Vector2(10, 10), 0, false);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { "up" }, log);
+        ClickLongPressListener.ClickUpdate();
+
+        // Held past pressTime (0.2 s): a long press, and on release a long-press click instead of a click.
+        log.Clear();
+        Press(l.gameObject, new Vector2(10, 10));
+        EngineHost.RunFrames(15);
+        EngineHost.SetMouse(new Vector2(10, 10), 0, false);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { "longpress", "up", "longpressclick" }, log);
+
+        // Moved 60 up and right: a drag past the 20 px threshold, then a gesture past 50 px.
+        log.Clear();
+        Press(l.gameObject, new Vector2(0, 0));
+        EngineHost.SetMouse(new Vector2(30, 30), 0, true);
+        EngineHost.RunFrames(1);
+        EngineHost.SetMouse(new Vector2(60, 60), 0, true);
+        EngineHost.RunFrames(1);
+        EngineHost.SetMouse(new Vector2(60, 60), 0, false);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { "begindrag", "RightUp@45", "up", "enddrag" }, log);
+    }
+
+    [Fact]
+    public void PressEffectsPlayOnPressAndRestoreOnRelease()
+    {
+        EngineHost.Reset();
+        var l = NewButton(new List<string>());
+        Object.Destroy(l);
+        EngineHost.RunFrames(1);
+        var go = l.gameObject;
+        go.AddComponent<Scaling>();
+        var image = go.AddComponent<Image>();
+        image.material = new Material();
+        image.material.SetFloat("_ShowGray", 0);
+        image.material.SetFloat("_Rate", 0.1f);
+        var shared = image.material;
+        go.AddComponent<ColorContrast>();
+        l = go.AddComponent<ClickLongPressListener>();
+        // Enabling eases a leftover _Rate back to 0 on the graphic's own copy of the material.
+        EngineHost.RunFrames(10);
+        Assert.NotSame(shared, image.material);
+        Assert.Equal(0f, image.material.GetFloat("_Rate"));
+        image.material.SetFloat("_Rate", 0.5f);
+
+        Press(go, new Vector2(0, 0));
+        EngineHost.RunFrames(10);
+        Assert.Equal(0.95f, go.transform.localScale.x, 3);
+        Assert.Equal(0.35f, image.material.GetFloat("_Rate"), 3);
+        EngineHost.SetMouse(new Vector2(0, 0), 0, false);
+        EngineHost.RunFrames(10);
+        Assert.Equal(1f, go.transform.localScale.x, 3);
+        Assert.Equal(0f, image.material.GetFloat("_Rate"), 3);
+        Assert.Equal(0.1f, shared.GetFloat("_Rate"), 3);
+
+        // A _Rate of exactly 0 is left as it is.
+        Press(go, new Vector2(0, 0));
+        EngineHost.RunFrames(10);
+        Assert.Equal(0f, image.material.GetFloat("_Rate"));
+        EngineHost.SetMouse(new Vector2(0, 0), 0, false);
+        EngineHost.RunFrames(10);
+
+        // Not interactable: grey, and presses change nothing.
+        l.interactable = false;
+        Assert.Equal(1f, image.material.GetFloat("_ShowGray"));
+        Press(go, new Vector2(0, 0));
+        EngineHost.RunFrames(10);
+        Assert.Equal(1f, go.transform.localScale.x, 3);
+        EngineHost.SetMouse(new Vector2(0, 0), 0, false);
+        EngineHost.RunFrames(1);
+    }
+
+    [Fact]
+    public void ItemJumpAndShakeAnimateTheirItemAndStop()
+    {
+        EngineHost.Reset();
+        var jump = new GameObject("jump").AddComponent<UIItemJump>();
+        jump.m_isRandomJump = false;
+        jump.m_JumpInterval = 0.1f;
+        jump.m_firstJumpDelay = 0.1f;
+        jump.transform.localPosition = new Vector3(5, 0, 0);
+        var shake = new GameObject("shake").AddComponent<UIItemShake>();
+        shake.mIsAutoShake = false;
+        shake.CalShake();
+
+        // Shake: up by mShakeWeight (8) in 0.1 s, back in 0.1 s, then it stays.
+        float jumpTop = 0, shakeTop = 0;
+        for (int i = 0; i < 60; i++)
+        {
+            EngineHost.RunFrames(1);
+            jumpTop = Mathf.Max(jumpTop, jump.transform.localPosition.y);
+            shakeTop = Mathf.Max(shakeTop, shake.transform.localPosition.y);
+        }
+        Assert.Equal(8f, shakeTop, 2);
+        Assert.Equal(0f, shake.transform.localPosition.y, 3);
+        Assert.Equal(40f, jumpTop, 1);
+        EngineHost.RunFrames(200);
+        Object.Destroy(jump.gameObject);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new Vector3(5, 0, 0), jump.transform.localPosition);
+        Assert.Equal(Vector3.one, jump.transform.localScale);
+    }
+
+    [Fact]
+    public void EventTriggerListenerForwardsPointerEventsToItsDelegates()
+    {
+        EngineHost.Reset();
+        var go = NewRect("target", null, new Vector2(100, 100)).gameObject;
+        var listener = EventTriggerListener.Get(go);
+        Assert.Same(listener, EventTriggerListener.Get(go));
+        var log = new List<string>();
+        listener.onDown = (g, e) => log.Add("down");
+        listener.onUp = (g, e) => log.Add("up");
+        listener.onSingleClick = (g, e) => log.Add("single");
+        listener.onClick = (g, e) => log.Add("click:" + g.name);
+        listener.onDrag = (g, e) => log.Add("drag");
+        EngineHost.RunFrames(1);
+
+        ExecuteEvents.Execute(go, Pointer(new Vector2(0, 0)), ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(go, Pointer(new Vector2(3, 0)), ExecuteEvents.pointerUpHandler);
+        EventTriggerListener.ExecuteClick(go);
+        Assert.Equal(new[] { "down", "single", "up", "click:target" }, log);
+
+        // Released too late or too far from the press: no single click.
+        log.Clear();
+        ExecuteEvents.Execute(go, Pointer(new Vector2(0, 0)), ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(go, Pointer(new Vector2(30, 0)), ExecuteEvents.dragHandler);
+        ExecuteEvents.Execute(go, Pointer(new Vector2(30, 0)), ExecuteEvents.pointerUpHandler);
+        ExecuteEvents.Execute(go, Pointer(new Vector2(0, 0)), ExecuteEvents.pointerDownHandler);
+        EngineHost.RunFrames(20);
+        ExecuteEvents.Execute(go, Pointer(new Vector2(0, 0)), ExecuteEvents.pointerUpHandler);
+        Assert.Equal(new[] { "down", "drag", "up", "down", "up" }, log);
+    }
 }

@@ -29,6 +29,26 @@ public static class LuaBinder
         NetworkMgr2_NetworkDisconnnectCodeWrap.Register(L);
         L.EndModule();
         // UI
+        SelectScrollViewWrap.Register(L);
+        ClickLongPressListenerWrap.Register(L);
+        L.BeginModule("ClickLongPressListener");
+        ClickLongPressListener_GestureWrap.Register(L);
+        L.EndModule();
+        MainSelectBoxComWrap.Register(L);
+        UIItemShakeWrap.Register(L);
+        UIEffectShowWrap.Register(L);
+        UIClickEffectWrap.Register(L);
+        ColorContrastWrap.Register(L);
+        GuideClickWrap.Register(L);
+        UTableCellWrap.Register(L);
+        L.BeginModule("DG");
+        L.BeginModule("Tweening");
+        DG_Tweening_DOTweenModulePhysicsWrap.Register(L);
+        DG_Tweening_DOTweenModuleSpriteWrap.Register(L);
+        DG_Tweening_DOTweenModuleUnityVersionWrap.Register(L);
+        DG_Tweening_DOTweenModuleUtilsWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
         // rich text
         // cutscenes
         // characters
