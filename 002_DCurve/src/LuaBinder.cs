@@ -41,6 +41,7 @@ public static class LuaBinder
         ColorContrastWrap.Register(L);
         GuideClickWrap.Register(L);
         UTableCellWrap.Register(L);
+        RollCardBoxArrowSyncWrap.Register(L);
         L.BeginModule("DG");
         L.BeginModule("Tweening");
         DG_Tweening_DOTweenModulePhysicsWrap.Register(L);
