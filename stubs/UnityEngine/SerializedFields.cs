@@ -42,6 +42,13 @@ namespace UnityEngine
             return t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericType && !t.IsInterface;
         }
 
+        // Like Unity, a type without a parameterless constructor is made without running one.
+        static object New(Type t)
+        {
+            try { return Activator.CreateInstance(t, true); }
+            catch (MissingMethodException) { return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t); }
+        }
+
         static Type ElementType(Type t) => t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
 
         // ---- JSON -> value
@@ -66,7 +73,7 @@ namespace UnityEngine
                 foreach (var x in items) list.Add(x);
                 return list;
             }
-            object obj = Activator.CreateInstance(t, true);
+            object obj = New(t);
             Fill(obj, e, resolveObject);
             return obj;
         }
@@ -167,7 +174,7 @@ namespace UnityEngine
                 foreach (var x in (IList)v) { var c = CloneValue(x, et, map); r.Add(c == Skip ? null : c); }
                 return r;
             }
-            object copy = vt.IsValueType ? v : Activator.CreateInstance(vt, true);
+            object copy = vt.IsValueType ? v : New(vt);
             CopyFields(v, copy, map);
             return copy;
         }
