@@ -247,4 +247,83 @@ public class UITests
         ExecuteEvents.Execute(go, Pointer(new Vector2(0, 0)), ExecuteEvents.pointerUpHandler);
         Assert.Equal(new[] { "down", "drag", "up", "down", "up" }, log);
     }
+
+    // A wheel 300 high whose content moves up and down only, and a card template 50 high.
+    static ScrollRectMe NewWheel(out RollCardBoxItem card)
+    {
+        var root = NewRect("wheel", null, new Vector2(100, 300));
+        var sr = root.gameObject.AddComponent<ScrollRectMe>();
+        sr.horizontal = false;
+        sr.movementType = ScrollRect.MovementType.Unrestricted;
+        sr.viewport = NewRect("viewport", root, new Vector2(100, 300));
+        sr.content = NewRect("content", sr.viewport, new Vector2(100, 300));
+        var template = NewRect("card", root, new Vector2(100, 50)).gameObject;
+        template.SetActive(false);
+        card = template.AddComponent<RollCardBoxItem>();
+        card.text = NewRect("Text", template.transform, new Vector2(100, 50)).gameObject.AddComponent<TMPro.TextMeshProUGUI>();
+        card.lightline = NewRect("light", template.transform, new Vector2(100, 2)).gameObject.AddComponent<Image>();
+        card.darkline = NewRect("dark", template.transform, new Vector2(100, 2)).gameObject.AddComponent<Image>();
+        return sr;
+    }
+
+    [Fact]
+    public void RollCardTurnplateSnapsTheNearestCardToTheCentreAndReportsItsValue()
+    {
+        EngineHost.Reset();
+        var sr = NewWheel(out var card);
+        var wheel = sr.gameObject.AddComponent<RollCardTurnplate>();
+        wheel.scrollRect = sr;
+        wheel.gridRect = sr.content;
+        wheel.prefab = card.gameObject;
+        wheel.centerObj = sr.viewport;
+        EngineHost.RunFrames(1);
+        var values = new List<int>();
+        wheel.InitInLua(7, 2, 100, 100, values.Add);
+        EngineHost.RunFrames(40);
+        // Card 2 (300) sits on the centre: the content moved it there from 50 below.
+        Assert.True(wheel.CheckIsResOnCenter());
+        Assert.Equal(100, sr.content.anchoredPosition.y, 2);
+        Assert.Equal(300, wheel.ChildOnCenter(2));
+        EngineHost.RunFrames(10);
+
+        // Dragged up 70: card 3 is 20 above the centre; when the scroll stops it is pulled down onto it.
+        Drag(sr.gameObject, new Vector2(0, 0), new Vector2(0, 70));
+        EngineHost.RunFrames(20);
+        Assert.Equal(new[] { 400 }, values);
+        Assert.Equal(150, sr.content.anchoredPosition.y, 2);
+        Assert.True(wheel.CheckIsResOnCenter());
+        Assert.Equal(600, wheel.ChildOnCenter(5));
+        Assert.Equal(600, wheel.ChildOnCenter(9));
+    }
+
+    [Fact]
+    public void RollCardBoxArrowSyncStepsToTheValueNearestItsMaskAndReportsIt()
+    {
+        EngineHost.Reset();
+        var bottom = NewWheel(out var box);
+        box.gameObject.SetActive(true);
+        var mask = NewWheel(out var cover);
+        cover.gameObject.SetActive(true);
+        var sync = new GameObject("sync").AddComponent<RollCardBoxArrowSync>();
+        sync.ScrollBottom = bottom;
+        sync.ScrollMask = mask;
+        sync.mCostBox = box;
+        sync.mCoverBox = cover.gameObject;
+        sync.overMask = NewRect("overMask", null, new Vector2(100, 50));
+        var values = new List<int>();
+        sync.InitBox(5, 2, 1, 100, 100, values.Add);
+        // The content's layout group would stack the boxes 50 apart from the top.
+        for (int i = 0; i < bottom.content.childCount; i++)
+            bottom.content.GetChild(i).GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 100 - 50 * i);
+        EngineHost.RunFrames(40);
+        // Value 1 (200) is the fourth box: the content moved up 50 to bring it onto the mask.
+        Assert.Equal(50, bottom.content.anchoredPosition.y, 2);
+        Assert.Equal(200, sync.RePositionNow(0));
+        EngineHost.RunFrames(1);
+
+        Drag(bottom.gameObject, new Vector2(0, 0), new Vector2(0, 80));
+        EngineHost.RunFrames(40);
+        Assert.Equal(new[] { 400 }, values);
+        Assert.Equal(150, bottom.content.anchoredPosition.y, 2);
+    }
 }
