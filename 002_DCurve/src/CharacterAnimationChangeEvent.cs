@@ -69,8 +69,8 @@ public class CharacterAnimationChangeEvent : DDirectorActorAction, DDirector.Hel
                             if(animationControll != null)
                             {
                                 // Saves the current trigger name so a revert can replay it through
-                                // SetAnimationEditor.
-                                result.Add(new DDirector.Helpers.RevertInfo(this, animationControll, "SetAnimationEditor", animationControll.GetCurrentTriggerName()));
+                                // SetAnimationImm.
+                                result.Add(new DDirector.Helpers.RevertInfo(this, animationControll, "SetAnimationImm", animationControll.GetCurrentTriggerName()));
                             }
                         }
                     }

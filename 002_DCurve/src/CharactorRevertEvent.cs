@@ -822,8 +822,8 @@ public class CharactorRevertEvent : DDirectorGlobalEvent, IRevertable
                                         {
                                             // Records the current trigger name, so that undo can
                                             // replay the animation that was running through
-                                            // SetAnimationEditor.
-                                            _clip_info.Add(new RevertInfo(this, _anim, "SetAnimationEditor", _anim.GetCurrentTriggerName()));
+                                            // SetAnimationImm.
+                                            _clip_info.Add(new RevertInfo(this, _anim, "SetAnimationImm", _anim.GetCurrentTriggerName()));
                                         }
                                     }
                                 }
@@ -844,7 +844,7 @@ public class CharactorRevertEvent : DDirectorGlobalEvent, IRevertable
                                         AnimationControll _anim = m_player_spine.GetComponent<AnimationControll>();
                                         if (_anim)
                                         {
-                                            _clip_info.Add(new RevertInfo(this, _anim, "SetAnimationEditor", _anim.GetCurrentTriggerName()));
+                                            _clip_info.Add(new RevertInfo(this, _anim, "SetAnimationImm", _anim.GetCurrentTriggerName()));
                                         }
                                     }
                                 }
@@ -924,7 +924,7 @@ public class CharactorRevertEvent : DDirectorGlobalEvent, IRevertable
                                             AnimationControll _anim = m_player_spine.GetComponent<AnimationControll>();
                                             if (_anim)
                                             {
-                                                _clip_info.Add(new RevertInfo(this, _anim, "SetAnimationEditor", _anim.GetCurrentTriggerName()));
+                                                _clip_info.Add(new RevertInfo(this, _anim, "SetAnimationImm", _anim.GetCurrentTriggerName()));
                                             }
                                         }
                                     }

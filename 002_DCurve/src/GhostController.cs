@@ -61,6 +61,8 @@ public class GhostController : MonoBehaviour
                 ghost = go.AddComponent<Ghost>();
                 ghost.transform.parent = ghostParent.transform;
             }
+            // A new or reused ghost takes the target's current look and fades from full alpha.
+            ghost.Init(SourceCamera, Target, 1, renderMaterial);
             ghost.gameObject.SetActive(true);
             ghostList.Add(ghost);
         }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using DDirector;
+using Helpers = DDirector.Helpers;
 
 /// <summary>
 /// Opens a post-process effect of the chosen type on trigger and closes it at the end.

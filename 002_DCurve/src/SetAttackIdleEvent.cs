@@ -21,7 +21,7 @@ public class SetAttackIdleEvent : DDirector.DDirectorGlobalEvent, DDirector.Help
     }
     /// <summary>
     /// Caches each attacker's current trigger name so the revert can replay it through
-    /// SetAnimationEditor.
+    /// SetAnimationImm.
     /// </summary>
     public DDirector.Helpers.RevertInfo[] CacheState()
     {
@@ -46,7 +46,7 @@ public class SetAttackIdleEvent : DDirector.DDirectorGlobalEvent, DDirector.Help
                     var animationControll = transform.GetComponent<AnimationControll>();
                     if (animationControll)
                     {
-                        infos.Add(new DDirector.Helpers.RevertInfo(this, animationControll, "SetAnimationEditor", animationControll.GetCurrentTriggerName()));
+                        infos.Add(new DDirector.Helpers.RevertInfo(this, animationControll, "SetAnimationImm", animationControll.GetCurrentTriggerName()));
                     }
                 }
                 ++attackPos;
@@ -65,7 +65,7 @@ public class SetAttackIdleEvent : DDirector.DDirectorGlobalEvent, DDirector.Help
                         var animationControll = modelTransform.GetComponent<AnimationControll>();
                         if (animationControll)
                         {
-                            infos.Add(new DDirector.Helpers.RevertInfo(this, animationControll, "SetAnimationEditor", animationControll.GetCurrentTriggerName()));
+                            infos.Add(new DDirector.Helpers.RevertInfo(this, animationControll, "SetAnimationImm", animationControll.GetCurrentTriggerName()));
                         }
                     }
                 }

@@ -23,7 +23,7 @@ public class ShakeManager : MonoNewSingleton<ShakeManager>
     private Vector3 shakeDir;
 
     private bool onShake = false;
-    private bool canShake = false;
+    private bool canShake = true;
 
     private List<Vector3> randomList = null;
     private bool isRandom = false;

@@ -1,0 +1,46 @@
+// Stand-in for the Spine runtime (spine-unity): a UI skeleton whose AnimationState advances each frame; it draws nothing.
+using UnityEngine;
+
+namespace Spine.Unity
+{
+    public class SkeletonGraphic : MonoBehaviour
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+        public string startingAnimation;
+        public bool startingLoop;
+        public float timeScale = 1;
+        public Color color = Color.white;
+
+        [System.NonSerialized] AnimationState state;
+        [System.NonSerialized] Skeleton skeleton;
+
+        public AnimationState AnimationState { get { Initialize(false); return state; } }
+        public Skeleton Skeleton { get { Initialize(false); return skeleton; } }
+        public bool IsValid { get { return state != null; } }
+
+        public void Initialize(bool overwrite)
+        {
+            if (IsValid && !overwrite) return;
+            SkeletonData data = skeletonDataAsset == null ? null : skeletonDataAsset.GetSkeletonData(false);
+            if (data == null) return;
+            skeleton = new Skeleton(data);
+            state = new AnimationState(skeletonDataAsset.GetAnimationStateData());
+            if (!string.IsNullOrEmpty(startingAnimation)) state.SetAnimation(0, startingAnimation, startingLoop);
+        }
+
+        public virtual void Awake()
+        {
+            Initialize(false);
+        }
+
+        public virtual void Update()
+        {
+            Update(Time.deltaTime);
+        }
+
+        public virtual void Update(float deltaTime)
+        {
+            if (IsValid) state.Update(deltaTime * timeScale);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.AnimatorCullingMode (Unity engine).
+namespace UnityEngine
+{
+    public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
+}

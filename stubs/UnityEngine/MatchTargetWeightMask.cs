@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine.MatchTargetWeightMask (Unity engine).
+namespace UnityEngine
+{
+    public partial struct MatchTargetWeightMask
+    {
+        public MatchTargetWeightMask(Vector3 positionXYZWeight, float rotationWeight)
+        {
+            this.positionXYZWeight = positionXYZWeight;
+            this.rotationWeight = rotationWeight;
+        }
+        public Vector3 positionXYZWeight { get; set; }
+        public float rotationWeight { get; set; }
+    }
+}
