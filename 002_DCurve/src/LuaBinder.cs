@@ -53,6 +53,15 @@ public static class LuaBinder
         // rich text
         // cutscenes
         // characters
+        CharacterRenderQueueWrap.Register(L);
+        EmotionSpineControlWrap.Register(L);
+        GhostControllerWrap.Register(L);
+        PlayEmotionWrap.Register(L);
+        SceneAnimaCtrlWrap.Register(L);
+        L.BeginModule("Spine");
+        Spine_AnimationStateDataWrap.Register(L);
+        Spine_RegionAttachmentWrap.Register(L);
+        L.EndModule();
         // map
         AdventureMapWrap.Register(L);
         AnimEventWrap.Register(L);
@@ -68,6 +77,7 @@ public static class LuaBinder
         HurtValueWrap.Register(L);
         TableValueWrap.Register(L);
         // rendering
+        EffectRenderQueueWrap.Register(L);
         L.EndModule();
     }
 }

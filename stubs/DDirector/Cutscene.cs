@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using DDirector.Helpers;
-using DDirector.Runtime;
 using UnityEngine;
 
 namespace DDirector

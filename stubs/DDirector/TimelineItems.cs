@@ -24,10 +24,18 @@ namespace DDirector
         public CutsceneItemGenre Genre { get; private set; }
     }
 
+    /// <summary>Tells the sequencer which track types a track group may hold and which item types a track may hold.</summary>
     public interface IDirectorClass
     {
         List<Type> GetAllowedTrackTypes(Type trackGroup);
         List<Type> GetAllowedItemTypes(Type timelineTrack);
+    }
+
+    /// <summary>Holds the game's IDirectorClass, installed at boot (GameMain, GameMain_CSharp); a Cutscene asks it
+    /// which items to play.</summary>
+    public static class DirectorRuntimeHelper
+    {
+        public static IDirectorClass DirectorClass { get; set; }
     }
 
     /// <summary>An item fires at firetime (seconds from the start of its cutscene).</summary>
@@ -174,14 +182,5 @@ namespace DDirector
         internal override void OnEnd() { foreach (Transform a in GetActors()) End(a.gameObject); }
         internal override void OnSetTime(float time, float deltaTime) { foreach (Transform a in GetActors()) SetTime(a.gameObject, time, deltaTime); }
         internal override void OnStop() { foreach (Transform a in GetActors()) Stop(a.gameObject); }
-    }
-}
-
-namespace DDirector.Runtime
-{
-    /// <summary>The rules the game installs at boot (GameMain) for which tracks and items a cutscene plays.</summary>
-    public static class DirectorRuntimeHelper
-    {
-        public static IDirectorClass DirectorClass { get; set; }
     }
 }

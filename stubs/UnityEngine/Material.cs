@@ -12,6 +12,7 @@ namespace UnityEngine
         {
             m_Colors = new Dictionary<string, Color>(source.m_Colors);
             m_Floats = new Dictionary<string, float>(source.m_Floats);
+            CopyTextures(source);
             name = source.name;
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Renderer (Unity engine): its material and bounds; nothing is drawn. Reading material
-// gives the renderer its own copy of the shared material, as in Unity.
+// gives the renderer its own copy of the shared material (or of an assigned one other renderers use), as in Unity.
 namespace UnityEngine
 {
     public partial class Renderer : Component
@@ -14,10 +14,18 @@ namespace UnityEngine
         {
             get
             {
-                if (!m_Own && m_Material != null) { m_Material = new Material(m_Material); m_Own = true; }
+                if (m_Material != null && (!m_Own || SharedWithOthers())) { m_Material = new Material(m_Material); m_Own = true; }
                 return m_Material;
             }
             set { m_Material = value; m_Own = true; }
+        }
+
+        // An assigned material that other renderers also use is copied on the next read, as in Unity.
+        bool SharedWithOthers()
+        {
+            foreach (var r in FindObjectsOfType<Renderer>())
+                if (r != this && ReferenceEquals(r.m_Material, m_Material)) return true;
+            return false;
         }
     }
 }
