@@ -28,8 +28,10 @@ public static partial class DelegateFactory
         // sockets
         Add<Action<Protocol2>>();
         // UI
+        Add<Action<ClickLongPressListener.Gesture, Vector2, float>>();
         // boot
         // rich text
+        Add<TMPro.TMP_InputField.OnValidateInput>();
         // rendering
     }
 

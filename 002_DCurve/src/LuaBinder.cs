@@ -51,6 +51,18 @@ public static class LuaBinder
         L.EndModule();
         L.EndModule();
         // rich text
+        L.BeginModule("MyRichText");
+        L.BeginModule("RichText");
+        MyRichText_RichText_AligmentHWrap.Register(L);
+        MyRichText_RichText_AligmentVWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
+        L.BeginModule("TMPro");
+        TMPro_TMP_InputFieldWrap.Register(L);
+        L.BeginModule("TMP_InputField");
+        TMPro_TMP_InputField_SubmitEventWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
         // cutscenes
         // characters
         CharacterRenderQueueWrap.Register(L);

@@ -1,0 +1,8 @@
+// Stand-in for TextMeshPro's TMP_InputValidator: a custom check of each typed character.
+namespace TMPro
+{
+    public abstract partial class TMP_InputValidator : UnityEngine.ScriptableObject
+    {
+        public abstract char Validate(ref string text, ref int pos, char ch);
+    }
+}
