@@ -326,4 +326,47 @@ public class UITests
         Assert.Equal(new[] { 400 }, values);
         Assert.Equal(150, bottom.content.anchoredPosition.y, 2);
     }
+
+    [Fact]
+    public void HudTextFloatsAPooledTextOverItsTargetAndRecyclesIt()
+    {
+        EngineHost.Reset();
+        Assert.NotNull(UIManager.Instance);
+        // A pixel UI camera: one world unit per screen pixel, centred on the screen.
+        UIManager.hudCamera.orthographic = true;
+        UIManager.hudCamera.orthographicSize = Screen.height / 2f;
+        var eye = new GameObject("eye").AddComponent<Camera>();
+        eye.orthographic = true;
+        var target = new GameObject("target").transform;
+        target.position = new Vector3(1, 0, 10);
+
+        var prefab = NewRect("hud", null, new Vector2(100, 30)).gameObject;
+        var entryTemplate = prefab.AddComponent<UHudTextEntry>();
+        entryTemplate.text = prefab.AddComponent<Text>();
+        entryTemplate.LayoutRoot = prefab.AddComponent<CanvasGroup>();
+        var hud = new GameObject("hud").AddComponent<UHudText>();
+        hud.TextPrefab = prefab;
+        hud.FollowTarget = target;
+        hud.FollowTargetCamera = eye;
+
+        hud.NewText(120, Color.red);
+        var entry = UIManager.sceneRoot.transform.Find("MyHudText").GetComponentInChildren<UHudTextEntry>();
+        EngineHost.RunFrames(30);
+        // 1 unit right of the eye's axis is 72 px right of the screen centre; half a second in,
+        // the text has risen 25 and faded to half.
+        Assert.Equal("120", entry.text.text);
+        Assert.Equal(72f, entry.obj.GetComponent<RectTransform>().anchoredPosition.x, 1);
+        Assert.Equal(25f, entry.transform.localPosition.y, 0);
+        Assert.Equal(0.5f, entry.LayoutRoot.alpha, 1);
+        Assert.True(entry.isEntryDelete);
+
+        // After its one-second curve the entry goes back to the pool, and the next text reuses it.
+        EngineHost.RunFrames(40);
+        Assert.False(entry.isEntryDelete);
+        Assert.Equal(0f, entry.LayoutRoot.alpha);
+        hud.NewText(7.5f, Color.white);
+        Assert.True(entry.isEntryDelete);
+        Assert.Equal("7.5", entry.text.text);
+        Assert.Single(UIManager.sceneRoot.GetComponentsInChildren<UHudTextEntry>(true));
+    }
 }
