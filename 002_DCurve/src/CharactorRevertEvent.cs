@@ -3,7 +3,6 @@ using UnityEngine;
 using DDirector;
 using DDirector.Helpers;
 using DG.Tweening;
-using Poly2Tri;
 
 /// <summary>
 /// Timeline event that puts fighters back to a neutral pose. Each group of work below has its own

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DDirector;
 using DDirector.Helpers;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 [CutsceneItem("DAction", "Fade In", CutsceneItemGenre.GlobalTriggerItem)]
 public class FadeInEvent : DDirectorGlobalAction, IRevertable {

@@ -8,7 +8,6 @@ using UnitySolution.Loader;
 using UnityEngine.SceneManagement;
 using System.IO;
 using DDirector;
-using DDirector.Runtime;
 using LuaInterface;
 
 public class GameMain : MonoSingleton<GameMain> {

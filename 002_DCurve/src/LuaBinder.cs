@@ -11,6 +11,7 @@ public static class LuaBinder
     {
         L.BeginModule(null);
         // Lua runtime
+        LuaMgrWrap.Register(L);
         L.BeginModule("EngineGlobal");
         EngineGlobal_LuaModeWrap.Register(L);
         L.EndModule();
@@ -21,6 +22,7 @@ public static class LuaBinder
         DTimer_TimerInfoWrap.Register(L);
         L.EndModule();
         // boot
+        GameMainWrap.Register(L);
         SMTransitionWrap.Register(L);
         // sockets
         DragonObjectWrap.Register(L);
@@ -64,11 +66,18 @@ public static class LuaBinder
         L.EndModule();
         L.EndModule();
         // cutscenes
+        BattleRootWrap.Register(L);
+        L.BeginModule("CutSceneData");
+        CutSceneData_CampPositionWrap.Register(L);
+        CutSceneData_CampWrap.Register(L);
+        CutSceneData_CutSceneCampWrap.Register(L);
+        L.EndModule();
         // characters
         CharacterRenderQueueWrap.Register(L);
         EmotionSpineControlWrap.Register(L);
         GhostControllerWrap.Register(L);
         PlayEmotionWrap.Register(L);
+        PlaySpineAnimWrap.Register(L);
         SceneAnimaCtrlWrap.Register(L);
         L.BeginModule("Spine");
         Spine_AnimationStateDataWrap.Register(L);
