@@ -137,6 +137,17 @@ public class ResourcesTests
             EngineGlobal.BundleMode = false;
             ResLoader.UseResourceOnly = true;
         }
+        AutoPackLoader.Encypted = true;                        // bytes pass through the encryptdecrypt library
+        try
+        {
+            loader.Initialise(dir, LoadType.BUNDLE);
+            loader.LoadPackData("AssetBundleData.bytes", null);
+            Assert.Equal("from the pack", loader.LoadDataSync<TextAsset>("Assets/RawResources/Texts/hello.txt", false).text);
+        }
+        finally
+        {
+            AutoPackLoader.Encypted = false;
+        }
         bool? missingIndex = null;
         loader.LoadPackData("None.bytes", ok => missingIndex = ok);
         Assert.False(missingIndex);
