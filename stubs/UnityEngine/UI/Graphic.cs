@@ -36,12 +36,10 @@ namespace UnityEngine.UI
 
         public virtual void SetAllDirty()
         {
-            SetLayoutDirty();
             SetVerticesDirty();
             SetMaterialDirty();
         }
 
-        public virtual void SetLayoutDirty() { }
         public virtual void SetVerticesDirty() { }
         public virtual void SetMaterialDirty() { }
 

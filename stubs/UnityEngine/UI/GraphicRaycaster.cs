@@ -46,13 +46,7 @@ namespace UnityEngine.UI
                 {
                     continue;
                 }
-                resultAppendList.Add(new RaycastResult
-                {
-                    gameObject = g.gameObject,
-                    module = this,
-                    depth = order * 100000 + i,
-                    screenPosition = eventData.position
-                });
+                resultAppendList.Add(new RaycastResult { gameObject = g.gameObject, depth = order * 100000 + i });
             }
         }
     }

@@ -5,8 +5,6 @@ namespace UnityEngine.UI
 {
     public partial class Mask : UIBehaviour, ICanvasRaycastFilter
     {
-        public bool showMaskGraphic = true;
-
         public RectTransform rectTransform
         {
             get { return GetComponent<RectTransform>(); }

@@ -20,7 +20,6 @@ namespace UnityEngine.UI
         public Direction direction = Direction.LeftToRight;
         public float minValue = 0;
         public float maxValue = 1;
-        public bool wholeNumbers;
         public SliderEvent onValueChanged = new SliderEvent();
 
         [SerializeField] float m_Value;
@@ -31,10 +30,6 @@ namespace UnityEngine.UI
             set
             {
                 float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers)
-                {
-                    v = Mathf.Round(v);
-                }
                 if (m_Value == v)
                 {
                     return;
