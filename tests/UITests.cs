@@ -369,4 +369,83 @@ public class UITests
         Assert.Equal("7.5", entry.text.text);
         Assert.Single(UIManager.sceneRoot.GetComponentsInChildren<UHudTextEntry>(true));
     }
+
+    [Fact]
+    public void TableViewLaysOutRecyclesAndReloadsKeepingItsPosition()
+    {
+        EngineHost.Reset();
+        var root = NewRect("scroll", null, new Vector2(200, 300));
+        var sr = root.gameObject.AddComponent<ScrollRect>();
+        sr.horizontal = false;
+        sr.movementType = ScrollRect.MovementType.Unrestricted;
+        sr.viewport = NewRect("viewport", root, new Vector2(200, 300));
+        sr.content = NewRect("content", sr.viewport, new Vector2(200, 0));
+        var table = sr.content.gameObject.AddComponent<UTableView>();
+        table.ConstraintCount = 2;
+        int count = 20, made = 0;
+        var shown = new Dictionary<GameObject, int>();
+        table.getNumberOfCells = () => count;
+        table.onUpdateItem = (item, index, size) =>
+        {
+            if (item == null)
+            {
+                item = NewRect("cell", null, size).gameObject;
+                made++;
+            }
+            shown[item] = index;
+            return item;
+        };
+        EngineHost.RunFrames(1);
+
+        // Two 100 x 100 cells a row; the 300 high view shows rows 0-2, and at the top two more rows are kept ready.
+        table.ReloadData(0);
+        EngineHost.RunFrames(1);
+        Assert.Equal(1000f, sr.content.rect.height);
+        Assert.Equal(Enumerable(0, 10), Visible(table, shown));
+        foreach (var cell in table.GetComponentsInChildren<UTableCell>())
+            Assert.Equal(new Vector2(cell.index % 2 * 100, -(cell.index / 2) * 100), cell.rectTrans.anchoredPosition);
+
+        // Scrolled down 450: rows 4-7 are shown, with a row kept ready on either side.
+        sr.content.anchoredPosition = new Vector2(0, 450);
+        EngineHost.RunFrames(1);
+        Assert.Equal(Enumerable(6, 12), Visible(table, shown));
+        foreach (var cell in table.GetComponentsInChildren<UTableCell>())
+            Assert.Equal(new Vector2(cell.index % 2 * 100, -(cell.index / 2) * 100), cell.rectTrans.anchoredPosition);
+        // Scrolled on by 200: the rows that left the view are reused, no cell is made.
+        int before = made;
+        sr.content.anchoredPosition = new Vector2(0, 650);
+        EngineHost.RunFrames(1);
+        Assert.Equal(before, made);
+        Assert.Contains(19, Visible(table, shown));
+        sr.content.anchoredPosition = new Vector2(0, 450);
+        EngineHost.RunFrames(1);
+        Assert.Equal(before, made);
+
+        // Reloaded with 12 cells, the view stays where it was and shows what is left there.
+        count = 12;
+        table.ReloadData(-1);
+        EngineHost.RunFrames(1);
+        Assert.Equal(450f, sr.content.anchoredPosition.y);
+        Assert.Equal(Enumerable(6, 6), Visible(table, shown));
+        Assert.Equal(600f, sr.content.rect.height);
+    }
+
+    static List<int> Enumerable(int start, int n)
+    {
+        var l = new List<int>();
+        for (int i = 0; i < n; i++) l.Add(start + i);
+        return l;
+    }
+
+    static List<int> Visible(UTableView table, Dictionary<GameObject, int> shown)
+    {
+        var l = new List<int>();
+        foreach (var cell in table.GetComponentsInChildren<UTableCell>())
+        {
+            Assert.Equal(cell.index, shown[cell.gameObject]);
+            l.Add(cell.index);
+        }
+        l.Sort();
+        return l;
+    }
 }

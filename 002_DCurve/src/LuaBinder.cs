@@ -44,6 +44,7 @@ public static class LuaBinder
         GuideClickWrap.Register(L);
         UTableCellWrap.Register(L);
         RollCardBoxArrowSyncWrap.Register(L);
+        UHudTextEntryCurvesWrap.Register(L);
         L.BeginModule("DG");
         L.BeginModule("Tweening");
         DG_Tweening_DOTweenModulePhysicsWrap.Register(L);
