@@ -1,7 +1,11 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using LuaInterface;
+using Spine.Unity;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // Characters and Spine: emotions, afterimages, shake.
 public class CharacterTests
@@ -114,5 +118,138 @@ public class CharacterTests
         shake.clear();
         shake.SetShake(model.transform, 0, 0.5f, 4, 0.5f, Vector3.right, (int)ShakeManager.ShakeType.fix);
         Assert.False(shake.isShaking);
+    }
+
+    // Spine data as a Spine JSON export: each animation lasts until its last key.
+    static SkeletonDataAsset SpineData(params (string name, float length)[] animations)
+    {
+        var asset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
+        asset.skeletonJSON = new TextAsset("{\"animations\":{" + string.Join(",", animations.Select(a =>
+            $"\"{a.name}\":{{\"bones\":{{\"root\":{{\"rotate\":[{{\"time\":0}},{{\"time\":{a.length}}}]}}}}}}")) + "}}");
+        return asset;
+    }
+
+    static AnimationClip Clip(string name, float length, bool loop, params AnimationEvent[] events)
+        => new AnimationClip { name = name, length = length, isLooping = loop, events = events };
+
+    [Fact]
+    public void AnimationControllPlaysQueuedAnimationsAndCallsBack()
+    {
+        EngineHost.Reset();
+        var merge = new GameObject("CameraMergeRender").AddComponent<CameraMergeRender>();
+        merge.camera = new GameObject("MergeCamera").AddComponent<Camera>();
+        var spine = new GameObject("Spine").AddComponent<SkeletonAnimation>();
+        spine.skeletonDataAsset = SpineData(("idle@1", 1f), ("attack@1", 0.5f), ("damaged", 0.3f));
+
+        var model = new GameObject("Model");
+        var body = Child(model, "Planebody").AddComponent<SkinnedMeshRenderer>();
+        body.sharedMaterial = new Material();
+        model.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController
+        {
+            animationClips = new[] { Clip("idle@1", 1f, true), Clip("damaged", 0.3f, false),
+                Clip("attack@1", 0.5f, false, new AnimationEvent { functionName = "Damage_Point", time = 0.2f, stringParameter = "0.5" }) }
+        };
+        var ctrl = model.AddComponent<AnimationControll>();
+        ctrl.SpineObj = spine.gameObject;
+        ctrl.otherPartPath = new List<string>();
+        ctrl.damagedAnima = new AnimationClip[0];
+        ctrl.actionInfo = new TextAsset("{\"data\":[{\"condition\":\"attack@1\",\"clipName\":\"attack@1\"},{\"condition\":\"idle@1\",\"clipName\":\"idle@1\"}]}");
+        var log = new List<string>();
+        ctrl.Init(new Dictionary<string, Action<string>> { { "damagePoint", p => log.Add("damage " + p + " @" + Time.frameCount) } });
+        Assert.Equal(1, ctrl.GetAllAttackPoints(1));
+        Assert.Equal(0.2f, ctrl.GetFirstAttackShakeTime(1));
+
+        ctrl.SetAnimation("attack@1", false, (n, clip) => log.Add("done " + n + " " + clip + " @" + Time.frameCount), 2, (n, clip) => log.Add("start " + clip));
+        ctrl.SetAnimation("damaged@1");   // queued behind the attack; any damaged request plays "damaged"
+        EngineHost.RunFrames(1);
+        Assert.Equal("attack@1", ctrl.GetCurrentTriggerName());
+        Assert.Equal("attack@1", ctrl.spine.AnimationName);
+        EngineHost.RunFrames(1);
+        Assert.Equal("damaged", ctrl.GetCurrentTriggerName());
+        Assert.Equal("damaged", ctrl.spine.AnimationName);
+        Assert.Equal(new[] { "start attack@1" }, log);
+
+        ctrl.SetAnimation("attack@1", false, (n, clip) => log.Add("done " + n + " " + clip + " @" + Time.frameCount), 2);
+        int first = Time.frameCount + 1;
+        EngineHost.RunFrames(40);
+        // The attack's 12th frame reaches the event at 0.2 s and its 30th the end at 0.5 s.
+        Assert.Equal(new[] { "start attack@1", "damage 0.5 @" + (first + 11), "done 2 attack@1 @" + (first + 29) }, log);
+        // Spine stops at the clip's end with the Animator instead of running past it.
+        Assert.InRange(ctrl.spine.AnimationState.GetCurrent(0).TrackTime, 0.48f, 0.5f);
+
+        // A frozen character does not move on.
+        ctrl.FrozeAnima(true);
+        ctrl.SetAnimation("idle@1");
+        EngineHost.RunFrames(2);
+        float at = ctrl.Animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+        EngineHost.RunFrames(10);
+        Assert.Equal(at, ctrl.Animator.GetCurrentAnimatorStateInfo(0).normalizedTime);
+    }
+
+    [Fact]
+    public void PlaySpineAnimPlaysAndBlendsOnTheSkeleton()
+    {
+        using (var l = NewState())
+        {
+            var go = new GameObject("Hero");
+            var graphic = go.AddComponent<SkeletonGraphic>();
+            graphic.skeletonDataAsset = SpineData(("original", 1f), ("stay", 2f), ("sad", 1f));
+            var tap = go.AddComponent<ClikSpineChaniControl>();
+            l["anim"] = go.GetComponent<PlaySpineAnim>();
+
+            l.DoString("anim:PlayerSpineAnimation('stay', 0)");
+            Assert.Equal("stay", graphic.AnimationState.GetCurrent(0).Animation.Name);
+
+            // With an animation on track 1, the next one is mixed in after it.
+            graphic.AnimationState.SetAnimation(1, "original", true);
+            tap.SetPlayerSpineName("sad");
+            Spine.AnimationStateData data = graphic.skeletonDataAsset.GetAnimationStateData();
+            Assert.Equal(0.8f, data.GetMix(data.SkeletonData.FindAnimation("original"), data.SkeletonData.FindAnimation("sad")));
+            Assert.Equal("sad", graphic.AnimationState.GetCurrent(1).Next.Animation.Name);
+            // It starts 0.8 s before "original" ends, and the mix runs for those 0.8 s.
+            EngineHost.RunFrames(20);
+            Spine.TrackEntry sad = graphic.AnimationState.GetCurrent(1);
+            Assert.Equal("sad", sad.Animation.Name);
+            Assert.Equal("original", sad.MixingFrom.Animation.Name);
+            EngineHost.RunFrames(60);
+            Assert.Null(sad.MixingFrom);
+            Assert.Equal("stay", graphic.AnimationState.GetCurrent(0).Animation.Name);
+        }
+    }
+
+    [Fact]
+    public void RaycastCharacterPicksTheVisibleCharacterUnderThePoint()
+    {
+        EngineHost.Reset();
+        var camera = new GameObject("SceneCamera").AddComponent<Camera>();
+        camera.transform.position = new Vector3(0, 0, -10);
+        UIManager.sceneCamera = camera;
+        var root = new GameObject("Character");
+        var model = Child(Child(root, "Player"), "Model");
+        var body = Child(model, "Planebody");
+        body.layer = LayerMask.NameToLayer("ShadowUser");
+        var skin = body.AddComponent<SkinnedMeshRenderer>();
+        skin.sharedMesh = new Mesh
+        {
+            vertices = new[] { new Vector3(-1, -1, 0), new Vector3(1, -1, 0), new Vector3(1, 1, 0), new Vector3(-1, 1, 0) },
+            uv = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) },
+            triangles = new[] { 0, 1, 2, 0, 2, 3 },
+        };
+        // The left half of the texture is transparent.
+        var texture = new Texture2D(2, 1);
+        texture.SetPixel(1, 0, Color.white);
+        skin.sharedMaterial = new Material(Shader.Find("Custom/Character")) { mainTexture = texture };
+        skin.sharedMaterial.SetVector("_Limit", new Vector4(0, 1, 0, 1));
+        var picker = root.AddComponent<RaycastCharacter>();
+        picker.SetCharacterCollider();
+
+        Assert.Same(model, picker.Raycast(camera.WorldToScreenPoint(new Vector3(0.8f, 0.2f, 0))));
+        Assert.Null(picker.Raycast(camera.WorldToScreenPoint(new Vector3(-0.8f, 0.2f, 0))));
+        Assert.Null(picker.Raycast(camera.WorldToScreenPoint(new Vector3(3f, 0f, 0))));
+
+        // The mouse button picks too: an untagged collider is taken as it is.
+        var box = new GameObject("Chest").AddComponent<BoxCollider>();
+        box.transform.position = new Vector3(3, 0, 0);
+        Assert.Same(box.gameObject, picker.Raycast(camera.WorldToScreenPoint(new Vector3(3f, 0f, 0))));
     }
 }

@@ -24,12 +24,12 @@ namespace DDirector
         [SerializeField] float duration = 30f;
         public float playbackSpeed = 1f;
 
-        public event CutsceneHandler CutsceneFinished;
+        [field: NonSerialized] public event CutsceneHandler CutsceneFinished;
 
-        State state = State.Inactive;
-        TimelineItem[] items = new TimelineItem[0];
+        [NonSerialized] State state = State.Inactive;
+        [NonSerialized] TimelineItem[] items = new TimelineItem[0];
         readonly List<RevertInfo> reverts = new List<RevertInfo>();
-        int jumps;
+        [NonSerialized] int jumps;
 
         public float Duration { get { return duration; } set { duration = value; } }
         public float RunningTime { get; private set; }

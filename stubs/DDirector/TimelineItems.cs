@@ -87,7 +87,7 @@ namespace DDirector
     public abstract class TimelineAction : TimelineItem
     {
         public float duration;
-        int phase;
+        [NonSerialized] int phase;
 
         public float Duration { get { return duration; } set { duration = value; } }
         public float EndTime { get { return firetime + duration; } }

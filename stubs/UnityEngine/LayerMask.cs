@@ -1,9 +1,10 @@
-// Stand-in for UnityEngine.LayerMask (Unity engine): Unity's built-in layer names.
+// Stand-in for UnityEngine.LayerMask (Unity engine): Unity's built-in layer names and the game's own.
 namespace UnityEngine
 {
     public partial struct LayerMask
     {
-        static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+        static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null,
+            "ShadowUser" };   // the game's own layers (its tag manager) from 8 on
 
         public static int NameToLayer(string layerName) => System.Array.IndexOf(s_Names, layerName);
     }

@@ -1,8 +1,9 @@
-// Stand-in for UnityEngine.Mesh (Unity engine): vertex normals.
+// Stand-in for UnityEngine.Mesh (Unity engine): vertex normals; as in Unity, reading gives a copy.
 namespace UnityEngine
 {
     public partial class Mesh
     {
-        public Vector3[] normals = new Vector3[0];
+        Vector3[] m_Normals = new Vector3[0];
+        public Vector3[] normals { get => (Vector3[])m_Normals.Clone(); set => m_Normals = (Vector3[])value.Clone(); }
     }
 }
