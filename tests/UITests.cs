@@ -76,6 +76,8 @@ public class UITests
     // A 100 x 100 button at the origin; with no UI camera, screen points are world points.
     static ClickLongPressListener NewButton(List<string> log)
     {
+        // GameMain clears the one-click-a-frame block each frame; no GameMain runs here.
+        ClickLongPressListener.ClickUpdate();
         var rt = NewRect("button", null, new Vector2(100, 100));
         var l = rt.gameObject.AddComponent<ClickLongPressListener>();
         l.onClick = p => log.Add("click");
@@ -141,7 +143,6 @@ public class UITests
     public void LuaListensToAButtonThroughItsWrap()
     {
         EngineHost.Reset();
-        ClickLongPressListener.ClickUpdate();
         using (var l = new LuaInterface.LuaState())
         {
             LuaBinder.Bind(l);
