@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using DCurve;
 using DCurve.Generator;
 using DCurve.Generator.Modules;
@@ -222,5 +224,79 @@ public class MapTests
         int count = updates.Count;
         EngineHost.RunFrames(5);
         Assert.Equal(count, updates.Count);
+    }
+
+    [Fact]
+    public void BezierCurveDrawsItsArcThroughThePeakAndFollowsTheTarget()
+    {
+        EngineHost.Reset();
+        var cam = Add<Camera>("Main Camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -10);
+        var curve = Add<BezierCurve>("Curve");
+        curve.uiCamera = cam;
+        curve.material = new Material();
+        curve.Show(new Vector3(4, 6, 10), new Vector3(0, -2, -10));   // the start is 20 in front, on the plane z = 10
+        var body = GameObject.Find("Arrow").GetComponent<Line2DRenderer>();
+        var shadow = GameObject.Find("Shadow").GetComponent<Line2DRenderer>();
+        Assert.Same(curve.material, body.GetComponent<MeshRenderer>().sharedMaterial);
+        Assert.Equal(50, body.points.Count);
+        Assert.True(Vector3.Distance(new Vector3(0, -2, 10), body.points[0].pos) < 1e-3f);
+        // Halfway: a quarter each of start and end, half of the peak at 0.7 of the way, 35 up and 4 right.
+        Assert.True(Vector3.Distance(new Vector3(4.4f, 20.3f, 10), body.points[25].pos) < 1e-3f);
+        Assert.Equal(body.points[25].pos, shadow.points[25].pos);
+        EngineHost.RunFrames(1);
+        Mesh mesh = body.GetComponent<MeshFilter>().mesh;
+        Assert.Equal(100, mesh.vertices.Length);
+        Assert.Equal(49 * 6, mesh.triangles.Length);
+
+        // A new target is followed from the same start; the points are reused.
+        curve.Show(new Vector3(-4, 6, 10), Vector3.zero);
+        Assert.Equal(50, body.points.Count);
+        Assert.True(body.points[25].pos.x < 0.5f);
+
+        curve.Free();
+        Assert.False(body.gameObject.activeSelf);
+        Assert.False(shadow.gameObject.activeSelf);
+    }
+
+    static string FindRepo()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "002_DCurve")))
+            dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+        return dir;
+    }
+
+    [Fact]
+    public void ValueTablesParseFromTheirStringAndWriteTheSameValuesBack()
+    {
+        EngineHost.Reset();
+        EngineHost.SetPaths(Path.Combine(FindRepo(), "002_DCurve", "Assets"), Path.Combine(Path.GetTempPath(), "persistent"));
+        // LuaMgr looks for EffectXlsx/ under StreamingAssets in Windows and Mac players.
+        EngineHost.Platform = RuntimePlatform.WindowsPlayer;
+        try
+        {
+            string atk = "{attack,{1,{2,3}},2,3,{4,5},6},{skill,}";
+            AtkValues atkValues = AtkValues.ParseAtkArgsTableFromString(atk);
+            Assert.Equal(atk, atkValues.ToString());
+            Assert.Equal(new[] { "2", "3" }, atkValues.Values[0].Datas[1].Datas);
+            Assert.Equal("3", atkValues.Values[0].ATTACK_POINT);
+            Assert.Equal("6", atkValues.Values[0].REMOTE_VALUES[1][0]);
+            Assert.Equal("skill", atkValues.Values[1].AnimationName);
+            Assert.Null(TableValues.ParseAtkArgsTableFromString(atk));
+
+            string hurt = "{5,0.3},{6,0.2,Bip01}";
+            HurtValues hurtValues = HurtValues.ParseHurtFromString(hurt);
+            Assert.Equal(hurt, hurtValues.ToString());
+            Assert.Equal("Bip01", hurtValues.Values[1].BONE);
+
+            Assert.Equal("{0.5,{1,2}}", MoveValues.ParseMoveArgsFromString("{0.5,{1,2}}").ToString());
+            Assert.Equal("0.5", MoveValues.ParseMoveArgsFromString("0.5").ToString());
+        }
+        finally
+        {
+            EngineHost.Platform = RuntimePlatform.LinuxPlayer;
+        }
     }
 }

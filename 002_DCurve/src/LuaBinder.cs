@@ -96,7 +96,10 @@ public static class LuaBinder
         PathEventWrap.Register(L);
         PointEventWrap.Register(L);
         AtkValueWrap.Register(L);
+        AtkValuesWrap.Register(L);
         HurtValueWrap.Register(L);
+        HurtValuesWrap.Register(L);
+        MoveValuesWrap.Register(L);
         TableValueWrap.Register(L);
         // rendering
         EffectRenderQueueWrap.Register(L);
