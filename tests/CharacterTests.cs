@@ -132,16 +132,14 @@ public class CharacterTests
     static AnimationClip Clip(string name, float length, bool loop, params AnimationEvent[] events)
         => new AnimationClip { name = name, length = length, isLooping = loop, events = events };
 
-    [Fact]
-    public void AnimationControllPlaysQueuedAnimationsAndCallsBack()
+    // A character model as the game has one: its body, an Animator with the controller's clips, its Spine
+    // object and its action table; the Spine characters' shared render camera.
+    internal static AnimationControll Character(GameObject model, Dictionary<string, Action<string>> events)
     {
-        EngineHost.Reset();
-        var merge = new GameObject("CameraMergeRender").AddComponent<CameraMergeRender>();
-        merge.camera = new GameObject("MergeCamera").AddComponent<Camera>();
+        if (Object.FindObjectOfType<CameraMergeRender>() == null)
+            new GameObject("CameraMergeRender").AddComponent<CameraMergeRender>().camera = new GameObject("MergeCamera").AddComponent<Camera>();
         var spine = new GameObject("Spine").AddComponent<SkeletonAnimation>();
         spine.skeletonDataAsset = SpineData(("idle@1", 1f), ("attack@1", 0.5f), ("damaged", 0.3f));
-
-        var model = new GameObject("Model");
         var body = Child(model, "Planebody").AddComponent<SkinnedMeshRenderer>();
         body.sharedMaterial = new Material();
         model.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController
@@ -154,8 +152,16 @@ public class CharacterTests
         ctrl.otherPartPath = new List<string>();
         ctrl.damagedAnima = new AnimationClip[0];
         ctrl.actionInfo = new TextAsset("{\"data\":[{\"condition\":\"attack@1\",\"clipName\":\"attack@1\"},{\"condition\":\"idle@1\",\"clipName\":\"idle@1\"}]}");
+        ctrl.Init(events);
+        return ctrl;
+    }
+
+    [Fact]
+    public void AnimationControllPlaysQueuedAnimationsAndCallsBack()
+    {
+        EngineHost.Reset();
         var log = new List<string>();
-        ctrl.Init(new Dictionary<string, Action<string>> { { "damagePoint", p => log.Add("damage " + p + " @" + Time.frameCount) } });
+        var ctrl = Character(new GameObject("Model"), new Dictionary<string, Action<string>> { { "damagePoint", p => log.Add("damage " + p + " @" + Time.frameCount) } });
         Assert.Equal(1, ctrl.GetAllAttackPoints(1));
         Assert.Equal(0.2f, ctrl.GetFirstAttackShakeTime(1));
 
