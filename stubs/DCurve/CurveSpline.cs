@@ -9,7 +9,6 @@ namespace DCurve
     /// </summary>
     public class CurveSpline : MonoBehaviour
     {
-        public bool Closed;
         const int Steps = 16;
         readonly List<Vector3> mSamples = new List<Vector3>();
         readonly List<float> mDistances = new List<float>();
@@ -17,21 +16,8 @@ namespace DCurve
         public float Length { get { Build(); return mDistances.Count == 0 ? 0 : mDistances[mDistances.Count - 1]; } }
 
         /// <summary>
-        /// Local position at distance from the first control point, clamped to the spline.
+        /// Local position and direction at a distance from the first control point, clamped to the spline.
         /// </summary>
-        public Vector3 InterpolateByDistance(float distance)
-        {
-            Vector3 tangent;
-            return Evaluate(distance, out tangent);
-        }
-
-        public Vector3 GetTangentByDistance(float distance)
-        {
-            Vector3 tangent;
-            Evaluate(distance, out tangent);
-            return tangent;
-        }
-
         public Vector3 Evaluate(float distance, out Vector3 tangent)
         {
             Build();
@@ -54,7 +40,7 @@ namespace DCurve
             if (n == 0) return;
             List<Vector3> cp = new List<Vector3>();
             for (int i = 0; i < n; i++) cp.Add(transform.GetChild(i).localPosition);
-            int segments = Closed ? n : n - 1;
+            int segments = n - 1;
             mSamples.Add(cp[0]);
             mDistances.Add(0);
             for (int s = 0; s < segments; s++)
@@ -72,7 +58,6 @@ namespace DCurve
 
         Vector3 Point(List<Vector3> cp, int i)
         {
-            if (Closed) return cp[(i % cp.Count + cp.Count) % cp.Count];
             return cp[Mathf.Clamp(i, 0, cp.Count - 1)];
         }
     }
