@@ -4,10 +4,6 @@ namespace UnityEngine
     public partial struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
-        public Vector4 tangent;
         public Color32 color;
-        public Vector4 uv0;
-        public Vector4 uv1;
     }
 }

@@ -29,11 +29,6 @@ namespace UnityEngine.UI
             get { return GetComponent<RectTransform>(); }
         }
 
-        public Canvas canvas
-        {
-            get { return GetComponentInParent<Canvas>(); }
-        }
-
         public virtual void SetAllDirty()
         {
             SetVerticesDirty();
@@ -45,8 +40,6 @@ namespace UnityEngine.UI
 
         /// <summary>Fades the drawn alpha; nothing is drawn here.</summary>
         public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { }
-
-        protected virtual void OnPopulateMesh(VertexHelper vh) { }
 
         protected virtual void OnFillVBO(List<UIVertex> vbo) { }
 

@@ -1,8 +1,0 @@
-// Stand-in for Unity's UnityEngine.EventSystems.IUpdateSelectedHandler.
-namespace UnityEngine.EventSystems
-{
-    public interface IUpdateSelectedHandler : IEventSystemHandler
-    {
-        void OnUpdateSelected(BaseEventData eventData);
-    }
-}
