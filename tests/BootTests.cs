@@ -1,39 +1,27 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using LuaInterface;
 using Servers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using VoxelBusters.NativePlugins;
 using Xunit;
 
-// Boot path B's install and update steps, joined on a GameObject as GameMain_CSharp's InitStep and
-// UpdateStep join them (GameMain_CSharp itself waits for the cutscene area's DDirectorClass).
+// Boot through the start (player/): path B's install, hot update, Lua's Main and error box; scene
+// transitions, the platform bridges and the session log.
 public class BootTests : IDisposable
 {
-    static readonly string Repo = FindRepo();
     readonly string persistent = Path.Combine(Path.GetTempPath(), "boot_" + Guid.NewGuid().ToString("N"));
     readonly string cdn = Path.Combine(Path.GetTempPath(), "cdn_" + Guid.NewGuid().ToString("N"));
     UpdateServer server;
 
-    static string FindRepo()
-    {
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "002_DCurve")))
-            dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-        return dir;
-    }
-
-    [Serializable]
-    class Config { public string configURL; public int appid; public int version1; public int version2; public int version4; }
-
     // A server over a copy of the start's cdn folder, announcing the given version.
     UpdateServer Serve(string version)
     {
-        string src = Path.Combine(Repo, "stubs", "servers", "cdn");
+        string src = Path.Combine(Player.RepoRoot, "stubs", "servers", "cdn");
         foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
         {
             string dest = Path.Combine(cdn, Path.GetRelativePath(src, f));
@@ -41,35 +29,22 @@ public class BootTests : IDisposable
             File.Copy(f, dest, true);
         }
         File.WriteAllText(Path.Combine(cdn, "version.txt"), version);
-        return server = new UpdateServer(cdn, new Uri(EngineGlobal.ConfigURL).Port).Start();
+        return server = new UpdateServer(cdn, Player.ServerPort()).Start();
     }
 
-    // A fresh launch over the game's data: the settings GameMain_CSharp.Initialize takes from the config.
-    void Launch()
+    // One launch of the start over this test's persistent folder, until cond (default: Lua's Main ran).
+    bool Launch(Func<bool> until = null)
     {
         EngineHost.Reset();
-        EngineHost.SetPaths(Path.Combine(Repo, "002_DCurve", "Assets"), persistent);
-        EngineGlobal.luaMode = EngineGlobal.LuaMode.PackMode;
-        Config c = JsonUtility.FromJson<Config>(Resources.Load<TextAsset>("Origin/config").text);
-        EngineGlobal.ConfigURL = c.configURL;
-        EngineGlobal.AppId = c.appid;
-        EngineGlobal.PublishCode1 = c.version1;
-        EngineGlobal.PublishCode2 = c.version2;
-        EngineGlobal.PublishCode3 = int.Parse(MonoSingleton<SDKManager>.Instance.getChannelLoginNumber());
-        EngineGlobal.PublishCode4 = c.version4;
+        Player.Boot(persistent);
+        return Player.Run(until ?? (Func<bool>)(() => UnityEngine.Object.FindObjectOfType<LuaLooper>() != null), 900);
     }
 
-    // Ticks frames in real time (network replies come in real time) until cond holds.
-    static bool Run(Func<bool> cond, int maxFrames = 900)
+    // A fresh engine over the game's data, for the tests that need no boot.
+    void Data()
     {
-        var clock = Stopwatch.StartNew();
-        for (int i = 1; i <= maxFrames && !cond(); i++)
-        {
-            EngineHost.Tick();
-            int wait = (int)(i * 1000.0 / 30 - clock.ElapsedMilliseconds);
-            if (wait > 0) Thread.Sleep(wait);
-        }
-        return cond();
+        EngineHost.Reset();
+        EngineHost.SetPaths(Path.Combine(Player.RepoRoot, "002_DCurve", "Assets"), persistent);
     }
 
     string R(string rel) => Path.Combine(persistent, "R", rel);
@@ -84,9 +59,76 @@ public class BootTests : IDisposable
     }
 
     [Fact]
+    public void StartRunsBootBToLuaStartersMain()
+    {
+        Serve("1.0.0.0");
+        Assert.True(Launch());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<LuaLooper>().GetComponent<GameMain_CSharp>());
+        Assert.Equal(1.0, Convert.ToDouble(Singleton<LuaMgr>.Instance.lua["StarterVersion"]));
+    }
+
+    [Fact]
+    public void FirstRunInstallsThePacksWithProgressAndIsSkippedNextTime()
+    {
+        Serve("1.0.0.0");
+        var progress = new List<float>();
+        Assert.True(Launch(() =>
+        {
+            var ui = UnityEngine.Object.FindObjectOfType<UIDownload>();
+            if (ui) progress.Add(ui.sliderImage.fillAmount);
+            return UnityEngine.Object.FindObjectOfType<LuaLooper>() != null;
+        }));
+        Assert.Contains(progress, p => p > 0f && p < 1f);
+        Assert.True(File.Exists(R("Lua/LuaStarter.lua")));
+        Assert.True(File.Exists(R("Bundle/placeholder.bytes")));
+        Assert.True(File.Exists(R("FileList_Script.txt")) && File.Exists(R("FileList_Res.txt")));
+        Assert.False(File.Exists(R("LuaPack_unkown.7z")));        // the copied pack is deleted after unpacking
+        Assert.Equal("1.0.0.0", PlayerPrefs.GetString("__ResCode__"));
+
+        File.WriteAllText(R("Bundle/placeholder.bytes"), "kept");
+        Assert.True(Launch());
+        Assert.Equal("kept", File.ReadAllText(R("Bundle/placeholder.bytes")));
+    }
+
+    [Fact]
+    public void HotUpdateDownloadsCheckedFilesAppliesThemAndThenHasNothingToDo()
+    {
+        Serve("1.0.0.1");
+        Assert.True(Launch());
+        Assert.Equal(File.ReadAllText(Path.Combine(cdn, "script", "LuaStarter.lua")), File.ReadAllText(R("Lua/LuaStarter.lua")));
+        Assert.Equal(2.0, Convert.ToDouble(Singleton<LuaMgr>.Instance.lua["StarterVersion"]));
+        Assert.Equal("1.0.0.1", PlayerPrefs.GetString("__ResCode__"));
+        Assert.Contains("GET script/LuaStarter.lua", server.Requests);
+        Assert.DoesNotContain("GET res/placeholder.bytes", server.Requests); // same hash as the installed one
+        Assert.False(Directory.Exists(R("Update")));
+
+        server.Requests.Clear();
+        Assert.True(Launch());
+        Assert.Equal(new[] { "GET version/1/0" }, server.Requests);
+    }
+
+    [Fact]
+    public void UnreachableServerOrBrokenListEndsInTheErrorBoxWhoseOkQuits()
+    {
+        Func<UIErrorMsgBox> box = () => UnityEngine.Object.FindObjectOfType<UIErrorMsgBox>();
+        Func<string> text = () => box().transform.Find("Role_bg/content/PromptTxt").GetComponent<TMPro.TextMeshProUGUI>().text;
+
+        Assert.True(Launch(() => box() != null));               // no server: three version tries, then 2002
+        Assert.Contains("2002", text());
+
+        Serve("1.0.0.1").Extra["scriptListPath"] = "missing.txt";
+        Assert.True(Launch(() => box() != null));
+        Assert.Contains("2005", text());
+        Assert.Equal(3, server.Requests.Count(r => r == "GET missing.txt"));
+        box().transform.Find("Role_bg/BtnBox/buttonOk").GetComponent<ClickLongPressListener>().onClick(Vector2.zero);
+        EngineHost.Tick();
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    [Fact]
     public void SceneTransitionFadesLoadsTheTargetSceneAndRemovesItself()
     {
-        Launch();
+        Data();
         SceneManager.RegisterBuilder("Battle", () => new GameObject("BattleRoot"));
         var loaded = new List<string>();
         Action<string> onLoaded = loaded.Add;
@@ -138,7 +180,7 @@ public class BootTests : IDisposable
     [Fact]
     public void WebControllOpensAndClosesItsWebView()
     {
-        Launch();
+        Data();
         new GameObject("UICanvas", typeof(RectTransform));        // the scene's UI canvas, which UIManager takes up
         MonoSingleton<UIManager>.Instance.ToString();
         var web = new GameObject("Web", typeof(RectTransform)).AddComponent<WebControll>();
@@ -163,7 +205,7 @@ public class BootTests : IDisposable
     [Fact]
     public void LogManagerWritesTheSessionLogOfWhatTheLoaderLogged()
     {
-        Launch();
+        Data();
         MonoNewSingleton<UpdateManager_CSharp>.Instance.InitVersion();
         LogManager logs = MonoNewSingleton<LogManager>.Instance;
         EngineHost.Tick();                                        // Start hooks the loader's log

@@ -22,6 +22,10 @@ public static class LuaBinder
         DTimer_TimerInfoWrap.Register(L);
         L.EndModule();
         // boot
+        Singleton_LuaMgrWrap.Register(L);
+        L.BeginModule("UnityEngine");
+        UnityEngine_ComponentWrap.Register(L);
+        L.EndModule();
         GameMainWrap.Register(L);
         SMTransitionWrap.Register(L);
         // sockets

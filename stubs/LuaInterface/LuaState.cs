@@ -227,7 +227,9 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
 
         void RegField(string table, string name, LuaCSFunction func)
         {
-            if (LuaDLL.lua_getfield(L, -1, table) != (int)LuaTypes.LUA_TTABLE)
+            // Raw: the class's own table, not one its base class lends through __index.
+            LuaDLL.lua_pushstring(L, table);
+            if (LuaDLL.lua_rawget(L, -2) != (int)LuaTypes.LUA_TTABLE)
             {
                 LuaDLL.lua_pop(L, 1);
                 LuaDLL.lua_newtable(L);

@@ -1,0 +1,110 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Servers;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The start: does the Unity player's part. It points the engine at the game's folders, registers the
+/// scenes the code loads, starts the stand-in update server, loads StartMain with the starter that
+/// calls GameStart, and ticks frames in real time until Application.Quit or the frame limit.
+/// Usage: player [--frames N] [--persistent DIR]
+/// </summary>
+public static class Player
+{
+    /// <summary>
+    /// First launch only: a restart reaches GameStart through ReStartGame_CSharp instead.
+    /// </summary>
+    public class GameStarter : MonoBehaviour
+    {
+        void Start()
+        {
+            FindObjectOfType<GameMain_CSharp>().GameStart();
+            Destroy(gameObject);
+        }
+    }
+
+    public static string RepoRoot
+    {
+        get
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "002_DCurve")))
+                dir = Path.GetDirectoryName(dir.TrimEnd('/', '\\'));
+            return dir;
+        }
+    }
+
+    [Serializable]
+    class Config
+    {
+        public string configURL;
+    }
+
+    /// <summary>
+    /// The port of the update server that the game's config points at (Resources/Origin/config).
+    /// </summary>
+    public static int ServerPort()
+    {
+        return new Uri(JsonUtility.FromJson<Config>(Resources.Load<TextAsset>("Origin/config").text).configURL).Port;
+    }
+
+    public static void RegisterScenes()
+    {
+        SceneManager.RegisterBuilder("StartMain", () => new GameObject("GameMain").AddComponent<GameMain_CSharp>());
+    }
+
+    /// <summary>
+    /// Points the engine at the game's data and the given writable folder, and loads the first scene.
+    /// </summary>
+    public static void Boot(string persistentDataPath)
+    {
+        EngineHost.SetPaths(Path.Combine(RepoRoot, "002_DCurve", "Assets"), persistentDataPath);
+        // The build's setting: Lua ships packed, installed and hot-updated under persistentDataPath.
+        EngineGlobal.luaMode = EngineGlobal.LuaMode.PackMode;
+        RegisterScenes();
+        SceneManager.LoadScene("StartMain");
+        // Outside the scene, so that the load keeps it and a reload of StartMain brings no second one.
+        GameObject starter = new GameObject("GameStarter");
+        UnityEngine.Object.DontDestroyOnLoad(starter);
+        starter.AddComponent<GameStarter>();
+    }
+
+    /// <summary>
+    /// Ticks frames at the target frame rate in real time (network replies arrive in real time)
+    /// until cond holds or maxFrames have run; maxFrames 0 means no limit.
+    /// </summary>
+    public static bool Run(Func<bool> cond, int maxFrames)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        double due = 0;
+        for (int i = 0; maxFrames == 0 || i < maxFrames; i++)
+        {
+            if (cond() || EngineHost.QuitRequested)
+                return cond();
+            EngineHost.Tick();
+            due += Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : EngineHost.FrameStep;
+            int wait = (int)((due - clock.Elapsed.TotalSeconds) * 1000);
+            if (wait > 0)
+                Thread.Sleep(wait);
+        }
+        return cond();
+    }
+
+    static int Main(string[] args)
+    {
+        int frames = 0;
+        string persistent = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GameClient");
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
+            else if (args[i] == "--persistent") persistent = args[i + 1];
+        }
+        Boot(persistent);
+        using (new UpdateServer(Path.Combine(RepoRoot, "stubs", "servers", "cdn"), ServerPort()).Start())
+            Run(() => false, frames);
+        return 0;
+    }
+}
