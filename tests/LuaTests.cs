@@ -1,75 +1,118 @@
 using System;
-using System.Collections.Generic;
+using System.IO;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-// Lua runtime: the Lua state with the project's bindings, calls both ways, errors.
-public class LuaTests
+// Lua runtime: LuaMgr's state with the project's bindings, calls both ways, LuaMono, errors.
+public class LuaTests : IDisposable
 {
-    // The state as LuaMgr builds it: bindings, then the Debugger library, then started.
-    static LuaState NewState()
+    readonly string dir = Path.Combine(Path.GetTempPath(), "luatests-" + Guid.NewGuid().ToString("N"));
+
+    public LuaTests()
     {
         EngineHost.Reset();
-        var l = new LuaState();
-        LuaBinder.Bind(l);
-        l.BeginModule(null);
-        DebuggerWrap.Register(l);
-        l.EndModule();
-        l.Start();
-        return l;
+        Directory.CreateDirectory(dir);
+        EngineGlobal.luaMode = EngineGlobal.LuaMode.ContentMode;
+    }
+
+    public void Dispose()
+    {
+        // The objects go first: a LuaMono calls into Lua as it is disabled.
+        EngineHost.Reset();
+        LuaMgr.Instance.Close();
+        EngineGlobal.luaMode = EngineGlobal.LuaMode.ResourceMode;
+        Directory.Delete(dir, true);
+    }
+
+    // As the boot does it: a new state, started on the object that runs its looper.
+    LuaMgr StartLua(params string[] files)
+    {
+        for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+        var mgr = LuaMgr.Instance;
+        mgr.Restart();
+        mgr.LaterStart(new GameObject("Lua"));
+        return mgr;
     }
 
     [Fact]
-    public void LuaCallsWrappedCSharpAndHandsFunctionsAsDelegates()
+    public void LuaMgrRunsAFileFromASearchPathAndLuaCallsBackIntoCSharp()
     {
-        using (var l = NewState())
-        {
-            var logs = new List<string>();
-            Application.LogCallback onLog = (text, trace, type) => logs.Add(text);
-            Application.logMessageReceived += onLog;
-            try
-            {
-                object[] r = l.DoString(@"
-                    local mode = EngineGlobal.LuaMode.IntToEnum(1)
-                    Debugger.Log('mode {0}', mode)
-                    Debugger.LogEnable = false
-                    Debugger.Log('hidden')
-                    function OnLoadError(file, msg) loaded = file .. ':' .. msg end
-                    return mode == EngineGlobal.LuaMode.ResourceMode, mode, DUtil.FormatRfc822Date()");
-                Assert.Equal(true, r[0]);
-                Assert.Equal(EngineGlobal.LuaMode.ResourceMode, r[1]);
-                Assert.EndsWith(" GMT", (string)r[2]);
-                Assert.Equal(new[] { "mode ResourceMode" }, logs);
-                Assert.False(Debugger.LogEnable);
-            }
-            finally
-            {
-                Application.logMessageReceived -= onLog;
-                Debugger.LogEnable = true;
-            }
+        var mgr = StartLua("Main.lua", @"
+function Main(mgr, queue)
+  mgr.LoadLuaError = function(file, msg) lastError = file .. ' ' .. msg end
+  local missing = mgr:ReadFile('Missing.lua')
+  queue.offsetLevel = queue:GetLevel() + 5
+  return missing == nil, mgr.lua ~= nil, DUtil.FormatRfc822Date(), EngineGlobal.LuaMode.IntToEnum(2)
+end");
+        mgr.AddFileSearchPath(dir);
+        mgr.DoFile("Main.lua");
 
-            var onError = (Action<string, string>)DelegateFactory.CreateDelegate(typeof(Action<string, string>), l.GetFunction("OnLoadError"));
-            onError("Main.lua", "boom");
-            Assert.Equal("Main.lua:boom", l["loaded"]);
-        }
+        // CharacterRenderQueue's members in Lua include those of its base, EffectRenderQueue.
+        var queue = new GameObject("Hero").AddComponent<CharacterRenderQueue>();
+        queue.curLevel = 3300;
+
+        object[] r = mgr.CallFunction("Main", mgr, queue);
+
+        Assert.Equal(true, r[0]);
+        Assert.Equal(true, r[1]);
+        Assert.EndsWith(" GMT", (string)r[2]);
+        Assert.Equal(EngineGlobal.LuaMode.PackMode, r[3]);
+        Assert.Equal(3305, queue.offsetLevel);
+        mgr.LoadLuaError("Bag.lua", "boom");
+        Assert.Equal("Bag.lua boom", mgr.lua["lastError"]);
+    }
+
+    [Fact]
+    public void LuaMonoForwardsItsLifecycleToItsLuaClass()
+    {
+        var mgr = StartLua("Hero.lua", @"
+local Hero = {}
+Hero.__index = Hero
+local function note(self, what) self.trace = (self.trace and self.trace .. ' ' or '') .. what end
+function Hero.new(cls, go, params)
+  local o = setmetatable({ go = go }, cls)
+  note(o, 'new:' .. params[0])
+  return o
+end
+function Hero:Awake() note(self, 'Awake') end
+function Hero:OnEnable() note(self, 'OnEnable') end
+function Hero:Start() note(self, 'Start') end
+function Hero:Update() note(self, 'Update') end
+function Hero:OnDisable() note(self, 'OnDisable') end
+function Hero:OnLuaClear() note(self, 'OnLuaClear') end
+function Hero:OnDestroy() note(self, 'OnDestroy') end
+return Hero");
+        mgr.AddLuaSearchPath(dir);
+        var go = new GameObject("Hero");
+
+        LuaTable hero = go.AddComponentLua("ui/Hero.lua", "hp");
+        EngineHost.Tick();
+        go.SetActive(false);
+        go.SetActive(true);
+        Assert.True(ObjectTranslator.Get().Getudata(go, out _));
+        DUtil.ClearGameObject(go);
+
+        Assert.Equal("new:hp Awake Start Update OnDisable OnEnable OnLuaClear OnDestroy", hero["trace"]);
+        Assert.Equal(hero, mgr.GetComponentLua("Hero"));
+        // The clear releases what Lua holds of the object at the looper's next collect.
+        EngineHost.Tick();
+        Assert.False(ObjectTranslator.Get().Getudata(go, out _));
     }
 
     [Fact]
     public void LuaErrorsReachCSharpAsLuaException()
     {
-        using (var l = NewState())
-        {
-            var e = Assert.Throws<LuaException>(() => l.DoString("local t = nil\nreturn t.x", "Broken"));
-            Assert.Equal("Broken:2: attempt to index a nil value (local 't')", e.Message);
+        var mgr = StartLua("Broken.lua", "function Explode()\n  local t = nil\n  return t.x\nend\nfunction Misuse() Debugger.Line = 'x' end");
+        mgr.AddFileSearchPath(dir);
+        mgr.DoFile("Broken.lua");
 
-            // An error a wrap reports reaches the caller with the place in Lua that called it.
-            e = Assert.Throws<LuaException>(() => l.DoString("Debugger.Line = 'x'", "Bad"));
-            Assert.Equal("Bad:1: bad argument #2 (number expected, got string)", e.Message);
-
-            // A delegate type that no wrap hands over is refused.
-            e = Assert.Throws<LuaException>(() => DelegateFactory.CreateDelegate(typeof(Action<Vector3>), l.GetFunction("print")));
-            Assert.Contains("not register", e.Message);
-        }
+        var e = Assert.Throws<LuaException>(() => mgr.CallFunction("Explode"));
+        Assert.Equal("Broken.lua:3: attempt to index a nil value (local 't')", e.Message);
+        // An error a wrap reports points at the Lua line that called it.
+        e = Assert.Throws<LuaException>(() => mgr.CallFunction("Misuse"));
+        Assert.Equal("Broken.lua:5: bad argument #2 (number expected, got string)", e.Message);
+        e = Assert.Throws<LuaException>(() => mgr.DoFile("Missing.lua"));
+        Assert.StartsWith("cannot open Missing.lua: No such file or directory\n\tno file '", e.Message);
     }
 }

@@ -34,7 +34,7 @@ namespace LuaInterface
 
         internal void PushRef(IntPtr L)
         {
-            if (reference <= 0) throw new LuaException("the Lua reference was disposed");
+            if (reference <= 0 || luaState.L == IntPtr.Zero) throw new LuaException("the Lua reference was disposed");
             LuaDLL.lua_rawgeti(L, LuaIndexes.LUA_REGISTRYINDEX, reference);
         }
 
