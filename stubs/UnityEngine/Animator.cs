@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Animator (Unity engine): a state machine whose states are the controller's clips, each
 // named after its clip; the first clip is the default state and a trigger starts the state of its name. Update
-// moves the state's time on and sends the clip's events to the object. It poses nothing.
+// moves the state's time on and sends the clip's events to the object; the frame loop calls it
+// (Animator.Driver.cs). It poses nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
