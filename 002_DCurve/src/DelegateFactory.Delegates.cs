@@ -33,6 +33,8 @@ public static partial class DelegateFactory
         // rich text
         Add<TMPro.TMP_InputField.OnValidateInput>();
         // rendering
+        Add<Action<CameraTransitions.CameraTransitionEffects>>();
+        Add<Action<CameraTransitions.CameraTransitionEffects, float>>();
     }
 
     static void Add<T>() where T : Delegate

@@ -107,6 +107,18 @@ public static class LuaBinder
         TableValueWrap.Register(L);
         // rendering
         EffectRenderQueueWrap.Register(L);
+        MyEffectWrap.Register(L);
+        DirFollowWrap.Register(L);
+        L.BeginModule("CameraTransitions");
+        CameraTransitions_CameraTransitionWrap.Register(L);
+        CameraTransitions_CameraTransitionEffectsWrap.Register(L);
+        L.BeginModule("CameraTransitionFlip");
+        CameraTransitions_CameraTransitionFlip_ModesWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("CameraTransitionWarpWave");
+        CameraTransitions_CameraTransitionWarpWave_ModesWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
         L.EndModule();
     }
 }

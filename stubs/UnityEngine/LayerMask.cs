@@ -4,7 +4,8 @@ namespace UnityEngine
     public partial struct LayerMask
     {
         static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null,
-            "ShadowUser" };   // the game's own layers (its tag manager) from 8 on
+            "ShadowUser", null, null, "PostEffect" };   // the game's own layers (its tag manager) from 8 on;
+        // PostEffect is the outline layer OutLinePP's camera draws (mask 1 << 11)
 
         public static int NameToLayer(string layerName) => System.Array.IndexOf(s_Names, layerName);
     }

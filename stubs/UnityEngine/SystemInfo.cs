@@ -7,6 +7,6 @@ namespace UnityEngine
         public static string deviceModel => System.Environment.MachineName;
         public static string deviceUniqueIdentifier => System.Environment.MachineName;
         public static bool supportsGyroscope => false;
-        public static bool supportsImageEffects => false;
+        public static bool supportsImageEffects => true;
     }
 }

@@ -1,0 +1,277 @@
+using System.Collections.Generic;
+using LuaInterface;
+using UnityEngine;
+using Xunit;
+
+// Rendering and effects: render queues, post effects, effect hierarchies, merged character textures,
+// render-to-texture quads, pointer picks, lightmaps.
+public class RenderingTests
+{
+    static GameObject Child(GameObject parent, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+
+    static Camera MainCamera()
+    {
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        return cam;
+    }
+
+    [Fact]
+    public void EffectRenderQueueFollowsDepthUntilASkillFixesIt()
+    {
+        EngineHost.Reset();
+        using (var l = new LuaState())
+        {
+            LuaBinder.Bind(l);
+            l.Start();
+            var go = new GameObject("Fighter");
+            var body = Child(go, "Body").AddComponent<MeshRenderer>();
+            body.sharedMaterial = new Material();
+            body.sharedMaterial.SetFloat("_Zwrite", 0);
+            var queue = go.AddComponent<EffectRenderQueue>();
+            queue.SetEquipmentLevel(new List<string> { "Weapon|3", "Char/Body|5", "Hat|0" });
+            go.transform.position = new Vector3(0, 0, -18);
+            EngineHost.RunFrames(1);
+            Assert.Equal(3505, body.material.renderQueue);
+
+            go.transform.position = new Vector3(0, 0, -14);
+            EngineHost.RunFrames(1);
+            Assert.Equal(3205, body.material.renderQueue);
+
+            l["queue"] = queue;
+            l.DoString("queue:StartSkill()");
+            EngineHost.RunFrames(1);
+            // A fixed level writes depth again and takes no equipment offset.
+            Assert.Equal(3000, body.material.renderQueue);
+            Assert.Equal(1f, body.material.GetFloat("_Zwrite"));
+
+            l.DoString("queue:StopSkill()");
+            EngineHost.RunFrames(1);
+            Assert.Equal(3205, body.material.renderQueue);
+            Assert.Equal(0f, body.material.GetFloat("_Zwrite"));
+        }
+    }
+
+    [Fact]
+    public void PostProcessMgrOpensOneEffectOnTheSceneCameraAndFreesIt()
+    {
+        EngineHost.Reset();
+        Camera cam = MainCamera();
+        cam.depth = 2;
+        Assert.Same(cam, UIManager.Instance != null ? UIManager.sceneCamera : null);
+        PostProcessMgr mgr = MonoNewSingleton<PostProcessMgr>.Instance;
+        mgr.SetTimePoint(PostProcessMgr.TimePoint.onBattle);
+
+        mgr.OpenForLua(1);
+        mgr.Open(PostProcessMgr.resultType.inverse);
+        Assert.NotNull(cam.GetComponent<OutlinePostProcess>());
+        Assert.Null(cam.GetComponent<InversePP>());
+        Camera helper = cam.transform.Find("OutlineCamera").GetComponent<Camera>();
+        Assert.Equal(1f, helper.depth);
+        Assert.Equal(1 << LayerMask.NameToLayer("PostEffect"), helper.cullingMask);
+
+        mgr.Close(PostProcessMgr.resultType.outline);
+        EngineHost.RunFrames(1);
+        Assert.Null(cam.GetComponent<OutlinePostProcess>());
+        Assert.Null(cam.transform.Find("OutlineCamera"));
+
+        mgr.Open(PostProcessMgr.resultType.inverse);
+        Assert.NotNull(cam.GetComponent<InversePP>());
+    }
+
+    [Fact]
+    public void LuaPlaysDelaysSamplesAndStopsAnEffect()
+    {
+        EngineHost.Reset();
+        var root = new GameObject("Effect");
+        var spark = Child(root, "Spark").AddComponent<ParticleSystem>();
+        var sparkMain = spark.main;
+        sparkMain.loop = false;
+        sparkMain.duration = 2f;
+        sparkMain.startDelay = 0.5f;
+        var sparkRenderer = spark.gameObject.AddComponent<MeshRenderer>();
+        sparkRenderer.sharedMaterial = new Material();
+        sparkRenderer.sharedMaterial.SetColor("_TintColor", Color.red);
+        var smoke = Child(spark.gameObject, "Smoke").AddComponent<ParticleSystem>();
+        var smokeMain = smoke.main;
+        smokeMain.loop = false;
+        smokeMain.duration = 1f;
+        smokeMain.startDelay = 0.2f;
+        var effect = root.AddComponent<MyEffect>();
+        EngineHost.RunFrames(1);
+
+        using (var l = new LuaState())
+        {
+            LuaBinder.Bind(l);
+            l.Start();
+            l["effect"] = effect;
+            // The longest child, delay and duration, is the effect's length.
+            Assert.Equal(2.5, l.DoString("return effect.fDuration")[0]);
+            Assert.Equal(false, l.DoString("return effect:IsLoop()")[0]);
+
+            // A smooth stop keeps the colours saved at start, and a replay puts them back.
+            sparkRenderer.material.SetColor("_TintColor", Color.blue);
+            l.DoString("effect.bSmoothDestroy = true effect.TurnOn = true");
+            Assert.True(spark.isPlaying && smoke.isPlaying);
+            Assert.Equal(Color.red, sparkRenderer.material.GetColor("_TintColor"));
+            Assert.False(spark.main.playOnAwake);
+
+            l.DoString("effect:SetDelay(2)");
+            Assert.Equal(2.3f, spark.main.startDelay.constant, 4);
+            Assert.Equal(2f, smoke.main.startDelay.constant, 4);
+
+            l.DoString("effect:Sample(1.5)");
+            Assert.Equal(1.5f, spark.time);
+            Assert.True(smoke.isPaused);
+
+            l.DoString("effect.bSmoothDestroy = false effect.TurnOn = false");
+            Assert.False(spark.isPlaying || spark.isPaused);
+        }
+    }
+
+    [Fact]
+    public void CameraMergeRenderPacksCharactersIntoOneTexture()
+    {
+        EngineHost.Reset();
+        var merge = new GameObject("CameraMergeRender").AddComponent<CameraMergeRender>();
+        merge.camera = Child(merge.gameObject, "MergeCamera").AddComponent<Camera>();
+        merge.gameObject.layer = 9;
+        var ids = new List<int>();
+        var spines = new List<Transform>();
+        foreach (bool isHigh in new[] { false, true, false })
+        {
+            var holder = new GameObject("Hero");
+            holder.SetActive(false);
+            var controller = holder.AddComponent<AnimationControll>();
+            controller.spine = new GameObject("Spine").AddComponent<Spine.Unity.SkeletonAnimation>();
+            spines.Add(controller.spine.transform);
+            ids.Add(MonoSingleton<CameraMergeRender>.Instance.Add(controller, 3f, isHigh, 0.5f, 0f, 0f));
+        }
+        Assert.Equal(new List<int> { 0, 1, 2 }, ids);
+        Assert.True(spines[0].GetComponent<Spine.Unity.SkeletonAnimation>().Pause);
+        Assert.Equal(9, spines[0].gameObject.layer);
+
+        // The high character leads: cells of 3 units (the normal ones' size), four across a 12-unit view; it takes
+        // the top-left quadrant, the normal ones the next quadrant's top row.
+        CameraMergeRender.renderData high = merge.GetRender(1);
+        Assert.Equal(6f, merge.camera.orthographicSize);
+        Assert.Equal(2048, high.rt.width);
+        Assert.Equal(0.125f, high.offsetX, 4);
+        Assert.Equal(0.5f, high.offsetY, 4);
+        Assert.Equal(0.25f, high.tilingX, 4);
+        Assert.Equal(1f, high.scale);
+        CameraMergeRender.renderData first = merge.GetRender(0), second = merge.GetRender(2);
+        Assert.Same(high.rt, first.rt);
+        Assert.Same(high.rt, second.rt);
+        Assert.Equal(0.5f, first.offsetX, 4);
+        Assert.Equal(0.75f, first.offsetY, 4);
+        Assert.Equal(0.75f, second.offsetX, 4);
+        Assert.Equal(0.75f, second.offsetY, 4);
+        // After the shot every character waits behind the camera.
+        Assert.All(spines, s => Assert.Equal(-100f, s.localPosition.z));
+    }
+
+    [Fact]
+    public void ModelBlurSwapsADeadModelForABlurredQuadAndRestoresIt()
+    {
+        EngineHost.Reset();
+        var blur = new GameObject("Blur").AddComponent<ModelBlur>();
+        blur.camera = MainCamera();
+        blur.blur = Shader.Find("Custom/Blur");
+        blur.m = new Material();
+        var model = new GameObject("Dead");
+        model.transform.position = new Vector3(1, 0, 5);
+        model.transform.eulerAngles = new Vector3(350, 0, 0);
+        var mr = model.AddComponent<MeshRenderer>();
+        mr.bounds = new Bounds(new Vector3(1, 1, 5), new Vector3(2, 2, 0));
+        mr.sharedMaterial = new Material { mainTexture = new Texture2D(4, 4) };
+
+        blur.SetDead(model, 3, 2500);
+        GameObject quad = GameObject.Find("3");
+        Assert.Equal(new Vector3(1, 1, 5), quad.transform.position);
+        Assert.Equal(10f, quad.transform.eulerAngles.x, 3);
+        Assert.Equal(350f, model.transform.eulerAngles.x, 3);
+        Assert.Equal(8, model.layer);
+        Vector3[] corners = quad.GetComponent<MeshFilter>().sharedMesh.vertices;
+        Assert.Equal(new Vector3(1, 1, 0), corners[3]);
+        Material quadMat = quad.GetComponent<MeshRenderer>().material;
+        var rt = (RenderTexture)quadMat.mainTexture;
+        Assert.Equal(256, rt.width);
+        Assert.Equal(256, rt.height);
+        // The model keeps its own material after the shot.
+        Assert.Same(mr.sharedMaterial.mainTexture, mr.material.mainTexture);
+        EngineHost.RunFrames(1);
+        Assert.Equal(2500, quad.GetComponent<MeshRenderer>().material.renderQueue);
+
+        EngineHost.RunUntil(() => quad == null, 200);
+        Assert.Equal(0, model.layer);
+        Assert.Equal(new Vector3(1, 0, 5), model.transform.position);
+    }
+
+    [Fact]
+    public void InputRaycastPicksTheObjectUnderThePointerAndClicksOnRelease()
+    {
+        EngineHost.Reset();
+        MainCamera();
+        Assert.NotNull(UIManager.Instance);
+        var box = new GameObject("Chest");
+        box.transform.position = new Vector3(0, 0, 10);
+        box.AddComponent<BoxCollider>();
+        var input = new GameObject("Input").AddComponent<InputRaycast>();
+        var picked = new List<string>();
+        input.onRaycast = go => picked.Add("ray " + go.name);
+        input.onClick = go => picked.Add("click " + go.name);
+        var centre = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+
+        EngineHost.SetMouse(centre, 0, true);
+        EngineHost.RunFrames(1);
+        EngineHost.SetMouse(centre + new Vector3(3, 0, 0), 0, false);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { "ray Chest", "click Chest" }, picked);
+
+        // A drag past the threshold is no click; a press on empty space picks nothing.
+        picked.Clear();
+        EngineHost.SetMouse(centre, 0, true);
+        EngineHost.RunFrames(1);
+        EngineHost.SetMouse(centre + new Vector3(10, 0, 0), 0, false);
+        EngineHost.RunFrames(1);
+        EngineHost.SetMouse(Vector3.zero, 0, true);
+        EngineHost.RunFrames(1);
+        EngineHost.SetMouse(Vector3.zero, 0, false);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { "ray Chest" }, picked);
+
+        DUtil.ClearGameObject(input.gameObject);
+        Assert.Null(input.onClick);
+    }
+
+    [Fact]
+    public void LightDataRestoresLightmapSettingsFromItsJson()
+    {
+        EngineHost.Reset();
+        var room = new GameObject("Room(Clone)");
+        var floor = Child(Child(room, "Ground"), "Floor").AddComponent<MeshRenderer>();
+        floor.sharedMaterial = new Material(Shader.Find("Custom/DiffuseColor"));
+        var wall = Child(room, "Wall").AddComponent<MeshRenderer>();
+        wall.sharedMaterial = new Material(Shader.Find("Mobile/Diffuse"));
+        var data = room.AddComponent<LightData>();
+        data.data = new TextAsset(@"{
+            ""Floor"": { ""name"": ""Floor"", ""r"": 0.5, ""g"": 0.25, ""b"": 1, ""a"": 1, ""index"": 1, ""x"": 0.5, ""y"": 0.5, ""z"": 0.25, ""w"": 0 },
+            ""Wall"": { ""name"": ""Wall"", ""r"": 0, ""g"": 0, ""b"": 0, ""a"": 0, ""index"": 0, ""x"": 1, ""y"": 1, ""z"": 0, ""w"": 0.5 },
+            ""LightmapLength"": 2, ""Mode"": 0 }");
+
+        data.LoadData(null);
+
+        Assert.Equal(new Color(0.5f, 0.25f, 1, 1), floor.material.color);
+        Assert.Equal(1, floor.lightmapIndex);
+        Assert.Equal(new Vector4(0.5f, 0.5f, 0.25f, 0), floor.lightmapScaleOffset);
+        Assert.Equal(Color.white, wall.material.color);
+        Assert.Equal(new Vector4(1, 1, 0, 0.5f), wall.lightmapScaleOffset);
+        Assert.Equal(2, LightmapSettings.lightmaps.Length);
+        Assert.Equal(LightmapsMode.NonDirectional, LightmapSettings.lightmapsMode);
+    }
+}
