@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Mesh (Unity engine): merging meshes into this one, their vertices moved by each
-// instance's matrix when asked. The stand-in keeps one submesh, so the instances' triangles always merge.
+// instance's matrix when asked; colours only when a source has them. The stand-in keeps one submesh, so the
+// instances' triangles always merge.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,11 +11,13 @@ namespace UnityEngine
         {
             var verts = new List<Vector3>(); var norms = new List<Vector3>();
             var uvs = new List<Vector2>(); var cols = new List<Color>(); var tris = new List<int>();
+            bool anyColors = false;
             foreach (CombineInstance ci in combine)
             {
                 Mesh m = ci.mesh;
                 if (m == null) continue;
                 int offset = verts.Count;
+                anyColors |= m.colors.Length > 0;
                 foreach (Vector3 v in m.vertices) verts.Add(useMatrices ? ci.transform.MultiplyPoint3x4(v) : v);
                 for (int i = 0; i < m.vertices.Length; i++)
                 {
@@ -27,7 +30,7 @@ namespace UnityEngine
             }
             Clear();
             vertices = verts.ToArray(); normals = norms.ToArray(); uv = uvs.ToArray();
-            colors = cols.ToArray(); triangles = tris.ToArray();
+            colors = anyColors ? cols.ToArray() : new Color[0]; triangles = tris.ToArray();
             RecalculateBounds();
         }
     }
