@@ -31,6 +31,7 @@ public static class LuaBinder
         // sockets
         DragonObjectWrap.Register(L);
         DragonBehaviourWrap.Register(L);
+        NetHandler2Wrap.Register(L);
         L.BeginModule("NetworkMgr2");
         NetworkMgr2_NetworkDisconnnectCodeWrap.Register(L);
         L.EndModule();

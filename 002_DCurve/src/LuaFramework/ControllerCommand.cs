@@ -1,0 +1,12 @@
+namespace LuaFramework
+{
+    /// <summary>
+    /// Base of the commands run for a notification; Execute gets the message that was sent.
+    /// </summary>
+    public class ControllerCommand
+    {
+        public virtual void Execute(IMessage message)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace LuaFramework
+{
+    /// <summary>
+    /// A notification handed to a command; Body carries its payload.
+    /// </summary>
+    public interface IMessage
+    {
+        object Body { get; }
+    }
+}
