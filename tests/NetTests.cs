@@ -74,13 +74,12 @@ public class NetTests
         Assert.True(EngineHost.RunUntil(() => server.Clients == 1, 3000));
     }
 
-    static int FreePort()
+    // A port bound but not listening: connects to it are refused, and nothing else can take it.
+    static Socket RefusingPort()
     {
-        var l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
+        var s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        s.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+        return s;
     }
 
     [Fact]
@@ -111,10 +110,11 @@ public class NetTests
     public void RefusedConnectAndServerCloseReachLuaAsCodes()
     {
         var server = new GameServer();
+        var refusing = RefusingPort();
         LuaState lua = NewLua();
         try
         {
-            lua.DoString("Connect(" + FreePort() + ")");
+            lua.DoString("Connect(" + ((IPEndPoint)refusing.LocalEndPoint).Port + ")");
             Run(lua, "got.disc");
             object[] r = lua.DoString("return got.connected, got.err, got.disc");
             Assert.Equal(false, r[0]);
@@ -131,6 +131,7 @@ public class NetTests
         {
             lua.DoString("h:OnDestroy()");
             server.Stop();
+            refusing.Close();
         }
     }
 
