@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The start: does the Unity player's part. It points the engine at the game's folders, registers the
-/// scenes the code loads, starts the stand-in update server, loads StartMain with the starter that
+/// scenes the code loads, starts the stand-in update and game servers, loads StartMain with the starter that
 /// calls GameStart, and ticks frames in real time until Application.Quit or the frame limit.
 /// Usage: player [--frames N] [--persistent DIR]
 /// </summary>
@@ -103,8 +103,14 @@ public static class Player
             else if (args[i] == "--persistent") persistent = args[i + 1];
         }
         Boot(persistent);
-        using (new UpdateServer(Path.Combine(RepoRoot, "stubs", "servers", "cdn"), ServerPort()).Start())
+        var gameServer = new GameServer();
+        using (var updateServer = new UpdateServer(Path.Combine(RepoRoot, "stubs", "servers", "cdn"), ServerPort()).Start())
+        {
+            // The version JSON's "server" (UpdateManager_CSharp.ServerList, read by Lua) names the game server.
+            updateServer.Extra["server"] = "127.0.0.1:" + gameServer.Start();
             Run(() => false, frames);
+        }
+        gameServer.Stop();
         return 0;
     }
 }
