@@ -92,6 +92,7 @@ namespace Spine
                         TrackEntry from = current.MixingFrom;
                         current.MixingFrom = null;
                         FireEnd(from);
+                        if (tracks[i] != current) continue;
                     }
                 }
                 Advance(current, d);
