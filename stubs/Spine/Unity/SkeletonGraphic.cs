@@ -1,15 +1,16 @@
-// Stand-in for the Spine runtime (spine-unity): a UI skeleton whose AnimationState advances each frame; it draws nothing.
+// Stand-in for the Spine runtime (spine-unity): a UI skeleton (a Graphic, so it has a colour and takes UI fades)
+// whose AnimationState advances each frame; it draws nothing.
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Spine.Unity
 {
-    public class SkeletonGraphic : MonoBehaviour
+    public class SkeletonGraphic : MaskableGraphic
     {
         public SkeletonDataAsset skeletonDataAsset;
         public string startingAnimation;
         public bool startingLoop;
         public float timeScale = 1;
-        public Color color = Color.white;
 
         [System.NonSerialized] AnimationState state;
         [System.NonSerialized] Skeleton skeleton;
@@ -28,8 +29,9 @@ namespace Spine.Unity
             if (!string.IsNullOrEmpty(startingAnimation)) state.SetAnimation(0, startingAnimation, startingLoop);
         }
 
-        public virtual void Awake()
+        protected override void Awake()
         {
+            base.Awake();
             Initialize(false);
         }
 
