@@ -177,7 +177,8 @@ public class NetTests
     [Fact]
     public void ShortOrCorruptFramesTakeTheErrorPath()
     {
-        // v2: a header length under 10 is a server error, reported to Lua with no session.
+        // v2: a header length under 10 is a server error, reported to Lua with no session; the
+        // connection stays.
         var server = new GameServer();
         LuaState lua = NewLua();
         try
@@ -185,8 +186,8 @@ public class NetTests
             Connect(lua, server);
             server.Push(new byte[] { 6, 0, 0, 0, 5, 0 });
             Run(lua, "got.err");
-            object[] r = lua.DoString("return got.err, got.errSession, h.LastError, got.disc");
-            Assert.Equal(new object[] { NetworkMgr2.NetworkErrorCode2.ServerException, null, -1.0, null }, r);
+            object[] r = lua.DoString("return got.err, got.errSession, h.LastError, h:isConnected()");
+            Assert.Equal(new object[] { NetworkMgr2.NetworkErrorCode2.ServerException, null, -1.0, true }, r);
         }
         finally
         {

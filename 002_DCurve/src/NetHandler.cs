@@ -368,8 +368,9 @@ public class NetHandler : DragonObject, NetworkMgr.INetHandler
         _ip = ip;
         _port = port;
 
-        _networkMgr.Connect(_ip, _port);
+        // Set before connecting: the result may come from the network thread before Connect returns.
         Netstate = NetState.Connecting;
+        _networkMgr.Connect(_ip, _port);
 
         // Cleared before the thread check so that a thread still running keeps looping for the new
         // connection.

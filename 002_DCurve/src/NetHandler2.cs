@@ -311,8 +311,9 @@ public class NetHandler2 : DragonObject, NetworkMgr2.INetHandler2
 
         _ip = ip;
         _port = port;
-        _networkMgr.Connect(_ip, _port);
+        // Set before connecting: the result may come from the network thread before Connect returns.
         Netstate = NetState2.Connecting;
+        _networkMgr.Connect(_ip, _port);
 
         _bFinish = false;
 
