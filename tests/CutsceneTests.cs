@@ -20,6 +20,8 @@ public class CutsceneTests
         ""children"": [ {string.Join(", ", items)} ] }} ] }} ] }} ] }}";
 
     static readonly string Skill = Prefab(2,
+        @"{ ""name"": ""LiHui"", ""components"": [ { ""type"": ""LiHuiNode"" },
+            { ""type"": ""LiHui2Event"", ""fields"": { ""firetime"": 0.1, ""duration"": 0.2, ""lihui"": { ""ref"": ""Cutscene/Director/Global/LiHui"" } } } ] }",
         Item("Move", "CameraMoveEvent", 0.5f, 0.5f),
         Item("Fade", "FadeOutEvent", 1f, 0.5f),
         Item("Slow", "TimeScaleEvent", 1.5f, 0.3f, @", ""scale"": 0.5"));
@@ -70,6 +72,7 @@ public class CutsceneTests
             root.AnimationStart = function() log[#log + 1] = 'start' end
             root.PlayStart = function(i) log[#log + 1] = 'play ' .. i end
             root.AnimationFinish = function() log[#log + 1] = 'finish' end
+            root.eventFunc = function(name, id, node) log[#log + 1] = name .. (node and ' with its node' or '') end
             root:StartCutScene(skill)");
         return l;
     }
@@ -101,7 +104,7 @@ public class CutsceneTests
         using (var l = Battle("Cutscenes/Skill"))
         {
             Assert.True(EngineHost.RunUntil(() => At(0.4f), 60));
-            Assert.Equal("start,play 0", Log(l));
+            Assert.Equal("start,play 0,LihuiStart with its node,LihuiEnd", Log(l));
             Assert.True(BattleRoot.isPlaySkill);
             Assert.Equal(new Vector3(0, 2, -10), camera.transform.position);
 
@@ -118,7 +121,7 @@ public class CutsceneTests
             Assert.True(EngineHost.RunUntil(() => At(1.85f), 60));
             Assert.Equal(1f, Time.timeScale);
 
-            Assert.True(EngineHost.RunUntil(() => Log(l) == "start,play 0,finish", 60));
+            Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("LihuiEnd,finish"), 60));
             Assert.Null(Playing);
             Assert.False(BattleRoot.isPlaySkill);
             Assert.Equal(new Vector3(0, 2, -10), camera.transform.position);
@@ -141,9 +144,11 @@ public class CutsceneTests
             Assert.Equal(at + 0.1f, Playing.RunningTime, 3);
 
             l.DoString("root:Next()");
-            Assert.True(EngineHost.RunUntil(() => Log(l) == "start,play 0,play 1", 60));
+            Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("play 1"), 60));
             l.DoString("root:Next()");
-            Assert.True(EngineHost.RunUntil(() => Log(l) == "start,play 0,play 1,finish", 60));
+            Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("finish"), 60));
+            // Stopping a cutscene ends its cut-in again, started or not.
+            Assert.Equal("start,play 0,LihuiStart with its node,LihuiEnd,LihuiEnd,play 1,LihuiEnd,finish", Log(l));
             Assert.Null(Playing);
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal(new Vector3(0, 2, -10), camera.transform.position);
