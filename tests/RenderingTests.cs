@@ -213,6 +213,41 @@ public class RenderingTests
     }
 
     [Fact]
+    public void GhostShowsItsTargetShotIntoATextureOnAQuadOfItsSize()
+    {
+        EngineHost.Reset();
+        Camera cam = MainCamera();
+        cam.transform.position = new Vector3(0, 0, -5);
+        var target = new GameObject("Hero") { layer = 9 };
+        target.transform.position = new Vector3(2, 0, 5);
+        target.transform.eulerAngles = new Vector3(20, 30, 0);
+        var body = target.AddComponent<MeshRenderer>();
+        body.bounds = new Bounds(new Vector3(2, 1, 5), new Vector3(3, 2, 0));
+        var skin = new Texture2D(8, 8);
+        body.sharedMaterial = new Material { mainTexture = skin };
+
+        Ghost ghost = Ghost.CreateGhost(cam, target, new Material());
+
+        Mesh quad = ghost.GetComponent<MeshFilter>().sharedMesh;
+        Assert.Equal(new Vector3(3, 2, 0), quad.vertices[3]);
+        Assert.Equal(new Vector2(1, 1), quad.uv[3]);
+        var rt = (RenderTexture)ghost.GetComponent<MeshRenderer>().material.mainTexture;
+        Assert.Equal(256, rt.width);
+        Assert.Equal(256, rt.height);
+        // The shot camera framed the bounds from the source camera's distance, on the target's layer only.
+        Camera shot = RenderTextureGenerator.RenderTextureCamera;
+        float distance = Mathf.Sqrt(105f);
+        Assert.Equal(1.5f, shot.aspect, 4);
+        Assert.Equal(2f * Mathf.Atan(1f / distance) * Mathf.Rad2Deg, shot.fieldOfView, 3);
+        Assert.Equal(new Vector3(2, 1, 5 - distance), shot.transform.position);
+        Assert.Equal(1 << 9, shot.cullingMask);
+        Assert.Same(rt, shot.targetTexture);
+        Assert.Same(skin, body.material.mainTexture);
+        Assert.Equal(new Vector3(2, 0, 5), target.transform.position);
+        Assert.Equal(20f, target.transform.eulerAngles.x, 3);
+    }
+
+    [Fact]
     public void InputRaycastPicksTheObjectUnderThePointerAndClicksOnRelease()
     {
         EngineHost.Reset();
