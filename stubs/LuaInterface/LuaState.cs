@@ -151,7 +151,7 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
                 LuaDLL.lua_pop(L, 1);
                 LuaDLL.lua_newtable(L);
                 LuaDLL.lua_pushvalue(L, -1);
-                LuaDLL.lua_setfield(L, -3, name);
+                RawSet(-3, name);
             }
         }
 
@@ -163,7 +163,7 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
             if (baseType != null)
             {
                 PushClass(baseType);
-                LuaDLL.lua_setfield(L, -2, ".base");
+                RawSet(-2, ".base");
             }
             name = name ?? t.Name;
             // A module of the same name registered before the class (its nested types) joins the class table.
@@ -180,7 +180,7 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
             }
             LuaDLL.lua_pop(L, 1);
             LuaDLL.lua_pushvalue(L, -1);
-            LuaDLL.lua_setfield(L, -3, name);
+            RawSet(-3, name);
             return r;
         }
 
@@ -210,7 +210,7 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
         public void RegFunction(string name, LuaCSFunction func)
         {
             PushFunction(func);
-            LuaDLL.lua_setfield(L, -2, name);
+            RawSet(-2, name);
         }
 
         public void RegVar(string name, LuaCSFunction get, LuaCSFunction set)
@@ -222,7 +222,16 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
         public void RegConstant(string name, double d)
         {
             LuaDLL.lua_pushnumber(L, d);
-            LuaDLL.lua_setfield(L, -2, name);
+            RawSet(-2, name);
+        }
+
+        // t[name] = the value on top, raw: no setter of a class or its bases runs while registering.
+        void RawSet(int index, string name)
+        {
+            index = LuaDLL.lua_absindex(L, index);
+            LuaDLL.lua_pushstring(L, name);
+            LuaDLL.lua_rotate(L, -2, 1);
+            LuaDLL.lua_rawset(L, index);
         }
 
         void RegField(string table, string name, LuaCSFunction func)
@@ -234,7 +243,7 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
                 LuaDLL.lua_pop(L, 1);
                 LuaDLL.lua_newtable(L);
                 LuaDLL.lua_pushvalue(L, -1);
-                LuaDLL.lua_setfield(L, -3, table);
+                RawSet(-3, table);
             }
             RegFunction(name, func);
             LuaDLL.lua_pop(L, 1);
@@ -263,7 +272,7 @@ return E, wrap, index, newindex, getpath, setpath, get, setmetatable({}, { __mod
             if (t.BaseType != null)
             {
                 PushClass(t.BaseType);
-                LuaDLL.lua_setfield(L, -2, ".base");
+                RawSet(-2, ".base");
             }
             return r;
         }
