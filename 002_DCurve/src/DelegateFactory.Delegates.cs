@@ -30,6 +30,7 @@ public static partial class DelegateFactory
         // UI
         Add<Action<ClickLongPressListener.Gesture, Vector2, float>>();
         // boot
+        Add<Action<DecompressRoot>>();
         // rich text
         Add<TMPro.TMP_InputField.OnValidateInput>();
         // rendering
