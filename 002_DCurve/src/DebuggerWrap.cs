@@ -40,40 +40,28 @@ public class DebuggerWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int Log(IntPtr L)
 	{
-		try
-		{
-			int count = LuaDLL.lua_gettop(L);
-			Debugger.Log(ToLua.ToVarObject(L, 1), ToLua.ToParamsObject(L, 2, count - 1));
-			return 0;
-		}
-		catch (Exception e)
-		{
-			return LuaDLL.toluaL_exception(L, e);
-		}
+		return Write(L, Debugger.Log);
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int LogWarning(IntPtr L)
 	{
-		try
-		{
-			int count = LuaDLL.lua_gettop(L);
-			Debugger.LogWarning(ToLua.ToVarObject(L, 1), ToLua.ToParamsObject(L, 2, count - 1));
-			return 0;
-		}
-		catch (Exception e)
-		{
-			return LuaDLL.toluaL_exception(L, e);
-		}
+		return Write(L, Debugger.LogWarning);
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int LogError(IntPtr L)
 	{
+		return Write(L, Debugger.LogError);
+	}
+
+	// The message is argument 1 and its format arguments follow it.
+	static int Write(IntPtr L, Action<object, object[]> write)
+	{
 		try
 		{
 			int count = LuaDLL.lua_gettop(L);
-			Debugger.LogError(ToLua.ToVarObject(L, 1), ToLua.ToParamsObject(L, 2, count - 1));
+			write(ToLua.ToVarObject(L, 1), ToLua.ToParamsObject(L, 2, count - 1));
 			return 0;
 		}
 		catch (Exception e)
