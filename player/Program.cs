@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 /// The start: does the Unity player's part. It points the engine at the game's folders, registers the
 /// scenes the code loads, starts the stand-in update and game servers, loads StartMain with the starter that
 /// calls GameStart, and ticks frames in real time until Application.Quit or the frame limit.
-/// Usage: player [--frames N] [--persistent DIR]
+/// Usage: player [--frames N] [--persistent DIR] [--path A|B]
 /// </summary>
 public static class Player
 {
@@ -54,17 +54,37 @@ public static class Player
     public static void RegisterScenes()
     {
         SceneManager.RegisterBuilder("StartMain", () => new GameObject("GameMain").AddComponent<GameMain_CSharp>());
+        SceneManager.RegisterBuilder("ZMyLuaTest", () => new GameObject("GameMain").AddComponent<GameMain>());
+        SceneManager.RegisterBuilder("ReStart", () => new GameObject("ReStart").AddComponent<ReStartGame>());
+        SceneManager.RegisterBuilder("ReStart_CSharp", () => new GameObject("ReStart").AddComponent<ReStartGame_CSharp>());
+        SceneManager.RegisterBuilder("Decompress", () =>
+        {
+            GameObject root = new GameObject("DecompressRoot");
+            root.AddComponent<DecompressRoot>();
+            DeCompressWnd wnd = new GameObject("DeCompressWnd", typeof(RectTransform)).AddComponent<DeCompressWnd>();
+            wnd.transform.SetParent(root.transform, false);
+            wnd.title = new GameObject("Title", typeof(RectTransform)).AddComponent<UnityEngine.UI.Text>();
+            wnd.title.transform.SetParent(wnd.transform, false);
+            wnd.progress = new GameObject("Progress", typeof(RectTransform)).AddComponent<UnityEngine.UI.Slider>();
+            wnd.progress.transform.SetParent(wnd.transform, false);
+        });
     }
 
     /// <summary>
-    /// Points the engine at the game's data and the given writable folder, and loads the first scene.
+    /// Points the engine at the game's data and the given writable folder, and loads the first scene:
+    /// StartMain (boot path B, GameMain_CSharp) or, for path A, ZMyLuaTest (GameMain, which starts itself).
     /// </summary>
-    public static void Boot(string persistentDataPath)
+    public static void Boot(string persistentDataPath, bool pathA = false)
     {
         EngineHost.SetPaths(Path.Combine(RepoRoot, "002_DCurve", "Assets"), persistentDataPath);
         // The build's setting: Lua ships packed, installed and hot-updated under persistentDataPath.
         EngineGlobal.luaMode = EngineGlobal.LuaMode.PackMode;
         RegisterScenes();
+        if (pathA)
+        {
+            SceneManager.LoadScene("ZMyLuaTest");
+            return;
+        }
         SceneManager.LoadScene("StartMain");
         // Outside the scene, so that the load keeps it and a reload of StartMain brings no second one.
         GameObject starter = new GameObject("GameStarter");
@@ -96,13 +116,15 @@ public static class Player
     static int Main(string[] args)
     {
         int frames = 0;
+        bool pathA = false;
         string persistent = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GameClient");
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--frames") frames = int.Parse(args[i + 1]);
             else if (args[i] == "--persistent") persistent = args[i + 1];
+            else if (args[i] == "--path") pathA = args[i + 1] == "A";
         }
-        Boot(persistent);
+        Boot(persistent, pathA);
         var gameServer = new GameServer();
         using (var updateServer = new UpdateServer(Path.Combine(RepoRoot, "stubs", "servers", "cdn"), ServerPort()).Start())
         {

@@ -29,14 +29,30 @@ public class BootTests : IDisposable
             File.Copy(f, dest, true);
         }
         File.WriteAllText(Path.Combine(cdn, "version.txt"), version);
-        return server = new UpdateServer(cdn, Player.ServerPort()).Start();
+        return server = new UpdateServer(cdn, port).Start();
+    }
+
+    // A free port for this test's server (other runs on this machine may hold the config's).
+    readonly int port = FreePort();
+
+    static int FreePort()
+    {
+        var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        l.Start();
+        int p = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return p;
     }
 
     // One launch of the start over this test's persistent folder, until cond (default: Lua's Main ran).
-    bool Launch(Func<bool> until = null)
+    // After the first frame (GameStart has read the config) the version URL is moved to this test's port.
+    bool Launch(Func<bool> until = null, bool pathA = false)
     {
         EngineHost.Reset();
-        Player.Boot(persistent);
+        Player.Boot(persistent, pathA);
+        EngineHost.Tick();
+        if (!pathA)
+            EngineGlobal.ConfigURL = EngineGlobal.ConfigURL.Replace(":" + Player.ServerPort() + "/", ":" + port + "/");
         return Player.Run(until ?? (Func<bool>)(() => UnityEngine.Object.FindObjectOfType<LuaLooper>() != null), 900);
     }
 
@@ -123,6 +139,68 @@ public class BootTests : IDisposable
         box().transform.Find("Role_bg/BtnBox/buttonOk").GetComponent<ClickLongPressListener>().onClick(Vector2.zero);
         EngineHost.Tick();
         Assert.True(EngineHost.QuitRequested);
+    }
+
+    [Fact]
+    public void LuaErrorOpensTheErrorBoxWhoseOkRestartsTheGame()
+    {
+        Serve("1.0.0.0");
+        Assert.True(Launch());
+        GameMain_CSharp first = UnityEngine.Object.FindObjectOfType<GameMain_CSharp>();
+        Singleton<LuaMgr>.Instance.lua.DoString("function Fail(gameMain) gameMain:LuaError() end");
+        Singleton<LuaMgr>.Instance.CallFunction("Fail", first);
+        Func<UIErrorMsgBox> box = () => UnityEngine.Object.FindObjectOfType<UIErrorMsgBox>();
+        Assert.True(Player.Run(() => box() != null, 60));
+        box().transform.Find("Role_bg/BtnBox/buttonOk").GetComponent<ClickLongPressListener>().onClick(Vector2.zero);
+
+        // Through ReStart_CSharp to a new GameMain_CSharp's GameStart, which reads the config again.
+        Func<GameMain_CSharp> next = () => UnityEngine.Object.FindObjectOfType<GameMain_CSharp>();
+        Assert.True(Player.Run(() => next() && next() != first && EngineGlobal.ConfigURL.Contains(":" + Player.ServerPort() + "/"), 300));
+        EngineGlobal.ConfigURL = EngineGlobal.ConfigURL.Replace(":" + Player.ServerPort() + "/", ":" + port + "/");
+        Assert.True(Player.Run(() => next().GetComponent<LuaLooper>() != null, 900));
+        Assert.False(first);
+        Assert.False(EngineGlobal.LuaError);
+        Assert.False(SceneManager.GetSceneByName("ReStart_CSharp").IsValid());
+    }
+
+    [Fact]
+    public void BootARunsDMainWhichOpensAndClosesTheDecompressScene()
+    {
+        var loaded = new List<string>();
+        var unloaded = new List<string>();
+        Action<Scene, LoadSceneMode> onLoaded = (scene, mode) => loaded.Add(scene.name);
+        Action<Scene> onUnloaded = scene => unloaded.Add(scene.name);
+        var logs = new List<string>();
+        SceneManager.sceneLoaded += onLoaded;
+        SceneManager.sceneUnloaded += onUnloaded;
+        GameMain.onLogCallback = (message, trace, type) => logs.Add(message);
+        try
+        {
+            Assert.True(Launch(pathA: true));
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<LuaLooper>().GetComponent<GameMain>());
+            Assert.Contains("Decompress", loaded);
+            Assert.Contains("Decompress", unloaded);
+            Debug.Log("probe");
+            Assert.Contains("probe", logs);                       // GameMain hands the engine's log on
+        }
+        finally
+        {
+            SceneManager.sceneLoaded -= onLoaded;
+            SceneManager.sceneUnloaded -= onUnloaded;
+            GameMain.onLogCallback = null;
+        }
+    }
+
+    [Fact]
+    public void AsyncTaskPostsOnALaterFrameThanExecute()
+    {
+        Data();
+        var order = new List<string>();
+        var task = new AsyncTask { Do = (args, self) => args, Post = result => order.Add("post " + result[0]) };
+        task.Execute("x");
+        order.Add("returned");
+        Assert.True(EngineHost.RunUntil(() => order.Count == 2, 100));
+        Assert.Equal(new[] { "returned", "post x" }, order);
     }
 
     [Fact]
@@ -216,6 +294,7 @@ public class BootTests : IDisposable
             loader.LoadPackData("Index" + i + ".bytes", null);
         EngineHost.Tick();
         logs.EndLog();                                            // writes the rest
+        logs.EndLog();                                            // again, as each frame after a Lua error
         string[] lines = File.ReadAllLines(Path.Combine(UpdateManager_CSharp.LogDirPath, "session.log"));
         Assert.Equal(7, lines.Length);
         Assert.Equal("pack index Index6.bytes could not be read", lines[6]);

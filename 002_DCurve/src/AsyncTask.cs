@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 /// <summary>
 /// Runs Do on a worker thread. Go runs first and Update every frame while Do works, Post gets Do's
-/// result afterwards; these three run on the main thread, through a CoroutineManager coroutine.
+/// result on a later frame; these three run on the main thread, through a CoroutineManager coroutine.
 /// </summary>
 public class AsyncTask
 {
@@ -21,16 +21,17 @@ public class AsyncTask
         MonoNewSingleton<CoroutineManager>.Instance.StartCoroutine(Wait(work));
     }
 
+    // Post comes on a later frame than Execute even when Do is quick, as the callers expect: they
+    // set their next step after Execute returns.
     IEnumerator Wait(Task<object[]> work)
     {
-        while (!work.IsCompleted)
+        do
         {
             if (Update != null)
                 Update();
             yield return null;
         }
-        if (Update != null)
-            Update();
+        while (!work.IsCompleted);
         if (Post != null)
             Post(work.Result);
     }

@@ -43,6 +43,7 @@ public class GameMain : MonoSingleton<GameMain> {
         EngineGlobal.OnlineMode = OnlineMode;
         // Keeps this object alive across scene loads such as ReStart.
         GameObject.DontDestroyOnLoad(gameObject);
+        Application.logMessageReceived += HandleLog;
 
 		BuglyAgent.InitWithAppId("YOUR_BUGLY_APP_ID");
 		BuglyAgent.EnableExceptionHandler();

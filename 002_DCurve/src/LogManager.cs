@@ -49,8 +49,7 @@ public class LogManager : MonoNewSingleton<LogManager>
     }
 
     /// <summary>
-    /// Drains the whole buffer before closing; the writer field is not cleared, so a second call
-    /// closes it again.
+    /// Drains the whole buffer before closing; a second call finds no writer.
     /// </summary>
     public void EndLog()
     {
@@ -64,6 +63,7 @@ public class LogManager : MonoNewSingleton<LogManager>
         {
             writer.Flush();
             writer.Close();
+            writer = null;
         }
 
         logs.Clear();

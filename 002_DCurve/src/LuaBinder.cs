@@ -27,6 +27,7 @@ public static class LuaBinder
         UnityEngine_ComponentWrap.Register(L);
         L.EndModule();
         GameMainWrap.Register(L);
+        GameMain_CSharpWrap.Register(L);
         SMTransitionWrap.Register(L);
         // sockets
         DragonObjectWrap.Register(L);
