@@ -99,14 +99,15 @@ public static class Player
     public static bool Run(Func<bool> cond, int maxFrames)
     {
         Stopwatch clock = Stopwatch.StartNew();
-        double due = 0;
         for (int i = 0; maxFrames == 0 || i < maxFrames; i++)
         {
             if (cond() || EngineHost.QuitRequested)
                 return cond();
+            // A frame lasts at least its step: game time never runs ahead of real time.
+            double start = clock.Elapsed.TotalSeconds;
             EngineHost.Tick();
-            due += Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : EngineHost.FrameStep;
-            int wait = (int)((due - clock.Elapsed.TotalSeconds) * 1000);
+            double step = Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : EngineHost.FrameStep;
+            int wait = (int)((start + step - clock.Elapsed.TotalSeconds) * 1000);
             if (wait > 0)
                 Thread.Sleep(wait);
         }
