@@ -192,6 +192,18 @@ public class BootTests : IDisposable
     }
 
     [Fact]
+    public void GameMainRestartGoesThroughTheReStartSceneBackToBootA()
+    {
+        Assert.True(Launch(pathA: true));
+        GameMain first = UnityEngine.Object.FindObjectOfType<GameMain>();
+        Singleton<LuaMgr>.Instance.lua.DoString("function Again(gameMain) gameMain:Restart() end");
+        Singleton<LuaMgr>.Instance.CallFunction("Again", first);
+        Func<GameMain> next = () => UnityEngine.Object.FindObjectOfType<GameMain>();
+        Assert.True(Player.Run(() => next() && next() != first && next().GetComponent<LuaLooper>() != null, 300));
+        Assert.False(SceneManager.GetSceneByName("ReStart").IsValid());
+    }
+
+    [Fact]
     public void AsyncTaskPostsOnALaterFrameThanExecute()
     {
         Data();
