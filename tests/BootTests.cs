@@ -119,8 +119,13 @@ public class BootTests : IDisposable
         Assert.False(Directory.Exists(R("Update")));
 
         server.Requests.Clear();
+        server.Extra["uploadLog"] = "1";                         // and the server asks for the logs
+        server.Extra["uploadUrl"] = server.BaseUrl + "upload";
+        File.WriteAllText(R("Clover_LOG/battle.log"), "round 1");
         Assert.True(Launch());
-        Assert.Equal(new[] { "GET version/1/0" }, server.Requests);
+        Assert.Equal(new[] { "GET version/1/0", "POST upload" }, server.Requests);
+        Assert.Contains("\"file_name\":\"battle.log\"", server.Uploads.Single());
+        Assert.False(File.Exists(R("Clover_LOG/battle.log")));
     }
 
     [Fact]
