@@ -334,6 +334,7 @@ public class GameMain : MonoSingleton<GameMain> {
     }
     public void OnDestroy()
     {
+        Application.logMessageReceived -= HandleLog;
         // Listeners are notified before the Lua state is closed.
         if (onLuaDestroy != null)
         {
