@@ -206,6 +206,11 @@ public class BootTests : IDisposable
         Func<GameMain> next = () => UnityEngine.Object.FindObjectOfType<GameMain>();
         Assert.True(Player.Run(() => next() && next() != first && next().GetComponent<LuaLooper>() != null, 300));
         Assert.False(SceneManager.GetSceneByName("ReStart").IsValid());
+        int heard = 0;
+        GameMain.onLogCallback = (message, trace, type) => heard++;
+        Debug.Log("probe");
+        GameMain.onLogCallback = null;
+        Assert.Equal(1, heard);                                   // only the running GameMain hands the log on
     }
 
     [Fact]
