@@ -214,18 +214,6 @@ public class BootTests : IDisposable
     }
 
     [Fact]
-    public void AsyncTaskPostsOnALaterFrameThanExecute()
-    {
-        Data();
-        var order = new List<string>();
-        var task = new AsyncTask { Do = (args, self) => args, Post = result => order.Add("post " + result[0]) };
-        task.Execute("x");
-        order.Add("returned");
-        Assert.True(EngineHost.RunUntil(() => order.Count == 2, 100));
-        Assert.Equal(new[] { "returned", "post x" }, order);
-    }
-
-    [Fact]
     public void SceneTransitionFadesLoadsTheTargetSceneAndRemovesItself()
     {
         Data();

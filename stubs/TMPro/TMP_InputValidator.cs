@@ -3,6 +3,5 @@ namespace TMPro
 {
     public abstract partial class TMP_InputValidator : UnityEngine.ScriptableObject
     {
-        public abstract char Validate(ref string text, ref int pos, char ch);
     }
 }

@@ -19,13 +19,12 @@ namespace VoxelBusters.NativePlugins
         public bool AutoShowOnLoadFinish { get; set; }
         public bool Visible { get; private set; }
         public readonly List<string> Requests = new List<string>();
-        public readonly List<string> URLSchemes = new List<string>();
         readonly Queue<Action> pending = new Queue<Action>();
 
         public void LoadRequest(string url) { Requests.Add(url); }
         public void StopLoading() { }
         public void ClearCache() { }
-        public void AddNewURLSchemeName(string scheme) { URLSchemes.Add(scheme); }
+        public void AddNewURLSchemeName(string scheme) { }
         public void Destroy() { Visible = false; }
 
         public void Show()

@@ -74,7 +74,7 @@ namespace Servers
             {
                 using (StreamReader reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
                     lock (Uploads) Uploads.Add(reader.ReadToEnd());
-                body = Encoding.UTF8.GetBytes("{\"result\":0}");
+                body = new byte[0];
             }
             else if (path.StartsWith("version/"))
                 body = Encoding.UTF8.GetBytes(VersionJson());
