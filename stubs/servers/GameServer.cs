@@ -18,7 +18,6 @@ namespace Servers
         const ushort MARK = 0xAAAC;
 
         public Func<uint, byte[], byte[]> Answer = (id, body) => body;
-        public int Port { get; private set; }
 
         readonly bool _v1;
         readonly List<Socket> _clients = new List<Socket>();
@@ -39,9 +38,8 @@ namespace Servers
         {
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
-            Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
             Spawn(Accept);
-            return Port;
+            return ((IPEndPoint)_listener.LocalEndpoint).Port;
         }
 
         public void Stop()
