@@ -48,26 +48,19 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Kills the running tweens whose target or id is targetOrId; returns how many.
+        /// Kills the running tweens whose target is targetOrId; returns how many.
         /// </summary>
         public static int Kill(object targetOrId, bool complete = false)
         {
             int n = 0;
             foreach (var t in tweens.ToArray())
             {
-                if (t.active && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId)))
+                if (t.active && Equals(t.target, targetOrId))
                 {
                     t.Kill(complete);
                     n++;
                 }
             }
-            return n;
-        }
-
-        public static int KillAll(bool complete = false)
-        {
-            int n = tweens.Count;
-            foreach (var t in tweens.ToArray()) t.Kill(complete);
             return n;
         }
 
@@ -87,7 +80,7 @@ namespace DG.Tweening
         {
             foreach (var t in tweens.ToArray())
             {
-                t.Advance((t.isIndependentUpdate ? unscaledDeltaTime : deltaTime) * t.timeScale);
+                t.Advance(t.isIndependentUpdate ? unscaledDeltaTime : deltaTime);
             }
         }
     }

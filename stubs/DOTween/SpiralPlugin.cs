@@ -35,7 +35,7 @@ namespace DG.Tweening.Plugins
         public override Vector3 Evaluate(TweenerCore<Vector3, Vector3, SpiralOptions> t, float f, float elapsed)
         {
             var o = t.plugOptions;
-            float dur = t.Duration(false);
+            float dur = t.duration;
             float s = f * dur;
             Vector3 axis = t.endValue.normalized;
             Vector3 u = Vector3.Cross(axis, Mathf.Abs(axis.y) < 0.99f ? Vector3.up : Vector3.right).normalized;

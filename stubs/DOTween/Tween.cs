@@ -17,9 +17,7 @@ namespace DG.Tweening
     public abstract class Tween
     {
         public object target;
-        public object id;
-        public float timeScale = 1f;
-        public TweenCallback onComplete, onPlay, onUpdate, onStepComplete, onKill, onStart;
+        public TweenCallback onComplete, onPlay;
         internal float duration, delay, position, delayElapsed;
         internal int loops = 1, completedLoops;
         internal LoopType loopType;
@@ -76,7 +74,6 @@ namespace DG.Tweening
                 {
                     completedLoops++;
                     position -= duration;
-                    if (onStepComplete != null) onStepComplete();
                 }
             }
             ApplyAndReport();
@@ -111,7 +108,6 @@ namespace DG.Tweening
         {
             started = true;
             Startup();
-            if (onStart != null) onStart();
             if (onPlay != null) onPlay();
         }
 
@@ -119,7 +115,6 @@ namespace DG.Tweening
         {
             bool back = loopType == LoopType.Yoyo && completedLoops % 2 == 1;
             Apply(back ? duration - position : position);
-            if (onUpdate != null) onUpdate();
             if (isComplete)
             {
                 if (sequenceParent == null) isPlaying = false;
@@ -141,7 +136,6 @@ namespace DG.Tweening
             }
             active = false;
             DOTween.tweens.Remove(this);
-            if (onKill != null) onKill();
         }
 
         public void Complete()
@@ -162,15 +156,6 @@ namespace DG.Tweening
             isPlaying = false;
         }
 
-        public void Play()
-        {
-            if (active && !isPlaying && !isComplete)
-            {
-                isPlaying = true;
-                if (started && onPlay != null) onPlay();
-            }
-        }
-
         public void Restart(bool includeDelay = true)
         {
             if (!active) return;
@@ -182,24 +167,9 @@ namespace DG.Tweening
             if (started) Apply(0);
         }
 
-        public bool IsActive()
-        {
-            return active;
-        }
-
         public bool IsPlaying()
         {
             return active && isPlaying && !isComplete;
-        }
-
-        public bool IsComplete()
-        {
-            return isComplete;
-        }
-
-        public float Duration(bool includeLoops = true)
-        {
-            return includeLoops ? duration * (loops < 0 ? 1 : loops) : duration;
         }
     }
 
@@ -208,14 +178,12 @@ namespace DG.Tweening
     }
 
     /// <summary>
-    /// Tweens and callbacks placed on one timeline; the sequence drives them, they no longer run by
+    /// Tweens placed on one timeline; the sequence drives them, they no longer run by
     /// themselves.
     /// </summary>
     public sealed class Sequence : Tween
     {
         List<KeyValuePair<float, Tween>> items = new List<KeyValuePair<float, Tween>>();
-        List<KeyValuePair<float, TweenCallback>> callbacks = new List<KeyValuePair<float, TweenCallback>>();
-        float lastStart, lastPosition = -1;
 
         internal Sequence()
         {
@@ -227,7 +195,6 @@ namespace DG.Tweening
             DOTween.tweens.Remove(t);
             t.sequenceParent = this;
             items.Add(new KeyValuePair<float, Tween>(atPosition, t));
-            lastStart = atPosition;
             if (atPosition + t.FullDuration > duration) duration = atPosition + t.FullDuration;
             return this;
         }
@@ -237,29 +204,6 @@ namespace DG.Tweening
             return Insert(duration, t);
         }
 
-        public Sequence Join(Tween t)
-        {
-            return Insert(lastStart, t);
-        }
-
-        public Sequence AppendInterval(float interval)
-        {
-            duration += interval;
-            return this;
-        }
-
-        public Sequence InsertCallback(float atPosition, TweenCallback callback)
-        {
-            callbacks.Add(new KeyValuePair<float, TweenCallback>(atPosition, callback));
-            if (atPosition > duration) duration = atPosition;
-            return this;
-        }
-
-        public Sequence AppendCallback(TweenCallback callback)
-        {
-            return InsertCallback(duration, callback);
-        }
-
         internal override void Startup()
         {
         }
@@ -267,13 +211,7 @@ namespace DG.Tweening
         internal override void Apply(float loopPosition)
         {
             float pos = duration > 0 ? EasedFraction(loopPosition) * duration : loopPosition;
-            if (pos < lastPosition && loopType == LoopType.Restart) lastPosition = -1;
             foreach (var item in items) item.Value.Goto(pos - item.Key);
-            foreach (var cb in callbacks)
-            {
-                if (cb.Key > lastPosition && cb.Key <= pos && cb.Value != null) cb.Value();
-            }
-            lastPosition = pos;
         }
     }
 }

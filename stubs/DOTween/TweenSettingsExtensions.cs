@@ -24,12 +24,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetId<T>(this T t, object id) where T : Tween
-        {
-            if (t != null) t.id = id;
-            return t;
-        }
-
         /// <summary>
         /// loops -1 repeats forever.
         /// </summary>
@@ -64,30 +58,6 @@ namespace DG.Tweening
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween
         {
             if (t != null) t.onPlay = action;
-            return t;
-        }
-
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null) t.onStart = action;
-            return t;
-        }
-
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null) t.onUpdate = action;
-            return t;
-        }
-
-        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null) t.onStepComplete = action;
-            return t;
-        }
-
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null) t.onKill = action;
             return t;
         }
     }

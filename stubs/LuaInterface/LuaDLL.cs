@@ -15,7 +15,7 @@ namespace LuaInterface
         LUA_TSTRING = 4, LUA_TTABLE = 5, LUA_TFUNCTION = 6, LUA_TUSERDATA = 7, LUA_TTHREAD = 8,
     }
 
-    public enum LuaGCOptions { LUA_GCSTOP = 0, LUA_GCRESTART = 1, LUA_GCCOLLECT = 2, LUA_GCCOUNT = 3, LUA_GCCOUNTB = 4, LUA_GCSTEP = 5 }
+    public enum LuaGCOptions { LUA_GCCOLLECT = 2 }
 
     public static class LuaIndexes
     {
