@@ -10,8 +10,8 @@ namespace CameraTransitions
     {
         public enum ProgressModes { Automatic, Manual }
         public enum RenderTextureModes { Automatic, Manual }
-        public enum RenderTextureSizes { Full, Half, Quarter }
-        public enum RenderTextureDepths { None, Depth16, Depth24 }
+        public enum RenderTextureSizes { Full }
+        public enum RenderTextureDepths { None }
         public enum RenderTextureHDRModes { Off, On }
         public enum RenderTextureUpdateModes { Always, Once }
 

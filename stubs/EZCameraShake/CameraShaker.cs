@@ -1,14 +1,11 @@
-// Stand-in for the EZ Camera Shake package: shakes its object's local position and rotation by the sum of its
-// running shakes, around the pose it rests at.
+// Stand-in for the EZ Camera Shake package: sets its object's local position and rotation to the sum of its
+// running shakes (at rest, zero).
 using System.Collections.Generic;
 using UnityEngine;
 
 public class CameraShaker : MonoBehaviour
 {
     public static CameraShaker Instance;
-
-    public Vector3 RestPositionOffset;
-    public Vector3 RestRotationOffset;
 
     readonly List<CameraShakeInstance> shakes = new List<CameraShakeInstance>();
 
@@ -35,7 +32,7 @@ public class CameraShaker : MonoBehaviour
             rotation += Vector3.Scale(offset, shake.RotationInfluence);
             if (shake.IsDone) shakes.Remove(shake);
         }
-        transform.localPosition = RestPositionOffset + position;
-        transform.localEulerAngles = RestRotationOffset + rotation;
+        transform.localPosition = position;
+        transform.localEulerAngles = rotation;
     }
 }

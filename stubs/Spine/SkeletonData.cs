@@ -9,8 +9,6 @@ namespace Spine
         public string name;
         public List<Animation> animations = new List<Animation>();
 
-        public List<Animation> Animations { get { return animations; } }
-
         /// <summary>Null when no animation has that name.</summary>
         public Animation FindAnimation(string animationName)
         {
@@ -30,8 +28,6 @@ namespace Spine
             if (data == null) throw new ArgumentNullException("data");
             this.data = data;
         }
-
-        public SkeletonData Data { get { return data; } }
     }
 
     /// <summary>A bone's world transform: x' = A*x + B*y + WorldX, y' = C*x + D*y + WorldY.</summary>

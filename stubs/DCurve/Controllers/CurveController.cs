@@ -95,7 +95,7 @@ namespace DCurve.Controllers
             }
             Apply();
             if (onUpdate != null) onUpdate(mDistance / length);
-            if (end) OnEndReached.Invoke(new CurveSplineMoveEventArgs(this, mDistance));
+            if (end) OnEndReached.Invoke(new CurveSplineMoveEventArgs());
         }
 
         void Apply()

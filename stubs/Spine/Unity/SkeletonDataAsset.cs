@@ -1,5 +1,5 @@
 // Stand-in for the Spine runtime (spine-unity): reads the "animations" of a Spine JSON export; an animation
-// lasts until its last key and keeps its "events" keys.
+// lasts until its last key.
 using System.Collections.Generic;
 using System.Text.Json;
 using UnityEngine;
@@ -30,15 +30,7 @@ namespace Spine.Unity
                 {
                     foreach (JsonProperty a in animations.EnumerateObject())
                     {
-                        Animation animation = new Animation(a.Name, LastKeyTime(a.Value));
-                        JsonElement events;
-                        if (a.Value.TryGetProperty("events", out events))
-                        {
-                            foreach (JsonElement e in events.EnumerateArray())
-                                animation.events.Add(new Event(Time(e), new EventData(e.GetProperty("name").GetString())));
-                            animation.events.Sort((x, y) => x.Time.CompareTo(y.Time));
-                        }
-                        data.animations.Add(animation);
+                        data.animations.Add(new Animation(a.Name, LastKeyTime(a.Value)));
                     }
                 }
             }
