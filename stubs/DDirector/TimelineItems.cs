@@ -15,13 +15,7 @@ namespace DDirector
     {
         public CutsceneItemAttribute(string category, string label, CutsceneItemGenre genre)
         {
-            Category = category;
-            Label = label;
-            Genre = genre;
         }
-        public string Category { get; private set; }
-        public string Label { get; private set; }
-        public CutsceneItemGenre Genre { get; private set; }
     }
 
     /// <summary>Tells the sequencer which track types a track group may hold and which item types a track may hold.</summary>
