@@ -72,9 +72,7 @@ namespace DG.Tweening
 
         public static TweenerCore<Vector3, Path, PathOptions> DOPath(this Rigidbody target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
-            var t = DOTween.To(PathPlugin.Get(), () => target.position, target.MovePosition, new Path(pathType, path), duration).SetTarget(target);
-            t.plugOptions.mode = pathMode;
-            return t;
+            return DOTween.To(PathPlugin.Get(), () => target.position, target.MovePosition, new Path(pathType, path), duration).SetTarget(target);
         }
 
         public static TweenerCore<Vector3, Path, PathOptions> DOLocalPath(this Rigidbody target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)

@@ -56,7 +56,6 @@ namespace DG.Tweening
         {
             var t = DOTween.To(StringPlugin.Instance, () => target.text, s => target.text = s, endValue, duration).SetTarget(target);
             t.plugOptions.richTextEnabled = richTextEnabled;
-            t.plugOptions.scrambleMode = scrambleMode;
             return t;
         }
     }

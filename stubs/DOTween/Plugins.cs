@@ -29,8 +29,8 @@ namespace DG.Tweening.Plugins.Options
     public struct FloatOptions { public bool snapping; }
     public struct VectorOptions { public bool snapping; }
     public struct ColorOptions { }
-    public struct StringOptions { public bool richTextEnabled; public ScrambleMode scrambleMode; public char[] scrambledChars; }
-    public struct PathOptions { public PathMode mode; }
+    public struct StringOptions { public bool richTextEnabled; }
+    public struct PathOptions { }
 }
 
 namespace DG.Tweening.Plugins.Core.PathCore

@@ -24,16 +24,12 @@ namespace DG.Tweening
         /// </summary>
         public static TweenerCore<Vector3, Path, PathOptions> DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
-            var t = DOTween.To(PathPlugin.Get(), () => target.position, x => target.position = x, new Path(pathType, path), duration).SetTarget(target);
-            t.plugOptions.mode = pathMode;
-            return t;
+            return DOTween.To(PathPlugin.Get(), () => target.position, x => target.position = x, new Path(pathType, path), duration).SetTarget(target);
         }
 
         public static TweenerCore<Vector3, Path, PathOptions> DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
-            var t = DOTween.To(PathPlugin.Get(), () => target.localPosition, x => target.localPosition = x, new Path(pathType, path), duration).SetTarget(target);
-            t.plugOptions.mode = pathMode;
-            return t;
+            return DOTween.To(PathPlugin.Get(), () => target.localPosition, x => target.localPosition = x, new Path(pathType, path), duration).SetTarget(target);
         }
     }
 }
