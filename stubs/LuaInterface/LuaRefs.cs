@@ -140,9 +140,8 @@ namespace LuaInterface
     {
         public EventOp op = EventOp.None;
         public LuaFunction func;
-        public string name;
 
-        public EventObject(string name) { this.name = name; }
+        public EventObject(string name) { }
     }
 
     public static class LuaMisc
