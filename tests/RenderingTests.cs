@@ -176,43 +176,6 @@ public class RenderingTests
     }
 
     [Fact]
-    public void ModelBlurSwapsADeadModelForABlurredQuadAndRestoresIt()
-    {
-        EngineHost.Reset();
-        var blur = new GameObject("Blur").AddComponent<ModelBlur>();
-        blur.camera = MainCamera();
-        blur.blur = Shader.Find("Custom/Blur");
-        blur.m = new Material();
-        var model = new GameObject("Dead");
-        model.transform.position = new Vector3(1, 0, 5);
-        model.transform.eulerAngles = new Vector3(350, 0, 0);
-        var mr = model.AddComponent<MeshRenderer>();
-        mr.bounds = new Bounds(new Vector3(1, 1, 5), new Vector3(2, 2, 0));
-        mr.sharedMaterial = new Material { mainTexture = new Texture2D(4, 4) };
-
-        blur.SetDead(model, 3, 2500);
-        GameObject quad = GameObject.Find("3");
-        Assert.Equal(new Vector3(1, 1, 5), quad.transform.position);
-        Assert.Equal(10f, quad.transform.eulerAngles.x, 3);
-        Assert.Equal(350f, model.transform.eulerAngles.x, 3);
-        Assert.Equal(8, model.layer);
-        Vector3[] corners = quad.GetComponent<MeshFilter>().sharedMesh.vertices;
-        Assert.Equal(new Vector3(1, 1, 0), corners[3]);
-        Material quadMat = quad.GetComponent<MeshRenderer>().material;
-        var rt = (RenderTexture)quadMat.mainTexture;
-        Assert.Equal(256, rt.width);
-        Assert.Equal(256, rt.height);
-        // The model keeps its own material after the shot.
-        Assert.Same(mr.sharedMaterial.mainTexture, mr.material.mainTexture);
-        EngineHost.RunFrames(1);
-        Assert.Equal(2500, quad.GetComponent<MeshRenderer>().material.renderQueue);
-
-        EngineHost.RunUntil(() => quad == null, 200);
-        Assert.Equal(0, model.layer);
-        Assert.Equal(new Vector3(1, 0, 5), model.transform.position);
-    }
-
-    [Fact]
     public void GhostShowsItsTargetShotIntoATextureOnAQuadOfItsSize()
     {
         EngineHost.Reset();

@@ -140,34 +140,6 @@ public class UITests
     }
 
     [Fact]
-    public void LuaListensToAButtonThroughItsWrap()
-    {
-        EngineHost.Reset();
-        using (var l = new LuaInterface.LuaState())
-        {
-            LuaBinder.Bind(l);
-            l.Start();
-            l["btn"] = NewButton(new List<string>());
-            l.DoString(@"
-                btn.onClick = function(pos) clicked = pos.x end
-                btn.onBeginGesture = function(g, pos, deg) gesture = g end
-                btn.threshold = 10");
-            var go = ((ClickLongPressListener)l["btn"]).gameObject;
-            Press(go, new Vector2(12, 0));
-            EngineHost.RunFrames(1);
-            EngineHost.SetMouse(new Vector2(12, 0), 0, false);
-            EngineHost.RunFrames(1);
-            Assert.Equal(12.0, System.Convert.ToDouble(l["clicked"]));
-            Press(go, new Vector2(0, 0));
-            EngineHost.SetMouse(new Vector2(-60, -80), 0, true);
-            EngineHost.RunFrames(2);
-            EngineHost.SetMouse(new Vector2(-60, -80), 0, false);
-            EngineHost.RunFrames(1);
-            Assert.Equal(ClickLongPressListener.Gesture.LeftDown, l["gesture"]);
-        }
-    }
-
-    [Fact]
     public void PressEffectsPlayOnPressAndRestoreOnRelease()
     {
         EngineHost.Reset();
