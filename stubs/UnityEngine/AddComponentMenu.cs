@@ -5,6 +5,5 @@ namespace UnityEngine
     public sealed partial class AddComponentMenu : System.Attribute
     {
         public AddComponentMenu(string menuName) { }
-        public AddComponentMenu(string menuName, int order) { }
     }
 }

@@ -4,11 +4,8 @@ namespace UnityEngine
 {
     public partial class AndroidJavaProxy
     {
-        public readonly string javaInterface;
-
         public AndroidJavaProxy(string javaInterface)
         {
-            this.javaInterface = javaInterface;
         }
 
         public virtual AndroidJavaObject Invoke(string methodName, object[] args)

@@ -23,7 +23,6 @@ namespace UnityEngine
 
         public void RemoveClip(string clipName) => m_States.RemoveAll(s => s.name == clipName);
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-        public bool isPlaying => m_States.Exists(s => s.enabled);
 
         public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
         public bool Play(string animation, PlayMode mode)

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public float length { get; set; }
         public bool isLooping { get; set; }
-        public WrapMode wrapMode { get; set; }
         public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
     }
 }

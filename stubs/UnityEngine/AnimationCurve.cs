@@ -13,9 +13,8 @@ namespace UnityEngine
         public AnimationCurve() { m_Keys = new Keyframe[0]; }
         public AnimationCurve(params Keyframe[] keys) { m_Keys = (Keyframe[])keys.Clone(); Sort(); }
 
-        public Keyframe[] keys { get => (Keyframe[])m_Keys.Clone(); set { m_Keys = (Keyframe[])value.Clone(); Sort(); } }
+        public Keyframe[] keys => (Keyframe[])m_Keys.Clone();
         public int length => m_Keys.Length;
-        public Keyframe this[int index] => m_Keys[index];
 
         void Sort() => Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
 
@@ -36,7 +35,6 @@ namespace UnityEngine
             return (2f * s3 - 3f * s2 + 1f) * a.value + (s3 - 2f * s2 + s) * m0 + (-2f * s3 + 3f * s2) * b.value + (s3 - s2) * m1;
         }
 
-        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
         public int AddKey(Keyframe key)
         {
             foreach (var k in m_Keys) if (k.time == key.time) return -1;
@@ -50,12 +48,6 @@ namespace UnityEngine
             m_Keys[index] = key;
             Sort();
             return Array.IndexOf(m_Keys, key);
-        }
-        public void RemoveKey(int index)
-        {
-            var list = new List<Keyframe>(m_Keys);
-            list.RemoveAt(index);
-            m_Keys = list.ToArray();
         }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)

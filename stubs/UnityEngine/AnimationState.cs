@@ -10,7 +10,5 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public bool enabled { get; set; }
         public WrapMode wrapMode { get; set; }
-        public float length => clip != null ? clip.length : 0f;
-        public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
     }
 }

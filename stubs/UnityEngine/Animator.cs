@@ -47,13 +47,8 @@ namespace UnityEngine
         }
 
         public void SetTrigger(string name) { if (!m_Triggers.Contains(name)) m_Triggers.Add(name); }
-        public void ResetTrigger(string name) => m_Triggers.Remove(name);
         public void SetBool(string name, bool value) => m_Parameters[name] = value;
-        public bool GetBool(string name) => m_Parameters.TryGetValue(name, out object v) && v is bool b && b;
         public void SetFloat(string name, float value) => m_Parameters[name] = value;
-        public float GetFloat(string name) => m_Parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int value) => m_Parameters[name] = value;
-        public int GetInteger(string name) => m_Parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => Play(StringToHash(stateName), layer, normalizedTime);
 
@@ -109,13 +104,13 @@ namespace UnityEngine
         {
             AnimationClip current = Current;
             if (current == null) return default(AnimatorStateInfo);
-            return new AnimatorStateInfo(StringToHash(current.name), current.length > 0f ? m_Time / current.length : 1f, current.length, current.isLooping);
+            return new AnimatorStateInfo(current.length > 0f ? m_Time / current.length : 1f, current.isLooping);
         }
 
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
             AnimationClip current = Current;
-            return current == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo(current, 1f) };
+            return current == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo(current) };
         }
     }
 }

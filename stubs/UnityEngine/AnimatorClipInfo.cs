@@ -3,13 +3,11 @@ namespace UnityEngine
 {
     public partial struct AnimatorClipInfo
     {
-        internal AnimatorClipInfo(AnimationClip clip, float weight)
+        internal AnimatorClipInfo(AnimationClip clip)
         {
             this.clip = clip;
-            this.weight = weight;
         }
 
         public AnimationClip clip { get; }
-        public float weight { get; }
     }
 }

@@ -5,13 +5,10 @@ namespace UnityEngine
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
-        public static void RegisterLogCallback(LogCallback handler) => logMessageReceived += handler;
 
         internal static void Notify(string text, string trace, LogType type)
         {
             logMessageReceived?.Invoke(text, trace, type);
-            logMessageReceivedThreaded?.Invoke(text, trace, type);
         }
     }
 }

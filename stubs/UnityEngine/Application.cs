@@ -8,15 +8,10 @@ namespace UnityEngine
         public static string dataPath => s_DataPath;
         public static string persistentDataPath => s_PersistentDataPath;
         public static string streamingAssetsPath => s_DataPath + "/StreamingAssets";
-        public static string temporaryCachePath { get { var p = s_PersistentDataPath + "/Cache"; System.IO.Directory.CreateDirectory(p); return p; } }
         public static RuntimePlatform platform => EngineHost.Platform;
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static string version { get; set; } = "1.0";
-        public static string identifier { get; set; } = "com.game.client";
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 

@@ -34,17 +34,9 @@ namespace UnityEngine
             }
         }
 
-        public static AssetBundle LoadFromFile(string path)
-        {
-            return File.Exists(path) ? LoadFromMemory(File.ReadAllBytes(path)) : null;
-        }
-
         public string[] GetAllAssetNames() => m_Files.Keys.ToArray();
 
-        public bool Contains(string name) => m_Files.ContainsKey(name.ToLowerInvariant());
-
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
-        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public Object LoadAsset(string name, Type type)
         {
             if (!m_Files.TryGetValue(name.ToLowerInvariant(), out var bytes)) return null;

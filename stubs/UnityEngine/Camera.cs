@@ -30,7 +30,6 @@ namespace UnityEngine
         public int pixelHeight => (int)(Screen.height * rect.height);
         public Rect pixelRect => new Rect(Screen.width * rect.x, Screen.height * rect.y, pixelWidth, pixelHeight);
         public float aspect { get => m_Aspect > 0f ? m_Aspect : (float)pixelWidth / Mathf.Max(1, pixelHeight); set => m_Aspect = value; }
-        public void ResetAspect() => m_Aspect = -1f;
         public void Render() { }
 
         // Half the view's height at distance z in front of the camera.

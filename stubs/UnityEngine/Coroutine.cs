@@ -8,17 +8,15 @@ namespace UnityEngine
     public sealed partial class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Root;
-        internal readonly string m_Method;
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         internal object m_Wait;
         internal double m_ResumeTime;
         internal int m_StepFrame;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator root, string method)
+        internal Coroutine(MonoBehaviour owner, IEnumerator root)
         {
-            m_Owner = owner; m_Root = root; m_Method = method;
+            m_Owner = owner;
             m_Stack.Push(root);
         }
 

@@ -4,6 +4,5 @@ namespace UnityEngine
     public partial class GUITexture : Behaviour
     {
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Texture texture;
     }
 }

@@ -7,6 +7,5 @@ namespace UnityEngine
         public bool enabled { get; set; }
         public float updateInterval { get; set; } = 0.1f;
         public Vector3 gravity => new Vector3(0f, -1f, 0f);
-        public Quaternion attitude => Quaternion.identity;
     }
 }

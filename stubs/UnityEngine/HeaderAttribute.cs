@@ -4,7 +4,6 @@ namespace UnityEngine
     [System.AttributeUsage(System.AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
     public partial class HeaderAttribute : PropertyAttribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 }

@@ -19,12 +19,9 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => s_Up[button];
         public static int touchCount => s_Touches.Length;
         public static Touch GetTouch(int index) => s_Touches[index];
-        public static Touch[] touches => (Touch[])s_Touches.Clone();
         public static bool touchSupported => EngineHost.TouchSupported;
-        public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 acceleration => new Vector3(0f, 0f, -1f);
         public static Gyroscope gyro => s_Gyro;
-        public static bool GetKey(KeyCode key) => s_Keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => s_KeysDown.Contains(key);
         public static bool GetKeyUp(KeyCode key) => s_KeysUp.Contains(key);
 

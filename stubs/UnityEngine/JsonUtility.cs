@@ -17,11 +17,6 @@ namespace UnityEngine
             using var doc = JsonDocument.Parse(json, s_Options);
             return SerializedFields.Read(doc.RootElement, type, null);
         }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            using var doc = JsonDocument.Parse(json, s_Options);
-            SerializedFields.Fill(objectToOverwrite, doc.RootElement, null);
-        }
 
         public static string ToJson(object obj) => ToJson(obj, false);
         public static string ToJson(object obj, bool prettyPrint)

@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.Light (Unity engine): a light's colour and intensity; nothing is lit.
+// Stand-in for UnityEngine.Light (Unity engine): a light's colour; nothing is lit.
 namespace UnityEngine
 {
     public partial class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1f;
     }
 }

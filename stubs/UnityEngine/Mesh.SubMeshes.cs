@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public partial class Mesh
     {
-        public int subMeshCount { get => 1; set { } }
+        public int subMeshCount => 1;
         public int[] GetTriangles(int submesh) => (int[])triangles.Clone();
         public void SetTriangles(int[] triangles, int submesh) => this.triangles = (int[])triangles.Clone();
     }

@@ -12,8 +12,6 @@ namespace UnityEngine
         internal bool m_Awoken, m_Started, m_EnabledCalled;
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
 
-        public bool useGUILayout { get; set; } = true;
-
         // The most derived method of that name taking no argument, else one taking one argument.
         internal static MethodInfo FindMethod(Type type, string name)
         {
@@ -73,18 +71,15 @@ namespace UnityEngine
             Send(want ? "OnEnable" : "OnDisable");
         }
 
-        public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = FindMethod(GetType(), methodName);
             if (m == null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
             var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return StartCoroutine(e, methodName);
+            return StartCoroutine(e);
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 
-        Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
             if (m_Destroyed || !gameObject.activeInHierarchy)
@@ -92,21 +87,13 @@ namespace UnityEngine
                 Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!");
                 return null;
             }
-            var co = new Coroutine(this, routine, methodName);
+            var co = new Coroutine(this, routine);
             EngineHost.s_Coroutines.Add(co);
             co.Step();
             return co;
         }
 
         public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_Owner == this) routine.Stop(); }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in EngineHost.s_Coroutines.ToArray()) if (co.m_Owner == this && co.m_Root == routine) co.Stop();
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var co in EngineHost.s_Coroutines.ToArray()) if (co.m_Owner == this && co.m_Method == methodName) co.Stop();
-        }
         public void StopAllCoroutines()
         {
             foreach (var co in EngineHost.s_Coroutines.ToArray()) if (co.m_Owner == this) co.Stop();
@@ -115,10 +102,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate)
             => EngineHost.s_Invokes.Add(new EngineHost.InvokeEntry { Owner = this, Method = methodName, Due = Time.time + time, Rate = repeatRate });
-        public void CancelInvoke() => EngineHost.s_Invokes.RemoveAll(i => i.Owner == this);
-        public void CancelInvoke(string methodName) => EngineHost.s_Invokes.RemoveAll(i => i.Owner == this && i.Method == methodName);
-        public bool IsInvoking() => EngineHost.s_Invokes.Exists(i => i.Owner == this);
-        public bool IsInvoking(string methodName) => EngineHost.s_Invokes.Exists(i => i.Owner == this && i.Method == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

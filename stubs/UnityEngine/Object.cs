@@ -31,24 +31,12 @@ namespace UnityEngine
         public override int GetHashCode() => m_InstanceId;
         public override string ToString() => $"{name} ({GetType().FullName})";
 
-        public static Object Instantiate(Object original) => CloneObject(original, null, false, null);
-        public static Object Instantiate(Object original, Transform parent) => CloneObject(original, parent, false, null);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-            => CloneObject(original, parent, instantiateInWorldSpace, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-            => CloneObject(original, null, true, (position, rotation));
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-            => CloneObject(original, parent, true, (position, rotation));
+        public static Object Instantiate(Object original) => CloneObject(original, null);
+        public static Object Instantiate(Object original, Transform parent) => CloneObject(original, parent);
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-            => (T)Instantiate((Object)original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-            => (T)Instantiate((Object)original, position, rotation, parent);
 
-        static Object CloneObject(Object original, Transform parent, bool worldStays, (Vector3, Quaternion)? pose)
+        static Object CloneObject(Object original, Transform parent)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original is GameObject g ? g : (original as Component)?.gameObject;
@@ -65,8 +53,7 @@ namespace UnityEngine
             clone.name = srcGo.name + "(Clone)";
             Transform t = clone.transform;
             if (parent != null) t.SetParent(parent, false, false);
-            if (pose != null) { t.position = pose.Value.Item1; t.rotation = pose.Value.Item2; }
-            else if (parent == null || worldStays) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
+            if (parent == null) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
             clone.ActivateTree();
             return original is GameObject ? clone : map[original];
         }
@@ -78,9 +65,7 @@ namespace UnityEngine
             EngineHost.s_PendingDestroy.Add((obj, Time.time + t));
         }
         public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-        public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
         public static void DestroyImmediate(Object obj) => DestroyNow(obj);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => DestroyNow(obj);
 
         internal static void DestroyNow(Object obj)
         {

@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public void Play() => Play(true);
         public void Play(bool withChildren) { isPlaying = true; isPaused = false; }
-        public void Pause() => Pause(true);
         public void Pause(bool withChildren) { isPlaying = false; isPaused = true; }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { isPlaying = false; isPaused = false; time = 0f; }

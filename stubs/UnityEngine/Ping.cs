@@ -6,11 +6,9 @@ namespace UnityEngine
     public sealed partial class Ping
     {
         volatile bool m_Done;
-        volatile int m_Time = -1;
 
         public Ping(string address)
         {
-            ip = address;
             Task.Run(() =>
             {
                 try
@@ -18,16 +16,13 @@ namespace UnityEngine
                     using (var p = new System.Net.NetworkInformation.Ping())
                     {
                         var reply = p.Send(address, 2000);
-                        if (reply.Status == System.Net.NetworkInformation.IPStatus.Success) { m_Time = (int)reply.RoundtripTime; m_Done = true; }
+                        if (reply.Status == System.Net.NetworkInformation.IPStatus.Success) m_Done = true;
                     }
                 }
                 catch (System.Exception) { }
             });
         }
 
-        public string ip { get; }
         public bool isDone => m_Done;
-        public int time => m_Time;
-        public void DestroyPing() { }
     }
 }

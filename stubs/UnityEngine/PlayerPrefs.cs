@@ -36,20 +36,12 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, (double)value);
         public static void SetString(string key, string value) => Set(key, value);
-        public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue)
             => TryGet(key, JsonValueKind.Number, out var e) && e.TryGetInt32(out int v) ? v : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue)
-            => TryGet(key, JsonValueKind.Number, out var e) ? (float)e.GetDouble() : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue)
             => TryGet(key, JsonValueKind.String, out var e) ? e.GetString() : defaultValue;
-        public static bool HasKey(string key) { lock (s_Lock) return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { lock (s_Lock) Values.Remove(key); }
-        public static void DeleteAll() { lock (s_Lock) Values.Clear(); }
         public static void Save()
         {
             lock (s_Lock)

@@ -8,13 +8,8 @@ namespace UnityEngine
 
         public static int seed { get => s_Seed; set => InitState(value); }
         public static void InitState(int seed) { s_Seed = seed; s_Random = new System.Random(seed); }
-        public static float value => (float)s_Random.NextDouble();
         public static float Range(float min, float max) => min + (float)s_Random.NextDouble() * (max - min);
         // max is exclusive for ints, as in Unity; an empty range gives min.
         public static int Range(int min, int max) => max <= min ? min : s_Random.Next(min, max);
-        public static Vector2 insideUnitCircle
-        {
-            get { float a = Range(0f, 2f * Mathf.PI), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); }
-        }
     }
 }

@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine.RectOffset (Unity engine): padding on the four sides.
+// Stand-in for UnityEngine.RectOffset (Unity engine).
 namespace UnityEngine
 {
     public partial class RectOffset
     {
-        public int left, right, top, bottom;
     }
 }

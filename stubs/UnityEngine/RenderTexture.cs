@@ -15,9 +15,6 @@ namespace UnityEngine
         public static RenderTexture active { get; set; }
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public bool IsCreated() => created;
-        public bool Create() => created = true;
-        public void Release() => created = false;
-        bool created;
+        public void Release() { }
     }
 }

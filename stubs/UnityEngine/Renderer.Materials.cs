@@ -4,10 +4,6 @@ namespace UnityEngine
 {
     public partial class Renderer
     {
-        public Material[] materials
-        {
-            get => m_Material == null ? new Material[0] : new[] { material };
-            set => material = value.Length > 0 ? value[0] : null;
-        }
+        public Material[] materials => m_Material == null ? new Material[0] : new[] { material };
     }
 }

@@ -3,10 +3,6 @@ namespace UnityEngine
 {
     public partial class Renderer
     {
-        public Material[] sharedMaterials
-        {
-            get => m_Material == null ? new Material[0] : new[] { m_Material };
-            set => sharedMaterial = value.Length > 0 ? value[0] : null;
-        }
+        public Material[] sharedMaterials => m_Material == null ? new Material[0] : new[] { m_Material };
     }
 }

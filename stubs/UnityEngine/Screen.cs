@@ -6,6 +6,5 @@ namespace UnityEngine
         public static int width => EngineHost.ScreenWidth;
         public static int height => EngineHost.ScreenHeight;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static float dpi => 160f;
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public static string operatingSystem => System.Runtime.InteropServices.RuntimeInformation.OSDescription;
         public static string deviceModel => System.Environment.MachineName;
-        public static string deviceUniqueIdentifier => System.Environment.MachineName;
         public static bool supportsGyroscope => false;
         public static bool supportsImageEffects => true;
     }

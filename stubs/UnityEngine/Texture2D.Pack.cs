@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public partial class Texture2D
     {
-        public Color[] GetPixels() => GetPixels(0, 0, width, height);
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
             var block = new Color[blockWidth * blockHeight];

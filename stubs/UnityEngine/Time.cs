@@ -12,6 +12,5 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount => EngineHost.s_Frame;
-        public static float timeSinceLevelLoad => (float)(EngineHost.s_Time - SceneManagement.SceneManager.s_LoadTime);
     }
 }

@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -26,7 +25,6 @@ namespace UnityEngine
         public float progress => isDone ? 1f : m_Length > 0 ? (float)m_Read / m_Length : 0f;
         public string error => isDone ? m_Error : null;
         public byte[] bytes => isDone && m_Bytes != null ? m_Bytes : new byte[0];
-        public string text => Encoding.UTF8.GetString(bytes);
         public override bool keepWaiting => !isDone;
 
         void Load()

@@ -6,7 +6,5 @@ namespace UnityEngine.SceneManagement
         static int s_Next;
         public readonly int handle = ++s_Next;
         public string name;
-        public int buildIndex = -1;
-        public bool isLoaded = true;
     }
 }

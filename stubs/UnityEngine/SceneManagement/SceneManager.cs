@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.SceneManagement.SceneManager (Unity engine). Engine scenes are not written: the host
-// registers a builder per scene name (RegisterBuilder); its build index is the order of registration.
+// registers a builder per scene name (RegisterBuilder).
 // A load takes effect at the start of the next frame, as in Unity; Single mode destroys the loaded scenes' roots
 // except those kept with DontDestroyOnLoad, then runs the builder; what it builds wakes once it returns.
 using System;
@@ -15,12 +15,10 @@ namespace UnityEngine.SceneManagement
         static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> s_Pending = new List<(string, LoadSceneMode, AsyncOperation)>();
         static LoadedScene s_Active;
         internal static LoadedScene DontDestroyScene = new LoadedScene { name = "DontDestroyOnLoad" };
-        internal static double s_LoadTime;
         internal static bool s_Building;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
 
         public static void RegisterBuilder(string name, Action builder)
         {
@@ -36,34 +34,20 @@ namespace UnityEngine.SceneManagement
             DontDestroyScene = new LoadedScene { name = "DontDestroyOnLoad" };
             s_Active = new LoadedScene { name = "Untitled" };
             s_Loaded.Add(s_Active);
-            s_LoadTime = 0;
         }
         static SceneManager() { ResetScenes(); }
 
         public static int sceneCount => s_Loaded.Count;
-        public static int sceneCountInBuildSettings => s_Builders.Count;
         public static Scene GetActiveScene() => new Scene(s_Active);
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (scene.m_Data == null || !s_Loaded.Contains(scene.m_Data)) return false;
-            var old = s_Active; s_Active = scene.m_Data;
-            activeSceneChanged?.Invoke(new Scene(old), scene);
-            return true;
-        }
         public static Scene GetSceneAt(int index) => new Scene(s_Loaded[index]);
         public static Scene[] GetAllScenes() => s_Loaded.Select(s => new Scene(s)).ToArray();
         public static Scene GetSceneByName(string name) => new Scene(s_Loaded.FirstOrDefault(s => s.name == name));
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => LoadScene(NameOf(sceneBuildIndex), mode);
         public static void LoadScene(string sceneName, LoadSceneMode mode) => Queue(sceneName, mode);
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) => LoadSceneAsync(NameOf(sceneBuildIndex), mode);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) => Queue(sceneName, mode);
 
-        static string NameOf(int index) => index >= 0 && index < s_Builders.Count ? s_Builders[index].name : "#" + index;
 
         static AsyncOperation Queue(string name, LoadSceneMode mode)
         {
@@ -78,7 +62,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(GetSceneByName(NameOf(sceneBuildIndex)));
         public static AsyncOperation UnloadSceneAsync(Scene scene)
         {
             if (scene.m_Data == null || !s_Loaded.Contains(scene.m_Data) || s_Loaded.Count == 1) return null;
@@ -92,7 +75,6 @@ namespace UnityEngine.SceneManagement
         static void Unload(LoadedScene s)
         {
             foreach (var go in new Scene(s).GetRootGameObjects()) go.DestroyTree();
-            s.isLoaded = false;
             s_Loaded.Remove(s);
             sceneUnloaded?.Invoke(new Scene(s));
         }
@@ -105,11 +87,10 @@ namespace UnityEngine.SceneManagement
                 var (name, mode, op) = s_Pending[0];
                 if (!op.allowSceneActivation) { op.progress = 0.9f; return; }
                 s_Pending.RemoveAt(0);
-                var scene = new LoadedScene { name = name, buildIndex = s_Builders.FindIndex(b => b.name == name) };
+                var scene = new LoadedScene { name = name };
                 if (mode == LoadSceneMode.Single)
                     foreach (var s in s_Loaded.ToArray()) Unload(s);
                 s_Loaded.Add(scene);
-                var previous = s_Active;
                 if (mode == LoadSceneMode.Single || s_Active == null) s_Active = scene;
                 var active = s_Active;
                 s_Active = scene;   // the builder's objects belong to the scene being loaded
@@ -121,9 +102,7 @@ namespace UnityEngine.SceneManagement
                 var built = EngineHost.s_Objects.Where(g => g.m_Pending).ToList();
                 foreach (var g in built) g.m_Pending = false;
                 foreach (var g in built) g.RefreshActive();
-                if (mode == LoadSceneMode.Single) s_LoadTime = EngineHost.s_Time;
                 sceneLoaded?.Invoke(new Scene(scene), mode);
-                if (s_Active != previous) activeSceneChanged?.Invoke(new Scene(previous), new Scene(s_Active));
                 op.Complete();
             }
         }

@@ -5,11 +5,6 @@ namespace UnityEngine.UI
 {
     public abstract partial class BaseMeshEffect : UIBehaviour
     {
-        public Graphic graphic
-        {
-            get { return GetComponent<Graphic>(); }
-        }
-
         public abstract void ModifyMesh(VertexHelper vh);
     }
 }

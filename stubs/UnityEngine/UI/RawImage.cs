@@ -1,8 +1,7 @@
-// Stand-in for Unity's UnityEngine.UI.RawImage: a Graphic showing a texture.
+// Stand-in for Unity's UnityEngine.UI.RawImage: a Graphic.
 namespace UnityEngine.UI
 {
     public partial class RawImage : MaskableGraphic
     {
-        public Texture texture;
     }
 }

@@ -12,9 +12,5 @@ namespace UnityEngine.UI
         {
             return interactable;
         }
-
-        public virtual void Select()
-        {
-        }
     }
 }

@@ -14,10 +14,8 @@ namespace UnityEngine.UI
         public Font font;
         public int fontSize = 14;
         public FontStyle fontStyle = FontStyle.Normal;
-        public TextAnchor alignment = TextAnchor.UpperLeft;
         public bool supportRichText = true;
         public HorizontalWrapMode horizontalOverflow = HorizontalWrapMode.Wrap;
-        public VerticalWrapMode verticalOverflow = VerticalWrapMode.Truncate;
         public float lineSpacing = 1;
 
         public virtual string text
