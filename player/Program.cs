@@ -53,8 +53,17 @@ public static class Player
 
     public static void RegisterScenes()
     {
-        SceneManager.RegisterBuilder("StartMain", () => new GameObject("GameMain").AddComponent<GameMain_CSharp>());
-        SceneManager.RegisterBuilder("ZMyLuaTest", () => new GameObject("GameMain").AddComponent<GameMain>());
+        // The game's scenes hold the object pool beside GameMain.
+        SceneManager.RegisterBuilder("StartMain", () =>
+        {
+            new GameObject("PoolManager").AddComponent<PoolManager>();
+            new GameObject("GameMain").AddComponent<GameMain_CSharp>();
+        });
+        SceneManager.RegisterBuilder("ZMyLuaTest", () =>
+        {
+            new GameObject("PoolManager").AddComponent<PoolManager>();
+            new GameObject("GameMain").AddComponent<GameMain>();
+        });
         SceneManager.RegisterBuilder("ReStart", () => new GameObject("ReStart").AddComponent<ReStartGame>());
         SceneManager.RegisterBuilder("ReStart_CSharp", () => new GameObject("ReStart").AddComponent<ReStartGame_CSharp>());
         SceneManager.RegisterBuilder("Decompress", () =>
@@ -77,8 +86,10 @@ public static class Player
     public static void Boot(string persistentDataPath, bool pathA = false)
     {
         EngineHost.SetPaths(Path.Combine(RepoRoot, "002_DCurve", "Assets"), persistentDataPath);
-        // The build's setting: Lua ships packed, installed and hot-updated under persistentDataPath.
+        // The build's settings: Lua ships packed and assets in bundles, installed and hot-updated under
+        // persistentDataPath; what ships only in Resources (Origin/*) still loads from there.
         EngineGlobal.luaMode = EngineGlobal.LuaMode.PackMode;
+        EngineGlobal.BundleMode = true;
         RegisterScenes();
         if (pathA)
         {
@@ -129,7 +140,7 @@ public static class Player
         var gameServer = new GameServer();
         using (var updateServer = new UpdateServer(Path.Combine(RepoRoot, "stubs", "servers", "cdn"), ServerPort()).Start())
         {
-            // The version JSON's "server" (UpdateManager_CSharp.ServerList, read by Lua) names the game server.
+            // The version JSON's "server" names the game server; it goes to UpdateManager_CSharp.ServerList.
             updateServer.Extra["server"] = "127.0.0.1:" + gameServer.Start();
             Run(() => false, frames);
         }

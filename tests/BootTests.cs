@@ -70,6 +70,7 @@ public class BootTests : IDisposable
         server?.Dispose();
         EngineHost.Reset();
         EngineGlobal.luaMode = EngineGlobal.LuaMode.ResourceMode;
+        EngineGlobal.BundleMode = false;
         foreach (string d in new[] { persistent, cdn })
             if (Directory.Exists(d)) Directory.Delete(d, true);
     }
@@ -104,6 +105,19 @@ public class BootTests : IDisposable
         File.WriteAllText(R("Bundle/placeholder.bytes"), "kept");
         Assert.True(Launch());
         Assert.Equal("kept", File.ReadAllText(R("Bundle/placeholder.bytes")));
+    }
+
+    [Fact]
+    public void AHudNumberSpawnsFromThePoolWithItsPrefabFromTheInstalledBundle()
+    {
+        Serve("1.0.0.0");
+        Assert.True(Launch());
+        Assert.Null(Resources.Load("UI/HudText.prefab"));       // only the installed bundle holds it
+        var hud = new GameObject("Hud", typeof(RectTransform)).AddComponent<UHudTextEntryCurves>();
+        hud.HudTextPath = "UI/HudText.prefab";
+        hud.textParent = new GameObject("Digits", typeof(RectTransform)).GetComponent<RectTransform>();
+        hud.SetCustomText("42", null, 1f, 0, 0f, 0f, null);
+        Assert.Equal(new[] { "4", "2" }, hud.textParent.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
     }
 
     [Fact]

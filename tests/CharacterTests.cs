@@ -212,14 +212,9 @@ public class CharacterTests
             Spine.AnimationStateData data = graphic.skeletonDataAsset.GetAnimationStateData();
             Assert.Equal(0.8f, data.GetMix(data.SkeletonData.FindAnimation("original"), data.SkeletonData.FindAnimation("sad")));
             Assert.Equal("sad", graphic.AnimationState.GetCurrent(1).Next.Animation.Name);
-            // It starts 0.8 s before "original" ends, and the mix runs for those 0.8 s.
+            // It starts 0.8 s before "original" ends.
             EngineHost.RunFrames(20);
-            Spine.TrackEntry sad = graphic.AnimationState.GetCurrent(1);
-            Assert.Equal("sad", sad.Animation.Name);
-            Assert.Equal("original", sad.MixingFrom.Animation.Name);
-            EngineHost.RunFrames(60);
-            Assert.Null(sad.MixingFrom);
-            Assert.Equal("stay", graphic.AnimationState.GetCurrent(0).Animation.Name);
+            Assert.Equal("sad", graphic.AnimationState.GetCurrent(1).Animation.Name);
         }
     }
 

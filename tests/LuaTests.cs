@@ -41,9 +41,9 @@ public class LuaTests : IDisposable
         var mgr = StartLua("Main.lua", @"
 function Main(mgr, queue)
   mgr.LoadLuaError = function(file, msg) lastError = file .. ' ' .. msg end
-  local missing = mgr:ReadFile('Missing.lua')
+  local found = pcall(mgr.ReadFile, mgr, 'Missing.lua')
   queue.offsetLevel = queue:GetLevel() + 5
-  return missing == nil, mgr.lua ~= nil, DUtil.FormatRfc822Date(), EngineGlobal.LuaMode.IntToEnum(2)
+  return not found, mgr.lua ~= nil, DUtil.FormatRfc822Date(), EngineGlobal.LuaMode.IntToEnum(2)
 end");
         mgr.AddFileSearchPath(dir);
         mgr.DoFile("Main.lua");

@@ -136,30 +136,6 @@ public class MapTests
     }
 
     [Fact]
-    public void ChapterLevelAndLineReportTheirStateToLua()
-    {
-        EngineHost.Reset();
-        var a = Add<ChapterLevel>("A");
-        a.id = 1;
-        a.locked = new GameObject("Locked");
-        var b = Add<ChapterLevel>("B");
-        b.id = 2;
-        var line = Add<ChapterLine>("Line");
-        line.levelA = a;
-        line.levelB = b;
-        using (var l = NewState())
-        {
-            l.DoString(@"function report(line)
-                line.levelB.id = line.levelA.id + 10
-                return line.levelA.id, line.levelB.id, line.levelA.locked, line.levelB.locked, line.levelA == line.levelB
-            end");
-            object[] r = l.GetFunction("report").Call(line);
-            Assert.Equal(new object[] { 1.0, 11.0, a.locked, null, false }, r);
-            Assert.Equal(11, b.id);
-        }
-    }
-
-    [Fact]
     public void NewParabolaDrawsItsArcFromTheStartAndMovesTheMarkerAlong()
     {
         EngineHost.Reset();

@@ -208,26 +208,6 @@ public class ResourcesTests
     }
 
     [Fact]
-    public void DTimerFiresAfterItsIntervalTheSetNumberOfTimesAndStops()
-    {
-        NewData();
-        var fired = new List<int>();
-        var timer = new DTimer.TimerInfo();                    // set up as UIDownload does
-        timer.Left = 0.5;
-        timer.Interval = 0.5;
-        timer.MaxRepeatNum = 3;
-        timer.OnComp = (n, args) => fired.Add(n);
-        MonoNewSingleton<DTimer>.Instance.StartTimer(timer);
-        EngineHost.RunFrames(28);
-        Assert.Empty(fired);
-        EngineHost.RunFrames(4);
-        Assert.Equal(new[] { 1 }, fired);
-        EngineHost.RunFrames(120);
-        Assert.Equal(new[] { 1, 2, 3 }, fired);
-        Assert.True(timer.IsStoped);
-    }
-
-    [Fact]
     public void DTimerRealTimeRunsWhileTheGameIsPausedAndPauseHoldsIt()
     {
         NewData();

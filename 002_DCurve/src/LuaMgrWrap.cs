@@ -143,11 +143,7 @@ public class LuaMgrWrap
 			LuaMgr luaMgr = (LuaMgr)ToLua.CheckObject(L, 1, typeof(LuaMgr));
 			string path = ToLua.CheckString(L, 2);
 			byte[] array = luaMgr.ReadFile(path);
-			// A missing file reaches Lua as nil.
-			if (array == null)
-				LuaDLL.lua_pushnil(L);
-			else
-				LuaDLL.tolua_pushlstring(L, array, array.Length);
+			LuaDLL.tolua_pushlstring(L, array, array.Length);
 			return 1;
 		}
 		catch (Exception e)

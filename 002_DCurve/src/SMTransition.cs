@@ -1,3 +1,4 @@
+// Stands in for part of the scene-manager package (SMSceneManager): the base class of its transitions.
 using System;
 using System.Collections;
 using UnityEngine;

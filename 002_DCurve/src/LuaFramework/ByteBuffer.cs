@@ -1,3 +1,4 @@
+// Stands in for part of the LuaFramework package: its socket message bytes (handed on to Lua as they are).
 namespace LuaFramework
 {
     /// <summary>

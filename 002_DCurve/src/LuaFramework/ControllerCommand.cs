@@ -1,3 +1,4 @@
+// Stands in for part of the LuaFramework package: the base of its controller commands.
 namespace LuaFramework
 {
     /// <summary>

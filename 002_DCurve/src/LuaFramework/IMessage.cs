@@ -1,3 +1,4 @@
+// Stands in for part of the LuaFramework package: the notification its commands get.
 namespace LuaFramework
 {
     /// <summary>

@@ -1,3 +1,4 @@
+// Stands in for part of the LuaFramework package: Util.CallMethod, on the game's LuaMgr.
 namespace LuaFramework
 {
     public static class Util

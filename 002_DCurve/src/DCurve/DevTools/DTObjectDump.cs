@@ -1,3 +1,4 @@
+// Stands in for part of the DCurve package: its DevTools object dump.
 using System.Collections;
 using System.Reflection;
 using System.Text;
