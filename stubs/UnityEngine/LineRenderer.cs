@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.LineRenderer (Unity engine): holds its points and widths; nothing is drawn.
+// Stand-in for UnityEngine.LineRenderer (Unity engine): holds its points and widths; nothing is drawn. Setting a
+// point past positionCount logs an error and changes nothing, as Unity does.
 namespace UnityEngine
 {
     public partial class LineRenderer : Renderer
@@ -12,7 +13,11 @@ namespace UnityEngine
             set => System.Array.Resize(ref m_Positions, value);
         }
 
-        public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
+        public void SetPosition(int index, Vector3 position)
+        {
+            if (index < 0 || index >= m_Positions.Length) Debug.LogError("LineRenderer.SetPosition index out of bounds!");
+            else m_Positions[index] = position;
+        }
         public Vector3 GetPosition(int index) => m_Positions[index];
     }
 }
