@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -248,6 +249,32 @@ public class UITests
         EngineHost.RunFrames(20);
         ExecuteEvents.Execute(go, Pointer(new Vector2(0, 0)), ExecuteEvents.pointerUpHandler);
         Assert.Equal(new[] { "down", "drag", "up", "down", "up" }, log);
+    }
+
+    [Fact]
+    public void TappingAnInputFieldFocusesItHidesItsPlaceholderAndTakesTyping()
+    {
+        EngineHost.Reset();
+        string data = Directory.CreateTempSubdirectory("uitest_").FullName;
+        Directory.CreateDirectory(Path.Combine(data, "Resources"));
+        File.WriteAllText(Path.Combine(data, "Resources", "Input.prefab"), @"{ ""name"": ""Input"", ""rect"": true,
+            ""components"": [ { ""type"": ""TMPro.TMP_InputField"" }, { ""type"": ""HidePlaceholder"", ""fields"": { ""ph"": { ""ref"": ""Placeholder"" } } } ],
+            ""children"": [ { ""name"": ""Placeholder"", ""rect"": true } ] }");
+        EngineHost.SetPaths(data, Path.Combine(data, "persistent"));
+        var go = Object.Instantiate(Resources.Load<GameObject>("Input"));
+        var field = go.GetComponent<TMPro.TMP_InputField>();
+        var placeholder = go.transform.Find("Placeholder").gameObject;
+        EngineHost.RunFrames(1);
+        Assert.True(placeholder.activeSelf);
+
+        ExecuteEvents.Execute(go, Pointer(Vector2.zero), ExecuteEvents.pointerDownHandler);
+        ExecuteEvents.Execute(go, Pointer(Vector2.zero), ExecuteEvents.pointerClickHandler);
+        EngineHost.RunFrames(1);
+        Assert.True(field.isFocused);
+        Assert.False(placeholder.activeSelf);
+        field.ProcessEvent(new Event { character = 'h' });
+        field.ProcessEvent(new Event { character = 'i' });
+        Assert.Equal("hi", field.text);
     }
 
     // A wheel 300 high whose content moves up and down only, and a card template 50 high.

@@ -1,5 +1,5 @@
 // Stand-in for TextMeshPro's TMP_InputField: holds and reports its text, caret, selection and focus,
-// takes typed characters through ProcessEvent, and calls its events; nothing is drawn.
+// takes typed characters through ProcessEvent, and calls its events; a press or click focuses it; nothing is drawn.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    public partial class TMP_InputField : Selectable
+    public partial class TMP_InputField : Selectable, IPointerDownHandler, IPointerClickHandler
     {
         public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         public enum InputType { Standard, AutoCorrect, Password }
