@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using LuaInterface;
 using Spine.Unity;
@@ -221,6 +222,29 @@ public class CharacterTests
             Assert.Null(sad.MixingFrom);
             Assert.Equal("stay", graphic.AnimationState.GetCurrent(0).Animation.Name);
         }
+    }
+
+    [Fact]
+    public void EmotionSpineControlNodsTheModelAlongTheCurveOfItsEmotionAsset()
+    {
+        EngineHost.Reset();
+        string data = Directory.CreateTempSubdirectory("chartest_").FullName;
+        Directory.CreateDirectory(Path.Combine(data, "Resources", "Emotion"));
+        File.WriteAllText(Path.Combine(data, "Resources", "Emotion", "Nod.asset"), @"{ ""type"": ""MotionCurve"", ""fields"": {
+            ""stayCurve"": { ""m_Keys"": [ { ""time"": 0, ""value"": 0 }, { ""time"": 1, ""value"": 0 } ] },
+            ""staySpeedCurve"": { ""m_Keys"": [ { ""time"": 0, ""value"": 1 } ] },
+            ""yScaleCurve"": { ""m_Keys"": [ { ""time"": 0, ""value"": 0, ""outTangent"": 1 }, { ""time"": 1, ""value"": 1, ""inTangent"": 1 } ] } } }");
+        EngineHost.SetPaths(data, Path.Combine(data, "persistent"));
+        var go = new GameObject("Hero");
+        go.AddComponent<SkeletonGraphic>().skeletonDataAsset = SpineData(("original", 1f), ("stay", 2f), ("sad", 1f));
+        var emotion = go.AddComponent<EmotionSpineControl>();
+        emotion.InitTracks("Emotion/Nod.asset", 0, "original", 1f, true, 1, "stay", 0.7f, true);
+
+        emotion.PlaySpineEmotion("sad", 0.7f);
+        EngineHost.RunFrames(30);                       // half a second: the nod's scale curve is at 0.5
+        Assert.Equal(1.5f, go.transform.localScale.y, 3);
+        EngineHost.RunFrames(40);                       // past the curve's end: the scale is put back
+        Assert.Equal(Vector3.one, go.transform.localScale);
     }
 
     [Fact]

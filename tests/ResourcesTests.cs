@@ -63,6 +63,15 @@ public class ResourcesTests
     }
 
     [Fact]
+    public void FontResMgrLoadsAFontByItsPathUnderResources()
+    {
+        string data = NewData();
+        Directory.CreateDirectory(Path.Combine(data, "Resources", "Fonts"));
+        File.WriteAllBytes(Path.Combine(data, "Resources", "Fonts", "Title.ttf"), new byte[0]);
+        Assert.Equal("Title", FontResMgr.loadFont("Fonts/Title.ttf", 24).name);
+    }
+
+    [Fact]
     public void PoolManagerSpawnsFromPathAndTemplateRespawnsFreedObjectsAndClears()
     {
         NewData();

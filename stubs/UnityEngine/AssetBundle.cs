@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.AssetBundle (Unity engine): a bundle is a zip archive of asset files named by asset path
-// (matched ignoring case); LoadAsset builds an asset from its file as Resources does: `.prefab` (PrefabLoader's JSON)
-// gives the GameObject or its component, TextAsset the file's bytes, any other Object type a blank placeholder.
+// (matched ignoring case); LoadAsset builds an asset from its file as Resources does (by its type, or for Object by
+// the file's type).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,24 +40,13 @@ namespace UnityEngine
         public Object LoadAsset(string name, Type type)
         {
             if (!m_Files.TryGetValue(name.ToLowerInvariant(), out var bytes)) return null;
-            string stem = Path.GetFileNameWithoutExtension(name);
-            bool wantsPrefab = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
-            if (name.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase) && (wantsPrefab || type == typeof(Object)))
+            string tmp = Path.GetTempFileName();
+            try
             {
-                string tmp = Path.GetTempFileName();
-                try
-                {
-                    File.WriteAllBytes(tmp, bytes);
-                    var go = PrefabLoader.Load(tmp);
-                    return wantsPrefab && type != typeof(GameObject) ? go.GetComponent(type) : go;
-                }
-                finally { File.Delete(tmp); }
+                File.WriteAllBytes(tmp, bytes);
+                return Resources.FromFile(name, tmp, type);
             }
-            if (type == typeof(TextAsset) || type == typeof(Object)) return new TextAsset(bytes, stem);
-            if (wantsPrefab || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
-            var o = (Object)Activator.CreateInstance(type);
-            o.name = stem;
-            return o;
+            finally { File.Delete(tmp); }
         }
 
         public void Unload(bool unloadAllLoadedObjects)

@@ -1,7 +1,10 @@
 // Stand-in for UnityEngine.Resources (Unity engine): loads from Application.dataPath + "/Resources".
 // A path names a file without its last extension. GameObject: `<path>.prefab` (PrefabLoader's JSON format);
-// TextAsset: any other file's bytes; a component type: the prefab's component; any other Object type: a blank
-// placeholder of that type named after the file (art is not in the repository). Missing: null. Loads are cached.
+// TextAsset: any other file's bytes; a component type: the prefab's component; a ScriptableObject: `<path>.asset`
+// (PrefabLoader.LoadAsset's JSON); any other Object type: a blank placeholder of that type named after the file
+// (art is not in the repository). A load of Object takes the type Unity's importer gives the file: .prefab
+// GameObject, .ttf/.otf Font, .wav/.ogg/.mp3 AudioClip, .png/.jpg Texture2D, .asset its ScriptableObject, else
+// TextAsset. Missing: null. Loads are cached.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,18 +46,31 @@ namespace UnityEngine
         {
             bool wantsPrefab = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
             string file = FindFile(path, wantsPrefab || type == typeof(Object));
-            if (file == null) return null;
-            bool isPrefab = file.EndsWith(".prefab");
-            if (isPrefab && (wantsPrefab || type == typeof(Object)))
+            return file == null ? null : FromFile(file, file, type);
+        }
+
+        // The asset `file` (named `name`) gives for a load of `type`; Resources and AssetBundle load through here.
+        internal static Object FromFile(string name, string file, Type type)
+        {
+            string ext = Path.GetExtension(name).ToLowerInvariant(), stem = Path.GetFileNameWithoutExtension(name);
+            if (type == typeof(Object))
+                type = ext == ".prefab" ? typeof(GameObject) : ext == ".ttf" || ext == ".otf" ? typeof(Font)
+                    : ext == ".wav" || ext == ".ogg" || ext == ".mp3" ? typeof(AudioClip)
+                    : ext == ".png" || ext == ".jpg" ? typeof(Texture2D) : ext == ".asset" ? typeof(ScriptableObject) : typeof(TextAsset);
+            bool wantsPrefab = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            if (ext == ".prefab" && wantsPrefab)
             {
                 var go = PrefabLoader.Load(file);
-                return type == typeof(GameObject) || type == typeof(Object) ? go : go.GetComponent(type);
+                return type == typeof(GameObject) ? go : go.GetComponent(type);
             }
-            if (type == typeof(TextAsset) || (type == typeof(Object) && !isPrefab))
-                return new TextAsset(File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file));
-            if (wantsPrefab || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
-            var o = (Object)Activator.CreateInstance(type);
-            o.name = Path.GetFileNameWithoutExtension(file);
+            if (type == typeof(TextAsset)) return new TextAsset(File.ReadAllBytes(file), stem);
+            Object o;
+            if (ext == ".asset" && typeof(ScriptableObject).IsAssignableFrom(type)) o = PrefabLoader.LoadAsset(file);
+            else if (type == typeof(Texture2D)) o = new Texture2D(1, 1);
+            else if (wantsPrefab || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            else o = (Object)Activator.CreateInstance(type);
+            if (!type.IsInstanceOfType(o)) return null;
+            o.name = stem;
             return o;
         }
 
