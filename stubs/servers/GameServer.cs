@@ -61,7 +61,7 @@ namespace Servers
         {
             foreach (Socket s in Snapshot())
             {
-                try { s.Shutdown(SocketShutdown.Both); } catch (SocketException) { }
+                try { s.Shutdown(SocketShutdown.Both); } catch (Exception) { }   // its Serve may have closed it already
                 s.Close();
             }
         }
