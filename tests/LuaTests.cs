@@ -115,4 +115,14 @@ return Hero");
         e = Assert.Throws<LuaException>(() => mgr.DoFile("Missing.lua"));
         Assert.StartsWith("cannot open Missing.lua: No such file or directory\n\tno file '", e.Message);
     }
+
+    [Fact]
+    public void AWholeNumberThatCSharpHandsBackPrintsAsInLua51()
+    {
+        var mgr = StartLua("Sound.lua", "id = 191\nfunction Name(id, volume) return 'Sound_' .. id .. ' ' .. volume end");
+        mgr.AddFileSearchPath(dir);
+        mgr.DoFile("Sound.lua");
+
+        Assert.Equal("Sound_191 0.5", mgr.CallFunction("Name", mgr.lua["id"], 0.5f)[0]);
+    }
 }

@@ -71,7 +71,7 @@ namespace LuaInterface
         [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)] public static extern IntPtr lua_topointer(IntPtr L, int idx);
         [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)] public static extern int lua_rawequal(IntPtr L, int a, int b);
         [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)] public static extern void lua_pushnil(IntPtr L);
-        [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)] public static extern void lua_pushnumber(IntPtr L, double n);
+        [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl, EntryPoint = "lua_pushnumber")] static extern void pushnumber(IntPtr L, double n);
         [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)] public static extern void lua_pushinteger(IntPtr L, long n);
         [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)] static extern IntPtr lua_pushlstring(IntPtr L, byte[] s, UIntPtr len);
         [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)] public static extern void lua_pushboolean(IntPtr L, bool b);
@@ -108,6 +108,12 @@ namespace LuaInterface
         }
 
         public static double lua_tonumber(IntPtr L, int idx) { return lua_tonumberx(L, idx, out _); }
+        // Lua 5.1 has one number type and prints 3 as "3": a whole number in the integer range goes in as an integer.
+        public static void lua_pushnumber(IntPtr L, double n)
+        {
+            if (n == Math.Floor(n) && n >= long.MinValue && n < long.MaxValue) lua_pushinteger(L, (long)n);
+            else pushnumber(L, n);
+        }
         public static void lua_pushstring(IntPtr L, string s)
         {
             if (s == null) { lua_pushnil(L); return; }
