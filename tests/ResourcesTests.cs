@@ -243,20 +243,22 @@ public class ResourcesTests
     }
 
     [Fact]
-    public void LuaMakesAndStartsATimerWhoseLuaCallbackFires()
+    public void LuaMakesAndStartsATimerWhoseLuaCallbackFiresAndDTimerInstanceStopsIt()
     {
         NewData();
-        using (var l = new LuaInterface.LuaState())
-        {
-            LuaBinder.Bind(l);
-            l.Start();
-            l.DoString(@"
-                fired = {}
-                local t = DTimer.TimerInfo.New(0.25, function(n, args) fired[#fired + 1] = n .. args[0] end, 'x')
-                t.MaxRepeatNum = 2
-                t:Start()");
-            EngineHost.RunFrames(40);
-            Assert.Equal(new object[] { "1x", "2x", null }, l.DoString("return fired[1], fired[2], fired[3]"));
-        }
+        LuaMgr.Instance.Restart();
+        LuaMgr.Instance.LaterStart(new GameObject("Lua"));
+        var l = LuaMgr.Instance.lua;
+        l.DoString(@"
+            fired = {}
+            local t
+            t = DTimer.TimerInfo.New(0.25, function(n, args)
+                fired[#fired + 1] = n .. args[0]
+                if n == 2 then DTimer.Instance:RemoveTimer(t) end
+            end, 'x')
+            t:RepeatForever()
+            t:Start()");
+        EngineHost.RunFrames(60);
+        Assert.Equal(new object[] { "1x", "2x", null }, l.DoString("return fired[1], fired[2], fired[3]"));
     }
 }

@@ -17,6 +17,7 @@ public static class LuaBinder
         L.EndModule();
         // resources
         DUtilWrap.Register(L);
+        MonoNewSingleton_DTimerWrap.Register(L);
         DTimerWrap.Register(L);
         L.BeginModule("DTimer");
         DTimer_TimerInfoWrap.Register(L);
