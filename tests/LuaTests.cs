@@ -125,4 +125,19 @@ return Hero");
 
         Assert.Equal("Sound_191 0.5", mgr.CallFunction("Name", mgr.lua["id"], 0.5f)[0]);
     }
+
+    [Fact]
+    public void ALuaListenerOnAFieldsOnSubmitGetsTheSubmittedText()
+    {
+        var mgr = StartLua("Chat.lua", "function Listen(field) field.onSubmit:AddListener(function(text) said = text end) end");
+        mgr.AddFileSearchPath(dir);
+        mgr.DoFile("Chat.lua");
+        var field = new GameObject("Input").AddComponent<TMPro.TMP_InputField>();
+        mgr.CallFunction("Listen", field);
+
+        field.text = "hello";
+        field.ActivateInputField();
+        field.ProcessEvent(new Event { keyCode = KeyCode.Return });
+        Assert.Equal("hello", mgr.lua["said"]);
+    }
 }

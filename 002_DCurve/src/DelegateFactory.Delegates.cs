@@ -33,6 +33,7 @@ public static partial class DelegateFactory
         Add<Action<DecompressRoot>>();
         // rich text
         Add<TMPro.TMP_InputField.OnValidateInput>();
+        Add<UnityEngine.Events.UnityAction<string>>();
         // rendering
         Add<Action<CameraTransitions.CameraTransitionEffects>>();
         Add<Action<CameraTransitions.CameraTransitionEffects, float>>();

@@ -67,6 +67,11 @@ public static class LuaBinder
         MyRichText_RichText_AligmentVWrap.Register(L);
         L.EndModule();
         L.EndModule();
+        L.BeginModule("UnityEngine");
+        L.BeginModule("Events");
+        UnityEngine_Events_UnityEvent_stringWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
         L.BeginModule("TMPro");
         TMPro_TMP_InputFieldWrap.Register(L);
         L.BeginModule("TMP_InputField");
