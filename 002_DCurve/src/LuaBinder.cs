@@ -17,6 +17,7 @@ public static class LuaBinder
         L.EndModule();
         // resources
         DUtilWrap.Register(L);
+        MonoNewSingleton_DTimerWrap.Register(L);
         DTimerWrap.Register(L);
         L.BeginModule("DTimer");
         DTimer_TimerInfoWrap.Register(L);
@@ -64,6 +65,11 @@ public static class LuaBinder
         L.BeginModule("RichText");
         MyRichText_RichText_AligmentHWrap.Register(L);
         MyRichText_RichText_AligmentVWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
+        L.BeginModule("UnityEngine");
+        L.BeginModule("Events");
+        UnityEngine_Events_UnityEvent_stringWrap.Register(L);
         L.EndModule();
         L.EndModule();
         L.BeginModule("TMPro");
