@@ -129,7 +129,10 @@ return Hero");
     [Fact]
     public void ALuaListenerOnAFieldsOnSubmitGetsTheSubmittedText()
     {
-        var mgr = StartLua("Chat.lua", "function Listen(field) field.onSubmit:AddListener(function(text) said = text end) end");
+        var mgr = StartLua("Chat.lua", @"
+function OnSubmit(text) said = text end
+function Listen(field) field.onSubmit:AddListener(OnSubmit) end
+function Leave(field) field.onSubmit:RemoveListener(OnSubmit) end");
         mgr.AddFileSearchPath(dir);
         mgr.DoFile("Chat.lua");
         var field = new GameObject("Input").AddComponent<TMPro.TMP_InputField>();
@@ -138,6 +141,10 @@ return Hero");
         field.text = "hello";
         field.ActivateInputField();
         field.ProcessEvent(new Event { keyCode = KeyCode.Return });
+        Assert.Equal("hello", mgr.lua["said"]);
+
+        mgr.CallFunction("Leave", field);
+        field.onSubmit.Invoke("bye");
         Assert.Equal("hello", mgr.lua["said"]);
     }
 }

@@ -131,6 +131,10 @@ namespace LuaInterface
             this.func = func;
             this.self = self;
         }
+
+        // Made from the same Lua function and self: equal, so that a listener can be removed by it.
+        public override bool Equals(object o) { return o is LuaDelegate d && d.func == func && d.self == self; }
+        public override int GetHashCode() { return func == null ? 0 : func.GetHashCode(); }
     }
 
     public enum EventOp { None, Add, Sub }

@@ -12,6 +12,12 @@ namespace UnityEngine.Events
             m_Listeners.Add(call);
         }
 
+        // Removes the listeners of the same method on an equal target.
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            m_Listeners.RemoveAll(l => l.Method == call.Method && Equals(l.Target, call.Target));
+        }
+
         public void RemoveAllListeners()
         {
             m_Listeners.Clear();
