@@ -37,6 +37,15 @@ public static class Player
         }
     }
 
+    // The player the build is for (-p:UnityPlatform): what Application.platform reports.
+#if UNITY_ANDROID
+    public const RuntimePlatform Platform = RuntimePlatform.Android;
+#elif UNITY_IOS
+    public const RuntimePlatform Platform = RuntimePlatform.IPhonePlayer;
+#else
+    public const RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
+#endif
+
     [Serializable]
     class Config
     {
@@ -77,6 +86,7 @@ public static class Player
     public static void Boot(string persistentDataPath, bool pathA = false)
     {
         EngineHost.SetPaths(Path.Combine(RepoRoot, "002_DCurve", "Assets"), persistentDataPath);
+        EngineHost.Platform = Platform;
         // The build's setting: Lua ships packed, installed and hot-updated under persistentDataPath.
         EngineGlobal.luaMode = EngineGlobal.LuaMode.PackMode;
         RegisterScenes();

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using TMPro;
 
 #if UNITY_IPHONE
-using UnityEngine.iOS;
 #endif
 
 public class FontResMgr
