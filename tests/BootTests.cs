@@ -168,6 +168,24 @@ public class BootTests : IDisposable
         Assert.False(SceneManager.GetSceneByName("ReStart_CSharp").IsValid());
     }
 
+#if UNITY_ANDROID
+    [Fact]
+    public void AndroidNewPackageUpdateDownloadsTheApkAndHandsItToTheJavaInstaller()
+    {
+        Serve("2.0.0.0");                                          // a new major version: the box offers the package
+        File.WriteAllText(Path.Combine(cdn, "res", "game.apk"), "apk");
+        server.Extra["down"] = "type=3,url=" + server.BaseUrl + "res/game.apk,package=";
+        Func<UIErrorMsgBox> box = () => UnityEngine.Object.FindObjectOfType<UIErrorMsgBox>();
+        Assert.True(Launch(() => box() != null));
+        AndroidJavaObject.Calls.Clear();
+        box().transform.Find("Role_bg/BtnBox/buttonOk").GetComponent<ClickLongPressListener>().onClick(Vector2.zero);
+        Assert.True(Player.Run(() => AndroidJavaObject.Calls.Any(c => c.member == "InstallApk"), 300));
+        string apk = Application.persistentDataPath + "/down.apk";
+        Assert.Equal("apk", File.ReadAllText(apk));
+        Assert.Equal(("com.hm.updateapp.UpdateApp", apk), AndroidJavaObject.Calls.Where(c => c.member == "InstallApk").Select(c => (c.target, (string)c.args[0])).Single());
+    }
+#endif
+
     [Fact]
     public void BootARunsDMainWhichOpensAndClosesTheDecompressScene()
     {

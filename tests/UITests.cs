@@ -329,6 +329,29 @@ public class UITests
         Assert.Equal(150, bottom.content.anchoredPosition.y, 2);
     }
 
+#if UNITY_ANDROID
+    [Fact]
+    public void AndroidRollCardTurnplateVibratesThroughTheJavaBridge()
+    {
+        EngineHost.Reset();
+        var sr = NewWheel(out var card);
+        var wheel = sr.gameObject.AddComponent<RollCardTurnplate>();
+        wheel.scrollRect = sr;
+        wheel.gridRect = sr.content;
+        wheel.prefab = card.gameObject;
+        wheel.centerObj = sr.viewport;
+        EngineHost.RunFrames(1);
+        wheel.InitInLua(7, 2, 100, 100, null, 30, 60);
+        EngineHost.RunFrames(50);
+        AndroidJavaObject.Calls.Clear();
+        Drag(sr.gameObject, new Vector2(0, 0), new Vector2(0, 70));
+        EngineHost.RunFrames(20);
+        var shake = AndroidJavaObject.Calls.Find(c => c.member == "ShakePhoneFunc");
+        Assert.Equal("com.hm.deviceinfo.DeviceInfo", shake.target);
+        Assert.Equal(new object[] { 30L, 60 }, shake.args[1..]);      // after the current activity
+    }
+#endif
+
     [Fact]
     public void HudTextFloatsAPooledTextOverItsTargetAndRecyclesIt()
     {
