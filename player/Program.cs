@@ -37,6 +37,15 @@ public static class Player
         }
     }
 
+    // The player the build is for (-p:UnityPlatform): what Application.platform reports.
+#if UNITY_ANDROID
+    public const RuntimePlatform Platform = RuntimePlatform.Android;
+#elif UNITY_IOS
+    public const RuntimePlatform Platform = RuntimePlatform.IPhonePlayer;
+#else
+    public const RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
+#endif
+
     [Serializable]
     class Config
     {
@@ -86,6 +95,7 @@ public static class Player
     public static void Boot(string persistentDataPath, bool pathA = false)
     {
         EngineHost.SetPaths(Path.Combine(RepoRoot, "002_DCurve", "Assets"), persistentDataPath);
+        EngineHost.Platform = Platform;
         // The build's settings: Lua ships packed and assets in bundles, installed and hot-updated under
         // persistentDataPath; what ships only in Resources (Origin/*) still loads from there.
         EngineGlobal.luaMode = EngineGlobal.LuaMode.PackMode;
