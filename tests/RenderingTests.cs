@@ -101,6 +101,8 @@ public class RenderingTests
         smokeMain.loop = false;
         smokeMain.duration = 1f;
         smokeMain.startDelay = 0.2f;
+        var glow = Child(root, "Glow").AddComponent<Animator>();
+        glow.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "glow", length = 4f } } };
         var effect = root.AddComponent<MyEffect>();
         EngineHost.RunFrames(1);
 
@@ -124,8 +126,11 @@ public class RenderingTests
             Assert.Equal(2.3f, spark.main.startDelay.constant, 4);
             Assert.Equal(2f, smoke.main.startDelay.constant, 4);
 
+            // Sample moves the animators forward by the time since the last sample.
+            float glowTime = glow.GetCurrentAnimatorStateInfo(0).normalizedTime * 4f;
             l.DoString("effect:Sample(1.5)");
             Assert.Equal(1.5f, spark.time);
+            Assert.Equal(glowTime + 1.5f, glow.GetCurrentAnimatorStateInfo(0).normalizedTime * 4f, 4);
             Assert.True(smoke.isPaused);
 
             l.DoString("effect.bSmoothDestroy = false effect.TurnOn = false");

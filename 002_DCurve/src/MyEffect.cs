@@ -281,7 +281,7 @@ public class MyEffect : MonoBehaviour
         for (int i = 0, count = childAnimatorList.Count; i < count; i++) 
         {
             Animator childAnimator = childAnimatorList[i];
-            childAnimator.Update(sampleTime - t);
+            childAnimator.Update(t - sampleTime);
         }
         for (int i = 0, count = childParticleList.Count; i < count; i++) 
         {
