@@ -139,6 +139,23 @@ public class RenderingTests
     }
 
     [Fact]
+    public void RealTimeParticlesMadeDuringAPauseAdvanceByTheRealTimeSinceTheyStarted()
+    {
+        EngineHost.Reset();
+        Time.timeScale = 0f;
+        EngineHost.RunFrames(120);
+        var stepped = new GameObject("RealTime").AddComponent<ParticleSystem>();
+        stepped.gameObject.AddComponent<RealTimeParticle>();
+        var simulated = new GameObject("Runtime").AddComponent<ParticleSystem>();
+        simulated.gameObject.AddComponent<RuntimePartical>();
+
+        // Made at 2 s, 0.5 s on: one steps from its making, the other simulates from its Start (the first frame).
+        EngineHost.RunFrames(30);
+        Assert.Equal(0.5f, stepped.time, 3);
+        Assert.Equal(29 / 60f, simulated.time, 3);
+    }
+
+    [Fact]
     public void CameraMergeRenderPacksCharactersIntoOneTexture()
     {
         EngineHost.Reset();

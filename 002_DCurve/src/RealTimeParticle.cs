@@ -14,6 +14,7 @@ public class RealTimeParticle : MonoBehaviour
 	void Awake()
 	{
 		_particle = new List<ParticleSystem>();
+		_timeAtLastFrame = Time.realtimeSinceStartup;
 		foreach(ParticleSystem particle in GetComponentsInChildren<ParticleSystem>())
 		{
 			_particle.Add(particle);

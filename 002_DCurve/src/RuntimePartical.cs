@@ -3,9 +3,11 @@ using UnityEngine;
 public class RuntimePartical : MonoBehaviour
 {
     ParticleSystem[] ps;
+    float startTime;
     void Start()
     {
         ps = GetComponentsInChildren<ParticleSystem>();
+        startTime = Time.realtimeSinceStartup;
     }
 
     void Update()
@@ -16,7 +18,7 @@ public class RuntimePartical : MonoBehaviour
             {
                 // Real time ignores Time.timeScale, so the effects keep playing while the game is
                 // paused.
-                ps[i].Simulate(Time.realtimeSinceStartup);
+                ps[i].Simulate(Time.realtimeSinceStartup - startTime);
             }
         }
     }
