@@ -196,26 +196,29 @@ public class UITests
         jump.m_isRandomJump = false;
         jump.m_JumpInterval = 0.1f;
         jump.m_firstJumpDelay = 0.1f;
-        jump.transform.localPosition = new Vector3(5, 0, 0);
+        jump.transform.localPosition = new Vector3(5, 100, 0);
         var shake = new GameObject("shake").AddComponent<UIItemShake>();
         shake.mIsAutoShake = false;
         shake.CalShake();
 
-        // Shake: up by mShakeWeight (8) in 0.1 s, back in 0.1 s, then it stays.
-        float jumpTop = 0, shakeTop = 0;
+        // Shake: up by mShakeWeight (8) in 0.1 s, back in 0.1 s, then it stays. Jump: up 40 from its rest y,
+        // stretched by up to m_JumpScaleValue (0.5) as it rises.
+        float jumpTop = 0, shakeTop = 0, stretchTop = 0;
         for (int i = 0; i < 60; i++)
         {
             EngineHost.RunFrames(1);
             jumpTop = Mathf.Max(jumpTop, jump.transform.localPosition.y);
+            stretchTop = Mathf.Max(stretchTop, jump.transform.localScale.y);
             shakeTop = Mathf.Max(shakeTop, shake.transform.localPosition.y);
         }
         Assert.Equal(8f, shakeTop, 2);
         Assert.Equal(0f, shake.transform.localPosition.y, 3);
-        Assert.Equal(40f, jumpTop, 1);
+        Assert.Equal(140f, jumpTop, 1);
+        Assert.Equal(1.5f, stretchTop, 3);
         EngineHost.RunFrames(200);
         Object.Destroy(jump.gameObject);
         EngineHost.RunFrames(1);
-        Assert.Equal(new Vector3(5, 0, 0), jump.transform.localPosition);
+        Assert.Equal(new Vector3(5, 100, 0), jump.transform.localPosition);
         Assert.Equal(Vector3.one, jump.transform.localScale);
     }
 

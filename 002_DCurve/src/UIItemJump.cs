@@ -115,16 +115,14 @@ public class UIItemJump : MonoBehaviour
 		float toPos = this.oriPos.y + this.jumpHeight;
 		this.beginSTweenrBegin = DOVirtual.Float(fromPos, toPos, this.jumpScaleTime, delegate(float num)
 		{
-			// Because num runs from oriPos.y to oriPos.y + jumpHeight, the stretch depends on the
-			// absolute y value and not only on the distance travelled; a jumpHeight of zero causes
-			// a division by zero.
-			this.jumpTrans.localScale = new Vector3(1f - num / this.jumpHeight * this.m_JumpScaleValue, 1f + num / this.jumpHeight * this.m_JumpScaleValue, 1f);
+			// A jumpHeight of zero causes a division by zero.
+			this.jumpTrans.localScale = new Vector3(1f - (num - fromPos) / this.jumpHeight * this.m_JumpScaleValue, 1f + (num - fromPos) / this.jumpHeight * this.m_JumpScaleValue, 1f);
 		});
 		this.beginSTweenrBegin.OnComplete(delegate()
 		{
 			this.beginSTweenrEnd = DOVirtual.Float(toPos, fromPos, this.jumpScaleTime, delegate(float num)
 			{
-				this.jumpTrans.localScale = new Vector3(1f - num / this.jumpHeight * this.m_JumpScaleValue, 1f + num / this.jumpHeight * this.m_JumpScaleValue, 1f);
+				this.jumpTrans.localScale = new Vector3(1f - (num - fromPos) / this.jumpHeight * this.m_JumpScaleValue, 1f + (num - fromPos) / this.jumpHeight * this.m_JumpScaleValue, 1f);
 			});
 			this.jumpTweenerBegin = DOVirtual.Float(fromPos, toPos, this.jumpTime, delegate(float num)
 			{
