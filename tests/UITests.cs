@@ -253,6 +253,35 @@ public class UITests
         Assert.Equal(new[] { "down", "drag", "up", "down", "up" }, log);
     }
 
+    [Fact]
+    public void RayCastForImageLetsAPressOnATransparentPixelThroughToWhatIsBelow()
+    {
+        EngineHost.Reset();
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        var canvas = NewRect("canvas", null, new Vector2(200, 200));
+        canvas.gameObject.AddComponent<GraphicRaycaster>();
+        NewRect("below", canvas, new Vector2(200, 200)).gameObject.AddComponent<Image>();
+        // A sprite two pixels wide: the left one opaque, the right one transparent.
+        var texture = new Texture2D(2, 1);
+        texture.SetPixel(0, 0, Color.white);
+        var shape = NewRect("shape", canvas, new Vector2(200, 200)).gameObject.AddComponent<Image>();
+        shape.overrideSprite = Sprite.Create(texture, new Rect(0, 0, 2, 1), Vector2.zero);
+        shape.gameObject.AddComponent<RayCastForImage>();
+        var input = new GameObject("Input").AddComponent<InputRaycast>();
+        input.mode = InputRaycast.Mode.OnlyUI;
+        var picked = new List<string>();
+        input.onRaycast = go => picked.Add(go.name);
+
+        foreach (float x in new[] { -50f, 50f })
+        {
+            EngineHost.SetMouse(new Vector2(x, 0), 0, true);
+            EngineHost.RunFrames(1);
+            EngineHost.SetMouse(new Vector2(x, 0), 0, false);
+            EngineHost.RunFrames(1);
+        }
+        Assert.Equal(new[] { "shape", "below" }, picked);
+    }
+
     // A wheel 300 high whose content moves up and down only, and a card template 50 high.
     static ScrollRectMe NewWheel(out RollCardBoxItem card)
     {

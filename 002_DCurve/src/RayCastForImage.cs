@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 [RequireComponent(typeof(Image))]
 [DisallowMultipleComponent]
-public class RayCastForImage : MonoBehaviour
+public class RayCastForImage : MonoBehaviour, ICanvasRaycastFilter
 {
     private Image image;
 
@@ -15,7 +15,7 @@ public class RayCastForImage : MonoBehaviour
         image = GetComponent<Image>();
     }
 
-    public bool CheckImageAlpha(Vector2 screenPoint, Camera eventCamera)
+    public bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
     {
         if (!enabled) return false;
         //把屏幕坐标转为图片内部坐标
