@@ -156,6 +156,22 @@ public class RenderingTests
     }
 
     [Fact]
+    public void MaterialHelpWritesATexturesTilingAndOffsetFromItsVectorSlot()
+    {
+        EngineHost.Reset();
+        var image = new GameObject("Icon").AddComponent<UnityEngine.UI.Image>();
+        image.material = new Material(Shader.Find("UI/Default")) { mainTexture = new Texture2D(4, 4) };
+        var help = image.gameObject.AddComponent<MaterialHelp>();
+        help.propertyNames = new[] { "_MainTex" };
+        help.types = new[] { 4 };
+        help.Vector41 = new Vector4(2, 3, 0.5f, 0.25f);
+
+        EngineHost.RunFrames(1);
+        Assert.Equal(new Vector2(2, 3), image.material.GetTextureScale("_MainTex"));
+        Assert.Equal(new Vector2(0.5f, 0.25f), image.material.GetTextureOffset("_MainTex"));
+    }
+
+    [Fact]
     public void CameraMergeRenderPacksCharactersIntoOneTexture()
     {
         EngineHost.Reset();

@@ -17,7 +17,7 @@ namespace UnityEngine
         }
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public bool HasProperty(string name) => m_Colors.ContainsKey(name) || m_Floats.ContainsKey(name);
+        public bool HasProperty(string name) => m_Colors.ContainsKey(name) || m_Floats.ContainsKey(name) || m_Textures.ContainsKey(name);
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out var c) ? c : default;
         public void SetColor(string name, Color value) => m_Colors[name] = value;
     }
