@@ -223,6 +223,17 @@ public class UITests
     }
 
     [Fact]
+    public void BackgroundGyroscopeFollowsTheTiltOfTheDevice()
+    {
+        EngineHost.Reset();
+        EngineHost.SetGyroscope(new Vector3(0.5f, -0.5f, -0.7f));
+        var background = new GameObject("bg").AddComponent<BackgroundGyroscope>();
+
+        EngineHost.RunFrames(1);
+        Assert.Equal(new Vector3(35, -35, 0), background.transform.localPosition);
+    }
+
+    [Fact]
     public void EventTriggerListenerForwardsPointerEventsToItsDelegates()
     {
         EngineHost.Reset();

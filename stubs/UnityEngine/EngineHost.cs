@@ -11,7 +11,7 @@
 //   EngineHost.RunUntil(cond, maxFrames)    Tick until cond() holds; false if it did not within maxFrames.
 //                                           Each frame also waits 1 ms of real time for work on other threads.
 //   EngineHost.QuitRequested                set by Application.Quit; the frame that sees it sends OnApplicationQuit.
-//   Input: EngineHost.SetMouse / SetTouches / SetKey / TouchSupported (EngineHost.Input.cs).
+//   Input: EngineHost.SetMouse / SetTouches / SetKey / TouchSupported / SetGyroscope (EngineHost.Input.cs).
 //   SceneManager.RegisterBuilder(name, fn)  a scene's root objects, built by fn when the scene loads (at the
 //                                           next Tick); they wake (Awake, OnEnable) once fn has returned.
 using System;

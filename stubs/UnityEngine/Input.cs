@@ -37,7 +37,7 @@ namespace UnityEngine
 
         internal static void ResetState()
         {
-            s_MousePosition = Vector3.zero; s_Touches = new Touch[0];
+            s_MousePosition = Vector3.zero; s_Touches = new Touch[0]; Gyroscope.s_Gravity = null;
             for (int i = 0; i < s_Held.Length; i++) s_Held[i] = s_Prev[i] = s_Down[i] = s_Up[i] = false;
             s_Keys.Clear(); s_PrevKeys.Clear(); s_KeysDown.Clear(); s_KeysUp.Clear();
         }

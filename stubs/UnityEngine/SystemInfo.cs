@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         public static string operatingSystem => System.Runtime.InteropServices.RuntimeInformation.OSDescription;
         public static string deviceModel => System.Environment.MachineName;
-        public static bool supportsGyroscope => false;
+        public static bool supportsGyroscope => Gyroscope.s_Gravity != null;
         public static bool supportsImageEffects => true;
     }
 }
