@@ -101,6 +101,8 @@ public class RenderingTests
         smokeMain.loop = false;
         smokeMain.duration = 1f;
         smokeMain.startDelay = 0.2f;
+        var glow = Child(root, "Glow").AddComponent<Animator>();
+        glow.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "glow", length = 4f } } };
         var effect = root.AddComponent<MyEffect>();
         EngineHost.RunFrames(1);
 
@@ -124,13 +126,49 @@ public class RenderingTests
             Assert.Equal(2.3f, spark.main.startDelay.constant, 4);
             Assert.Equal(2f, smoke.main.startDelay.constant, 4);
 
+            // Sample moves the animators forward by the time since the last sample.
+            float glowTime = glow.GetCurrentAnimatorStateInfo(0).normalizedTime * 4f;
             l.DoString("effect:Sample(1.5)");
             Assert.Equal(1.5f, spark.time);
+            Assert.Equal(glowTime + 1.5f, glow.GetCurrentAnimatorStateInfo(0).normalizedTime * 4f, 4);
             Assert.True(smoke.isPaused);
 
             l.DoString("effect.bSmoothDestroy = false effect.TurnOn = false");
             Assert.False(spark.isPlaying || spark.isPaused);
         }
+    }
+
+    [Fact]
+    public void RealTimeParticlesMadeDuringAPauseAdvanceByTheRealTimeSinceTheyStarted()
+    {
+        EngineHost.Reset();
+        Time.timeScale = 0f;
+        EngineHost.RunFrames(120);
+        var stepped = new GameObject("RealTime").AddComponent<ParticleSystem>();
+        stepped.gameObject.AddComponent<RealTimeParticle>();
+        var simulated = new GameObject("Runtime").AddComponent<ParticleSystem>();
+        simulated.gameObject.AddComponent<RuntimePartical>();
+
+        // Made at 2 s, 0.5 s on: one steps from its making, the other simulates from its Start (the first frame).
+        EngineHost.RunFrames(30);
+        Assert.Equal(0.5f, stepped.time, 3);
+        Assert.Equal(29 / 60f, simulated.time, 3);
+    }
+
+    [Fact]
+    public void MaterialHelpWritesATexturesTilingAndOffsetFromItsVectorSlot()
+    {
+        EngineHost.Reset();
+        var image = new GameObject("Icon").AddComponent<UnityEngine.UI.Image>();
+        image.material = new Material(Shader.Find("UI/Default")) { mainTexture = new Texture2D(4, 4) };
+        var help = image.gameObject.AddComponent<MaterialHelp>();
+        help.propertyNames = new[] { "_MainTex" };
+        help.types = new[] { 4 };
+        help.Vector41 = new Vector4(2, 3, 0.5f, 0.25f);
+
+        EngineHost.RunFrames(1);
+        Assert.Equal(new Vector2(2, 3), image.material.GetTextureScale("_MainTex"));
+        Assert.Equal(new Vector2(0.5f, 0.25f), image.material.GetTextureOffset("_MainTex"));
     }
 
     [Fact]

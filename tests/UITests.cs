@@ -197,27 +197,41 @@ public class UITests
         jump.m_isRandomJump = false;
         jump.m_JumpInterval = 0.1f;
         jump.m_firstJumpDelay = 0.1f;
-        jump.transform.localPosition = new Vector3(5, 0, 0);
+        jump.transform.localPosition = new Vector3(5, 100, 0);
         var shake = new GameObject("shake").AddComponent<UIItemShake>();
         shake.mIsAutoShake = false;
         shake.CalShake();
 
-        // Shake: up by mShakeWeight (8) in 0.1 s, back in 0.1 s, then it stays.
-        float jumpTop = 0, shakeTop = 0;
+        // Shake: up by mShakeWeight (8) in 0.1 s, back in 0.1 s, then it stays. Jump: up 40 from its rest y,
+        // stretched by up to m_JumpScaleValue (0.5) as it rises.
+        float jumpTop = 0, shakeTop = 0, stretchTop = 0;
         for (int i = 0; i < 60; i++)
         {
             EngineHost.RunFrames(1);
             jumpTop = Mathf.Max(jumpTop, jump.transform.localPosition.y);
+            stretchTop = Mathf.Max(stretchTop, jump.transform.localScale.y);
             shakeTop = Mathf.Max(shakeTop, shake.transform.localPosition.y);
         }
         Assert.Equal(8f, shakeTop, 2);
         Assert.Equal(0f, shake.transform.localPosition.y, 3);
-        Assert.Equal(40f, jumpTop, 1);
+        Assert.Equal(140f, jumpTop, 1);
+        Assert.Equal(1.5f, stretchTop, 3);
         EngineHost.RunFrames(200);
         Object.Destroy(jump.gameObject);
         EngineHost.RunFrames(1);
-        Assert.Equal(new Vector3(5, 0, 0), jump.transform.localPosition);
+        Assert.Equal(new Vector3(5, 100, 0), jump.transform.localPosition);
         Assert.Equal(Vector3.one, jump.transform.localScale);
+    }
+
+    [Fact]
+    public void BackgroundGyroscopeFollowsTheTiltOfTheDevice()
+    {
+        EngineHost.Reset();
+        EngineHost.SetGyroscope(new Vector3(0.5f, -0.5f, -0.7f));
+        var background = new GameObject("bg").AddComponent<BackgroundGyroscope>();
+
+        EngineHost.RunFrames(1);
+        Assert.Equal(new Vector3(35, -35, 0), background.transform.localPosition);
     }
 
     [Fact]
@@ -275,6 +289,35 @@ public class UITests
         field.ProcessEvent(new Event { character = 'h' });
         field.ProcessEvent(new Event { character = 'i' });
         Assert.Equal("hi", field.text);
+    }
+
+    [Fact]
+    public void RayCastForImageLetsAPressOnATransparentPixelThroughToWhatIsBelow()
+    {
+        EngineHost.Reset();
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        var canvas = NewRect("canvas", null, new Vector2(200, 200));
+        canvas.gameObject.AddComponent<GraphicRaycaster>();
+        NewRect("below", canvas, new Vector2(200, 200)).gameObject.AddComponent<Image>();
+        // A sprite two pixels wide: the left one opaque, the right one transparent.
+        var texture = new Texture2D(2, 1);
+        texture.SetPixel(0, 0, Color.white);
+        var shape = NewRect("shape", canvas, new Vector2(200, 200)).gameObject.AddComponent<Image>();
+        shape.overrideSprite = Sprite.Create(texture, new Rect(0, 0, 2, 1), Vector2.zero);
+        shape.gameObject.AddComponent<RayCastForImage>();
+        var input = new GameObject("Input").AddComponent<InputRaycast>();
+        input.mode = InputRaycast.Mode.OnlyUI;
+        var picked = new List<string>();
+        input.onRaycast = go => picked.Add(go.name);
+
+        foreach (float x in new[] { -50f, 50f })
+        {
+            EngineHost.SetMouse(new Vector2(x, 0), 0, true);
+            EngineHost.RunFrames(1);
+            EngineHost.SetMouse(new Vector2(x, 0), 0, false);
+            EngineHost.RunFrames(1);
+        }
+        Assert.Equal(new[] { "shape", "below" }, picked);
     }
 
     // A wheel 300 high whose content moves up and down only, and a card template 50 high.
