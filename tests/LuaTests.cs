@@ -87,6 +87,9 @@ return Hero");
         var go = new GameObject("Hero");
 
         LuaTable hero = go.AddComponentLua("ui/Hero.lua", "hp");
+        var sword = new GameObject("Sword");
+        sword.transform.SetParent(go.transform);
+        LuaTable inner = sword.AddComponentLua("ui/Hero.lua", "atk");
         EngineHost.Tick();
         go.SetActive(false);
         go.SetActive(true);
@@ -94,6 +97,8 @@ return Hero");
         DUtil.ClearGameObject(go);
 
         Assert.Equal("new:hp Awake Start Update OnDisable OnEnable OnLuaClear OnDestroy", hero["trace"]);
+        // A LuaMono under another is cleared by the outer one: it only gets OnDestroy.
+        Assert.Equal("new:atk Awake Start Update OnDisable OnEnable OnDestroy", inner["trace"]);
         Assert.Equal(hero, mgr.GetComponentLua("Hero"));
         // The clear releases what Lua holds of the object at the looper's next collect.
         EngineHost.Tick();

@@ -215,7 +215,7 @@ public class LuaMono : MonoBehaviour, IClear
         bCleared = true;
         //清理检索自己父一级有没有LuaMono
 
-        var parentLua = this.transform.GetComponentInParent<LuaMono>(true, target.transform.parent);
+        var parentLua = this.transform.parent.GetComponentInParent<LuaMono>(true, target.transform.parent);
 
         bool bClearLua = false;
         if (parentLua == null || parentLua == this)
