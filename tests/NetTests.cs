@@ -147,7 +147,7 @@ public class NetTests
     }
 
     [Fact]
-    public void NetHandlerRoundTripsAProtobufMessageInV1Frames()
+    public void NetHandlerRoundTripsAProtobufMessageInV1FramesAndHearsTheServerDrop()
     {
         var server = new GameServer(true);
         server.Answer = (id, body) =>
@@ -166,6 +166,11 @@ public class NetTests
             handler.QueueSend<SProtoSpace.Add>(new SProtoSpace.Add { a = 2, b = 40 }, r => got = r);
             Assert.True(EngineHost.RunUntil(() => { handler.Update(); return got != null; }, 3000));
             Assert.Equal(42, got.sum);
+
+            bool dropped = false;
+            handler.RegisterDisconnect(() => dropped = true);
+            server.CloseClients();
+            Assert.True(EngineHost.RunUntil(() => { handler.Update(); return dropped; }, 3000));
         }
         finally
         {

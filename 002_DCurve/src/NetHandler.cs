@@ -134,6 +134,7 @@ public class NetHandler : DragonObject, NetworkMgr.INetHandler
     public void OnDisconnect()
     {
         Netstate = NetState.Disconnected;
+        _disConnect = true;
     }
 
     public void OnError(NetworkMgr.NetworkErrorCode errorCode, string msg)
