@@ -102,7 +102,13 @@ public class BootTests : IDisposable
         Assert.Equal("1.0.0.0", PlayerPrefs.GetString("__ResCode__"));
 
         File.WriteAllText(R("Bundle/placeholder.bytes"), "kept");
-        Assert.True(Launch());
+        int thrown = 0;                                           // the steps wait for the UI's load
+        Application.LogCallback onLog = (message, trace, type) => thrown += type == LogType.Exception ? 1 : 0;
+        Application.logMessageReceived += onLog;
+        bool ran = Launch();
+        Application.logMessageReceived -= onLog;
+        Assert.True(ran);
+        Assert.Equal(0, thrown);
         Assert.Equal("kept", File.ReadAllText(R("Bundle/placeholder.bytes")));
     }
 

@@ -199,7 +199,7 @@ public class UpdateGame_CSharp : MonoBehaviour
     #endregion
 
     // 当前步骤
-    private Step currStep = Step.CheckInternetConnect;
+    private Step currStep = Step.None;
 
     #region Download Data
     private string DownType = string.Empty;
