@@ -172,4 +172,20 @@ public class CutsceneTests
             Assert.Equal("attack@1", attacker.GetCurrentTriggerName());
         }
     }
+
+    [Fact]
+    public void SetAttackIdleRevertsTheAttackerOfAnAnimationRootToo()
+    {
+        using (var l = Battle("Cutscenes/Revert"))
+        {
+            // Under an animation root the attackers sit in slots Attack_1...; their model holds the controller.
+            var slot = Child(new GameObject("Animation").AddComponent<AnimationRoot>().gameObject, "Attack_1");
+            var shown = CharacterTests.Character(Child(Child(slot, "PlayerNode"), "Model"), null);
+            shown.SetAnimationImm("attack@1");
+            Assert.True(EngineHost.RunUntil(() => At(0.6f), 60));
+            Assert.True(shown.IsIdle());
+            Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("finish"), 60));
+            Assert.Equal("attack@1", shown.GetCurrentTriggerName());
+        }
+    }
 }

@@ -37,13 +37,11 @@ public class SetAttackIdleEvent : DDirector.DDirectorGlobalEvent, DDirector.Help
             int attackPos = 0;
             foreach (CutSceneData.Camp nCamp in cutSceneData.Attack)
             {
-                // Here the AnimationControll is read from the slot node itself, while Trigger
-                // reads it from the spine model child; the revert entry only exists when the slot
-                // node carries the component.
                 Transform transform = CutSceneUtility.getAttackPlayerNode(animation.gameObject, (CutSceneAnimationPlay.AttackPos)attackPos);
-                if (transform)
+                Transform modelTransform = transform ? transform.Find(CutSceneUtility.PlayerSpineObjModelName) : null;
+                if (modelTransform)
                 {
-                    var animationControll = transform.GetComponent<AnimationControll>();
+                    var animationControll = modelTransform.GetComponent<AnimationControll>();
                     if (animationControll)
                     {
                         infos.Add(new DDirector.Helpers.RevertInfo(this, animationControll, "SetAnimationImm", animationControll.GetCurrentTriggerName()));
