@@ -22,6 +22,7 @@ public class CutsceneTests
     static readonly string Skill = Prefab(2,
         @"{ ""name"": ""LiHui"", ""components"": [ { ""type"": ""LiHuiNode"" },
             { ""type"": ""LiHui2Event"", ""fields"": { ""firetime"": 0.1, ""duration"": 0.2, ""lihui"": { ""ref"": ""Cutscene/Director/Global/LiHui"" } } } ] }",
+        Item("Look", "CameraChangeTimeEvent", 0.1f, 0.2f, @", ""mode"": ""changeToAttacked2"""),
         Item("Move", "CameraMoveEvent", 0.5f, 0.5f),
         Item("Fade", "FadeOutEvent", 1f, 0.5f),
         Item("Slow", "TimeScaleEvent", 1.5f, 0.3f, @", ""scale"": 0.5"));
@@ -106,6 +107,7 @@ public class CutsceneTests
             Assert.True(EngineHost.RunUntil(() => At(0.4f), 60));
             Assert.Equal("start,play 0,LihuiStart with its node,LihuiEnd", Log(l));
             Assert.True(BattleRoot.isPlaySkill);
+            // The change to a second defender the skill lacks leaves the camera where it is.
             Assert.Equal(new Vector3(0, 2, -10), camera.transform.position);
 
             // The camera ends its move 3.5 up and 8 back from the attacker's center, looking at it.

@@ -259,9 +259,10 @@ public class CameraChangeTimeEvent : DDirectorGlobalAction, IRevertable
 
     public override void End()
     {
-        // Snaps to the exact end pose in case the last update fell before the duration ended;
-        // before any Trigger these fields still hold their default zero values.
-        CutSceneUtility.SetCameraNode(endTargetPos, endRotate);
+        // Snaps to the exact end pose in case the last update fell before the duration ended.
+        if (isTriggered) {
+            CutSceneUtility.SetCameraNode(endTargetPos, endRotate);
+        }
     }
 
 }
