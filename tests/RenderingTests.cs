@@ -272,4 +272,22 @@ public class RenderingTests
         Assert.Equal(2, LightmapSettings.lightmaps.Length);
         Assert.Equal(LightmapsMode.NonDirectional, LightmapSettings.lightmapsMode);
     }
+
+    [Fact]
+    public void ParticlesAndAnimatorsSetToIgnoreThePauseRunOnRealTime()
+    {
+        EngineHost.Reset();
+        EngineHost.RunFrames(60);                           // a second after startup
+        Time.timeScale = 0;
+        var spark = new GameObject("Spark").AddComponent<ParticleSystem>();
+        spark.gameObject.AddComponent<RunIgnoreTimeScale>();
+        var animator = new GameObject("Hero").AddComponent<Animator>();
+        animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "idle", length = 10 } } };
+        animator.gameObject.AddComponent<IgnorePauseAnimator>();
+
+        // Half a second: the particles step by each frame, the animator from its first frame on.
+        EngineHost.RunFrames(30);
+        Assert.Equal(0.5f, spark.time, 3);
+        Assert.Equal(29 / 60f, animator.GetCurrentAnimatorStateInfo(0).normalizedTime * 10, 3);
+    }
 }

@@ -15,12 +15,12 @@ public class IgnorePauseAnimator : MonoBehaviour
         {
             animator = transform.GetComponent<Animator>();
         }
+        _preTime = Time.realtimeSinceStartup;
     }
 
     void Update()
     {
-        // Real time, unaffected by timeScale. _preTime starts at 0, so the first frame's step
-        // spans all time since startup.
+        // Real time, unaffected by timeScale.
         var dur = Time.realtimeSinceStartup - _preTime;
         _preTime = Time.realtimeSinceStartup;
         if (animator)

@@ -11,7 +11,7 @@ public class RunIgnoreTimeScale : MonoBehaviour
 
     void Update()
     {
-        // Restarts and simulates up to unscaled time since startup, so time scale has no effect.
-        ps.Simulate(Time.unscaledTime, true, false);
+        // Advances by the unscaled frame time, so time scale has no effect.
+        ps.Simulate(Time.unscaledDeltaTime, true, false);
     }
 }
