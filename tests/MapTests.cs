@@ -100,6 +100,9 @@ public class MapTests
                 2.0, "FromAtoB", "Disable",
                 7.0, true, 4.0, "ActionTime", "Sequence",
                 "Condition", 12.0, 4.0, 3.0, 3.0 }, r);
+
+            stage.gamePlayer = null;                  // no player: the path is nil
+            Assert.Null(l.DoString("return ({" + stage.GetGlobalData() + "}).globalData.playerPath")[0]);
         }
     }
 

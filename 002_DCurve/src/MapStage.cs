@@ -62,13 +62,12 @@ public class MapStage : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// map_global and its StartPoint must be set. With no player, playerPath is written empty,
-	/// which leaves no value after the equals sign.
+	/// map_global and its StartPoint must be set. With no player, playerPath is written nil.
 	/// </summary>
 	public string GetGlobalData()
 	{
 	
-		string playerpath = string.Empty;
+		string playerpath = "nil";
 
 		if (gamePlayer != null) 
 		{
