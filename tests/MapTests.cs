@@ -189,6 +189,11 @@ public class MapTests
         parabola.Free();
         Assert.False(line1.gameObject.activeSelf);
         Assert.False(line2.gameObject.activeSelf);
+
+        // The next arc starts from its own start, not where the last one stopped.
+        parabola.Show(new Vector3(30, 0, 0), new Vector3(90, 40, 0));
+        EngineHost.RunFrames(1);
+        Assert.Equal(new Vector3(31, 2, 0), line1.GetPosition(0));
     }
 
     [Fact]

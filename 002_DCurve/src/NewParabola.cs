@@ -38,6 +38,7 @@ public class NewParabola : MonoBehaviour{
 	public void Show(Vector3 start_pos,Vector3 endpos)
 	{
 		this.m_endpos = endpos;//抛物线最后的重点
+		lastPos = start_pos;
 		ui_straightline = new Rect(start_pos.x-20, start_pos.y-20,135,40); //绘制抛物线的半径
 		// Rising case: the height difference becomes the amplitude. Falling case: the amplitude
 		// becomes twice the drop plus 50, e.g. start y 100, end y 40 gives 60*2+50 = 170.
