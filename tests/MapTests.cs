@@ -301,6 +301,7 @@ public class MapTests
 
             Assert.Equal("{0.5,{1,2}}", MoveValues.ParseMoveArgsFromString("{0.5,{1,2}}").ToString());
             Assert.Equal("0.5", MoveValues.ParseMoveArgsFromString("0.5").ToString());
+            Assert.Empty(MoveValues.ParseMoveArgsFromString("").Values);
         }
         finally
         {

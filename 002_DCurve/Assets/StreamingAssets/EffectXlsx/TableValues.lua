@@ -78,7 +78,7 @@ function ParseHurtArgsString(str)
 	return values
 end
 
--- x, or {value,...} where each value is x or {x,y}.
+-- x, or {value,...} where each value is x or {x,y}; nil for an empty field.
 function ParseMoveArgsString(str)
 	local values = MoveValues.New()
 	local item = parseList(str, 1)[1]
@@ -88,6 +88,8 @@ function ParseMoveArgsString(str)
 		end
 	elseif item then
 		values:AddValue(tableValue(item))
+	else
+		return nil
 	end
 	return values
 end
