@@ -159,8 +159,8 @@ public class UITests
         EngineHost.RunFrames(10);
         Assert.NotSame(shared, image.material);
         Assert.Equal(0f, image.material.GetFloat("_Rate"));
-        image.material.SetFloat("_Rate", 0.5f);
 
+        // A press dims from 0 too.
         Press(go, new Vector2(0, 0));
         EngineHost.RunFrames(10);
         Assert.Equal(0.95f, go.transform.localScale.x, 3);
@@ -170,13 +170,6 @@ public class UITests
         Assert.Equal(1f, go.transform.localScale.x, 3);
         Assert.Equal(0f, image.material.GetFloat("_Rate"), 3);
         Assert.Equal(0.1f, shared.GetFloat("_Rate"), 3);
-
-        // A _Rate of exactly 0 is left as it is.
-        Press(go, new Vector2(0, 0));
-        EngineHost.RunFrames(10);
-        Assert.Equal(0f, image.material.GetFloat("_Rate"));
-        EngineHost.SetMouse(new Vector2(0, 0), 0, false);
-        EngineHost.RunFrames(10);
 
         // Not interactable: grey, and presses change nothing.
         l.interactable = false;

@@ -91,12 +91,8 @@ public class ColorContrast : UIEffectShow
             {
                 if (item.Value.material.HasProperty("_Rate"))
                 {
-                    // Only a _Rate that is already non-zero is changed; exactly 0 is left as is.
-                    if (item.Value.material.GetFloat("_Rate") > 0 || item.Value.material.GetFloat("_Rate") < 0)
-                    {
-                        // Duration 0 applies downValue at once; release eases back over time.
-                        item.Value.material.DOFloat(this.downValue, "_Rate", 0).SetEase(this.ease);
-                    }
+                    // Duration 0 applies downValue at once; release eases back over time.
+                    item.Value.material.DOFloat(this.downValue, "_Rate", 0).SetEase(this.ease);
                 }
             }
             catch (System.Exception)
