@@ -71,6 +71,11 @@ public class UITests
         EngineHost.RunFrames(20);
         Assert.Equal(0, sr.content.anchoredPosition.x, 3);
         Assert.Equal(0, view.curIndex);
+
+        // Set from code, the content eases onto page 2 the same way.
+        view.SetIndex(2, false);
+        EngineHost.RunFrames(20);
+        Assert.Equal(-620, sr.content.anchoredPosition.x, 3);
     }
 
     // A 100 x 100 button at the origin; with no UI camera, screen points are world points.

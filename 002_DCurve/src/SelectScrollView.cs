@@ -535,6 +535,8 @@ public class SelectScrollView : MonoBehaviour, IBeginDragHandler, IDragHandler, 
             // Setting the index drops any pending step.
             curIndex = index;
             sliderNum = 0;
+            canMove = true;
+            selfV2 = contentRT.anchoredPosition;
             MoveToIndexPos(instant);
         }
         else
