@@ -145,6 +145,24 @@ public class UITests
     }
 
     [Fact]
+    public void GuideClickRunsItsActionOnTheFirstClickOnly()
+    {
+        EngineHost.Reset();
+        var log = new List<string>();
+        var l = NewButton(log);
+        l.gameObject.AddComponent<GuideClick>().action = () => log.Add("guide");
+        for (int i = 0; i < 2; i++)
+        {
+            ClickLongPressListener.ClickUpdate();
+            Press(l.gameObject, new Vector2(10, 10));
+            EngineHost.RunFrames(1);
+            EngineHost.SetMouse(new Vector2(10, 10), 0, false);
+            EngineHost.RunFrames(1);
+        }
+        Assert.Equal(new[] { "up", "click", "guide", "up", "click" }, log);
+    }
+
+    [Fact]
     public void PressEffectsPlayOnPressAndRestoreOnRelease()
     {
         EngineHost.Reset();

@@ -21,7 +21,12 @@ public class GuideClick : MonoBehaviour {
         {
             action();
         }
-        // Removes only this component after the first click, so action runs once.
+        // Removes the handler and this component after the first click, so action runs once.
+        var ch = GetComponent<ClickLongPressListener>();
+        if (ch != null)
+        {
+            ch.onClick -= Button_Click;
+        }
         Destroy(this);
     }
 }
