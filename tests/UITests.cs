@@ -367,25 +367,27 @@ public class UITests
         hud.FollowTarget = target;
         hud.FollowTargetCamera = eye;
 
-        hud.NewText(120, Color.red);
+        hud.NewText(120, Color.red, 0, 2);
         var entry = UIManager.sceneRoot.transform.Find("MyHudText").GetComponentInChildren<UHudTextEntry>();
-        EngineHost.RunFrames(30);
-        // 1 unit right of the eye's axis is 72 px right of the screen centre; half a second in,
-        // the text has risen 25 and faded to half.
+        EngineHost.RunFrames(15);
+        // 1 unit right of the eye's axis is 72 px right of the screen centre; a quarter second in
+        // at twice the speed, the text has risen 25 and faded to half.
         Assert.Equal("120", entry.text.text);
         Assert.Equal(72f, entry.obj.GetComponent<RectTransform>().anchoredPosition.x, 1);
         Assert.Equal(25f, entry.transform.localPosition.y, 0);
         Assert.Equal(0.5f, entry.LayoutRoot.alpha, 1);
         Assert.True(entry.isEntryDelete);
 
-        // After its one-second curve the entry goes back to the pool, and the next text reuses it.
+        // After its curve the entry goes back to the pool, hidden; the next text reuses it, the one
+        // after gets a new entry.
         EngineHost.RunFrames(40);
         Assert.False(entry.isEntryDelete);
-        Assert.Equal(0f, entry.LayoutRoot.alpha);
+        Assert.False(entry.obj.gameObject.activeSelf);
         hud.NewText(7.5f, Color.white);
-        Assert.True(entry.isEntryDelete);
+        hud.NewText(8, Color.white);
+        Assert.True(entry.isEntryDelete && entry.obj.gameObject.activeSelf);
         Assert.Equal("7.5", entry.text.text);
-        Assert.Single(UIManager.sceneRoot.GetComponentsInChildren<UHudTextEntry>(true));
+        Assert.Equal(2, UIManager.sceneRoot.GetComponentsInChildren<UHudTextEntry>(true).Length);
     }
 
     [Fact]

@@ -134,15 +134,11 @@ public class UHudTextEntry : MonoBehaviour {
         }
     }
 
-    /// <summary>
-    /// Only sets the group alpha to zero, and does so for both true and false; the object stays
-    /// active, and the flag is what marks it free or in use.
-    /// </summary>
     public void setObjActive(bool active)
     {
         if (obj != null)
         {
-            LayoutRoot.alpha = (0);
+            obj.gameObject.SetActive(active);
         }
         isEntryDelete = active;
     }
@@ -204,8 +200,7 @@ public class UHudTextEntry : MonoBehaviour {
         UHudTextEntry entry = this;
         if (entry && entry.obj != null)
         {
-            // speed is not applied, so timestep is raw seconds since the start.
-            float timestep = time - entry.starttime;
+            float timestep = (time - entry.starttime) * entry.speed;
             float xoffset = offsetCurveX.Evaluate(timestep);
             float yoffset = offsetCurveY.Evaluate(timestep);
             float alpha = alphaCurve.Evaluate(timestep);
