@@ -96,9 +96,6 @@ public class PoolManager : MonoSingleton<PoolManager>
             objPool.SetPosAndRot(obj, Vector3.zero, Quaternion.identity);
         }
 
-        // Aux already appends the object, so this adds it to activeList a second time.
-        activeList.AddLast(obj);
-
         return obj;
     }
     #endregion
