@@ -1866,9 +1866,8 @@ namespace MyRichText
                     img = obj.AddComponent<Image>();
                     img.transform.SetParent(this.transform, false);
                     img.sprite = image;
-                    // SetNativeSize gives the unscaled sprite size. The wrapping check and
-                    // free-space accounting below use that width, while line layout uses size
-                    // times scale.
+                    // SetNativeSize gives the unscaled sprite size; the wrapping check and
+                    // free-space accounting below use size times scale, as line layout does.
                     img.SetNativeSize();
 
                     if (!this.UseSubtitle)
@@ -1881,7 +1880,7 @@ namespace MyRichText
                     }
 
                     trans.localScale = new Vector3(item.Scale, item.Scale, item.Scale);
-                    width = trans.sizeDelta.x;
+                    width = trans.sizeDelta.x * trans.localScale.x;
                     if (Wrap)
                     {
                         // The image goes to a new line only if the current line already has
