@@ -224,6 +224,21 @@ public class CharacterTests
     }
 
     [Fact]
+    public void ClikSpineChaniControlNamesTheTappedPartLeavingOutTheWeapon()
+    {
+        EngineHost.Reset();
+        UIManager.uiCamera = new GameObject("UICamera").AddComponent<Camera>();
+        UIManager.uiCamera.orthographic = true;
+        new GameObject("weapon").AddComponent<BoxCollider2D>();
+        new GameObject("body").AddComponent<BoxCollider2D>();
+        string tapped = null;
+        new GameObject("Hero").AddComponent<ClikSpineChaniControl>().renameFunc = name => tapped = name;
+        EngineHost.SetMouse(new Vector2(Screen.width / 2f, Screen.height / 2f), 0, true);
+        EngineHost.RunFrames(1);
+        Assert.Equal("body", tapped);
+    }
+
+    [Fact]
     public void RaycastCharacterPicksTheVisibleCharacterUnderThePoint()
     {
         EngineHost.Reset();

@@ -146,13 +146,12 @@ public class ClikSpineChaniControl : MonoBehaviour, IClear
         {
             return null;
         }
-        // Two or more hits drop colliders named checkField; the array keeps its full length, so
-        // unused entries stay default and have no collider.
+        // Two or more hits drop colliders named checkField.
         if (hitInfo.Length >= 2)
         {
             RaycastHit2D[] newHitInfo = new RaycastHit2D[hitInfo.Length];
             int tempLength = 0;
-            for (int i = 0; i < hitInfo.Length - 1; i++)
+            for (int i = 0; i < hitInfo.Length; i++)
             {
                 if (hitInfo[i].collider.gameObject.name.Equals(checkField) == false)
                 {
@@ -160,7 +159,9 @@ public class ClikSpineChaniControl : MonoBehaviour, IClear
                     tempLength++;
                 }
             }
+            Array.Resize(ref newHitInfo, tempLength);
             hitInfo = newHitInfo;
+            if (hitInfo.Length == 0) return null;
         }
         ///when hit object is single
         if (hitInfo.Length == 1)
