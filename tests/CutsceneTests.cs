@@ -22,6 +22,7 @@ public class CutsceneTests
     static readonly string Skill = Prefab(2,
         @"{ ""name"": ""LiHui"", ""components"": [ { ""type"": ""LiHuiNode"" },
             { ""type"": ""LiHui2Event"", ""fields"": { ""firetime"": 0.1, ""duration"": 0.2, ""lihui"": { ""ref"": ""Cutscene/Director/Global/LiHui"" } } } ] }",
+        Item("Look", "CameraChangeTimeEvent", 0.1f, 0.2f, @", ""mode"": ""changeToAttacked2"""),
         Item("Move", "CameraMoveEvent", 0.5f, 0.5f),
         Item("Fade", "FadeOutEvent", 1f, 0.5f),
         Item("Slow", "TimeScaleEvent", 1.5f, 0.3f, @", ""scale"": 0.5"));
@@ -106,6 +107,7 @@ public class CutsceneTests
             Assert.True(EngineHost.RunUntil(() => At(0.4f), 60));
             Assert.Equal("start,play 0,LihuiStart with its node,LihuiEnd", Log(l));
             Assert.True(BattleRoot.isPlaySkill);
+            // The change to a second defender the skill lacks leaves the camera where it is.
             Assert.Equal(new Vector3(0, 2, -10), camera.transform.position);
 
             // The camera ends its move 3.5 up and 8 back from the attacker's center, looking at it.
@@ -170,6 +172,22 @@ public class CutsceneTests
             Assert.Equal(1f, enemy.material.color.a);
             Assert.Equal(1f, tower.material.color.a);
             Assert.Equal("attack@1", attacker.GetCurrentTriggerName());
+        }
+    }
+
+    [Fact]
+    public void SetAttackIdleRevertsTheAttackerOfAnAnimationRootToo()
+    {
+        using (var l = Battle("Cutscenes/Revert"))
+        {
+            // Under an animation root the attackers sit in slots Attack_1...; their model holds the controller.
+            var slot = Child(new GameObject("Animation").AddComponent<AnimationRoot>().gameObject, "Attack_1");
+            var shown = CharacterTests.Character(Child(Child(slot, "PlayerNode"), "Model"), null);
+            shown.SetAnimationImm("attack@1");
+            Assert.True(EngineHost.RunUntil(() => At(0.6f), 60));
+            Assert.True(shown.IsIdle());
+            Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("finish"), 60));
+            Assert.Equal("attack@1", shown.GetCurrentTriggerName());
         }
     }
 }

@@ -100,6 +100,9 @@ public class MapTests
                 2.0, "FromAtoB", "Disable",
                 7.0, true, 4.0, "ActionTime", "Sequence",
                 "Condition", 12.0, 4.0, 3.0, 3.0 }, r);
+
+            stage.gamePlayer = null;                  // no player: the path is nil
+            Assert.Null(l.DoString("return ({" + stage.GetGlobalData() + "}).globalData.playerPath")[0]);
         }
     }
 
@@ -162,6 +165,11 @@ public class MapTests
         parabola.Free();
         Assert.False(line1.gameObject.activeSelf);
         Assert.False(line2.gameObject.activeSelf);
+
+        // The next arc starts from its own start, not where the last one stopped.
+        parabola.Show(new Vector3(30, 0, 0), new Vector3(90, 40, 0));
+        EngineHost.RunFrames(1);
+        Assert.Equal(new Vector3(31, 2, 0), line1.GetPosition(0));
     }
 
     [Fact]
@@ -269,6 +277,7 @@ public class MapTests
 
             Assert.Equal("{0.5,{1,2}}", MoveValues.ParseMoveArgsFromString("{0.5,{1,2}}").ToString());
             Assert.Equal("0.5", MoveValues.ParseMoveArgsFromString("0.5").ToString());
+            Assert.Empty(MoveValues.ParseMoveArgsFromString("").Values);
         }
         finally
         {

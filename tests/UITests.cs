@@ -72,6 +72,11 @@ public class UITests
         EngineHost.RunFrames(20);
         Assert.Equal(0, sr.content.anchoredPosition.x, 3);
         Assert.Equal(0, view.curIndex);
+
+        // Set from code, the content eases onto page 2 the same way.
+        view.SetIndex(2, false);
+        EngineHost.RunFrames(20);
+        Assert.Equal(-620, sr.content.anchoredPosition.x, 3);
     }
 
     // A 100 x 100 button at the origin; with no UI camera, screen points are world points.
@@ -141,6 +146,24 @@ public class UITests
     }
 
     [Fact]
+    public void GuideClickRunsItsActionOnTheFirstClickOnly()
+    {
+        EngineHost.Reset();
+        var log = new List<string>();
+        var l = NewButton(log);
+        l.gameObject.AddComponent<GuideClick>().action = () => log.Add("guide");
+        for (int i = 0; i < 2; i++)
+        {
+            ClickLongPressListener.ClickUpdate();
+            Press(l.gameObject, new Vector2(10, 10));
+            EngineHost.RunFrames(1);
+            EngineHost.SetMouse(new Vector2(10, 10), 0, false);
+            EngineHost.RunFrames(1);
+        }
+        Assert.Equal(new[] { "up", "click", "guide", "up", "click" }, log);
+    }
+
+    [Fact]
     public void PressEffectsPlayOnPressAndRestoreOnRelease()
     {
         EngineHost.Reset();
@@ -160,8 +183,8 @@ public class UITests
         EngineHost.RunFrames(10);
         Assert.NotSame(shared, image.material);
         Assert.Equal(0f, image.material.GetFloat("_Rate"));
-        image.material.SetFloat("_Rate", 0.5f);
 
+        // A press dims from 0 too.
         Press(go, new Vector2(0, 0));
         EngineHost.RunFrames(10);
         Assert.Equal(0.95f, go.transform.localScale.x, 3);
@@ -171,13 +194,6 @@ public class UITests
         Assert.Equal(1f, go.transform.localScale.x, 3);
         Assert.Equal(0f, image.material.GetFloat("_Rate"), 3);
         Assert.Equal(0.1f, shared.GetFloat("_Rate"), 3);
-
-        // A _Rate of exactly 0 is left as it is.
-        Press(go, new Vector2(0, 0));
-        EngineHost.RunFrames(10);
-        Assert.Equal(0f, image.material.GetFloat("_Rate"));
-        EngineHost.SetMouse(new Vector2(0, 0), 0, false);
-        EngineHost.RunFrames(10);
 
         // Not interactable: grey, and presses change nothing.
         l.interactable = false;
@@ -444,25 +460,27 @@ public class UITests
         hud.FollowTarget = target;
         hud.FollowTargetCamera = eye;
 
-        hud.NewText(120, Color.red);
+        hud.NewText(120, Color.red, 0, 2);
         var entry = UIManager.sceneRoot.transform.Find("MyHudText").GetComponentInChildren<UHudTextEntry>();
-        EngineHost.RunFrames(30);
-        // 1 unit right of the eye's axis is 72 px right of the screen centre; half a second in,
-        // the text has risen 25 and faded to half.
+        EngineHost.RunFrames(15);
+        // 1 unit right of the eye's axis is 72 px right of the screen centre; a quarter second in
+        // at twice the speed, the text has risen 25 and faded to half.
         Assert.Equal("120", entry.text.text);
         Assert.Equal(72f, entry.obj.GetComponent<RectTransform>().anchoredPosition.x, 1);
         Assert.Equal(25f, entry.transform.localPosition.y, 0);
         Assert.Equal(0.5f, entry.LayoutRoot.alpha, 1);
         Assert.True(entry.isEntryDelete);
 
-        // After its one-second curve the entry goes back to the pool, and the next text reuses it.
+        // After its curve the entry goes back to the pool, hidden; the next text reuses it, the one
+        // after gets a new entry.
         EngineHost.RunFrames(40);
         Assert.False(entry.isEntryDelete);
-        Assert.Equal(0f, entry.LayoutRoot.alpha);
+        Assert.False(entry.obj.gameObject.activeSelf);
         hud.NewText(7.5f, Color.white);
-        Assert.True(entry.isEntryDelete);
+        hud.NewText(8, Color.white);
+        Assert.True(entry.isEntryDelete && entry.obj.gameObject.activeSelf);
         Assert.Equal("7.5", entry.text.text);
-        Assert.Single(UIManager.sceneRoot.GetComponentsInChildren<UHudTextEntry>(true));
+        Assert.Equal(2, UIManager.sceneRoot.GetComponentsInChildren<UHudTextEntry>(true).Length);
     }
 
     [Fact]

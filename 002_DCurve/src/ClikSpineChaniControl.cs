@@ -142,17 +142,12 @@ public class ClikSpineChaniControl : MonoBehaviour, IClear
         var vec2Pos = new Vector2(worldPos.x, worldPos.y);
         // 根据转为的2D点，进行检测，获得某个Collider2D，然后调用输出点击的是哪个Collider2D
         RaycastHit2D[] hitInfo = UnityEngine.Physics2D.RaycastAll(vec2Pos, Vector2.zero);
-        if (hitInfo.Length <= 0)
-        {
-            return null;
-        }
-        // Two or more hits drop colliders named checkField; the array keeps its full length, so
-        // unused entries stay default and have no collider.
+        // Two or more hits drop colliders named checkField; none left is no hit.
         if (hitInfo.Length >= 2)
         {
             RaycastHit2D[] newHitInfo = new RaycastHit2D[hitInfo.Length];
             int tempLength = 0;
-            for (int i = 0; i < hitInfo.Length - 1; i++)
+            for (int i = 0; i < hitInfo.Length; i++)
             {
                 if (hitInfo[i].collider.gameObject.name.Equals(checkField) == false)
                 {
@@ -160,7 +155,12 @@ public class ClikSpineChaniControl : MonoBehaviour, IClear
                     tempLength++;
                 }
             }
+            Array.Resize(ref newHitInfo, tempLength);
             hitInfo = newHitInfo;
+        }
+        if (hitInfo.Length <= 0)
+        {
+            return null;
         }
         ///when hit object is single
         if (hitInfo.Length == 1)
