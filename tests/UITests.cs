@@ -354,17 +354,24 @@ public class UITests
         return sr;
     }
 
-    [Fact]
-    public void RollCardTurnplateSnapsTheNearestCardToTheCentreAndReportsItsValue()
+    // A turnplate over a new wheel, one frame after it is set up.
+    static RollCardTurnplate NewTurnplate(out ScrollRectMe sr)
     {
-        EngineHost.Reset();
-        var sr = NewWheel(out var card);
+        sr = NewWheel(out var card);
         var wheel = sr.gameObject.AddComponent<RollCardTurnplate>();
         wheel.scrollRect = sr;
         wheel.gridRect = sr.content;
         wheel.prefab = card.gameObject;
         wheel.centerObj = sr.viewport;
         EngineHost.RunFrames(1);
+        return wheel;
+    }
+
+    [Fact]
+    public void RollCardTurnplateSnapsTheNearestCardToTheCentreAndReportsItsValue()
+    {
+        EngineHost.Reset();
+        var wheel = NewTurnplate(out var sr);
         var values = new List<int>();
         wheel.InitInLua(7, 2, 100, 100, values.Add);
         EngineHost.RunFrames(40);
@@ -420,13 +427,7 @@ public class UITests
     public void AndroidRollCardTurnplateVibratesThroughTheJavaBridge()
     {
         EngineHost.Reset();
-        var sr = NewWheel(out var card);
-        var wheel = sr.gameObject.AddComponent<RollCardTurnplate>();
-        wheel.scrollRect = sr;
-        wheel.gridRect = sr.content;
-        wheel.prefab = card.gameObject;
-        wheel.centerObj = sr.viewport;
-        EngineHost.RunFrames(1);
+        var wheel = NewTurnplate(out var sr);
         wheel.InitInLua(7, 2, 100, 100, null, 30, 60);
         EngineHost.RunFrames(50);
         AndroidJavaObject.Calls.Clear();
