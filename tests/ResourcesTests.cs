@@ -214,6 +214,29 @@ public class ResourcesTests
         Assert.InRange(music.volume, 0.35f, 0.45f);
         EngineHost.RunFrames(40);
         Assert.False(music.isPlaying || music.gameObject.activeSelf);
+
+        // Continuing a playing track without fading reads the old clip before its source is freed.
+        audio.PlayBGMWithClip(false, 2, new AudioClip { name = "a", length = 0.5f, samples = 22050 }, 1f, -1, null, false);
+        audio.PlayBGMWithClip(true, 2, new AudioClip { name = "b", length = 0.5f, samples = 22050 }, 1f, -1, null, false);
+        Assert.True(Playing("b").isPlaying);
+
+        // A sound that ends on its own reports true, and the one its callback starts plays.
+        bool? ended = null;
+        audio.PlaySoundWithClip(5, new AudioClip { name = "c", length = 0.5f }, 1f, 1, ok =>
+        {
+            ended = ok;
+            audio.PlaySoundWithClip(6, new AudioClip { name = "d", length = 0.5f }, 1f, -1);
+        });
+        EngineHost.RunFrames(40);
+        Assert.Equal(true, ended);
+        Assert.True(Playing("d").isPlaying);
+
+        // Replaying a voice track with fading tells the cut voice's callback false.
+        bool? cut = null;
+        var voice = new AudioClip { name = "e", length = 0.5f };
+        audio.PlayVoiceWithClip(1, voice, 1f, -1, ok => cut = ok);
+        audio.PlayVoiceWithClip(1, voice, 1f, -1);
+        Assert.Equal(false, cut);
     }
 
     [Fact]

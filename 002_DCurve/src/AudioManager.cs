@@ -462,12 +462,6 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
             {
                 StopCoroutine(co);
             }
-            var callBack = go.callBack;
-            if (callBack != null)
-            {
-                callBack(bCallBack);
-            }
-
             audioSource.Stop();
             audioSource.gameObject.SetActive(false);
             audioSource.clip = null;
@@ -479,6 +473,12 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
                 {
                     fadeAudios.RemoveAt(i);
                 }
+            }
+
+            var callBack = go.callBack;
+            if (callBack != null)
+            {
+                callBack(bCallBack);
             }
         }
 
@@ -608,11 +608,14 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
                 if (oldAudioInfo != null)
                 {
                     oldAudio = oldAudioInfo.snd;
-                    // Without fading, the old source is released first. It can therefore be handed
-                    // back out by the pool immediately for the new track.
-                    FreeSoundSource(oldAudioInfo);
                 }
                 handle(oldAudio);
+                if (oldAudioInfo != null)
+                {
+                    // Without fading, the old source is released once the new track has started
+                    // and the old clip has been read.
+                    FreeSoundSource(oldAudioInfo);
+                }
             }
         }
         else
@@ -904,6 +907,12 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
                         info.co = null;
                     }
 
+                    if (info.callBack != null)
+                    {
+                        info.callBack(false);
+                        info.callBack = null;
+                    }
+
                     // The old entry is removed before handle runs, so handle creates a fresh
                     // source. The old one can then fade out in parallel and be freed at the end.
                     audioSE.Remove(key);
@@ -1037,7 +1046,13 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
     private IEnumerator DestroySECoroutine(string key, float time)
     {
         yield return new WaitForSeconds(time);
-        StopSE(key);
+        AudioInfo audioInfo;
+        if (audioSE.TryGetValue(key, out audioInfo))
+        {
+            audioSE.Remove(key);
+            FreeSoundSource(audioInfo, true);
+        }
+        __SetAudioWeight();
     }
 
     #endregion
@@ -1132,6 +1147,12 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
                     {
                         StopCoroutine(info.co);
                         info.co = null;
+                    }
+
+                    if (info.callBack != null)
+                    {
+                        info.callBack(false);
+                        info.callBack = null;
                     }
 
                     audioVoice.Remove(key);
@@ -1240,7 +1261,13 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
     private IEnumerator DestroyVoiceCoroutine(string key, float time)
     {
         yield return new WaitForSeconds(time);
-        StopVoice(key);
+        AudioInfo audioInfo;
+        if (audioVoice.TryGetValue(key, out audioInfo))
+        {
+            audioVoice.Remove(key);
+            FreeSoundSource(audioInfo, true);
+        }
+        __SetAudioWeight();
     }
 
     #endregion
@@ -1337,7 +1364,8 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
                 // fadeTime jumps straight to the target. Example: from 0, to 0.8, fadeTime 2s,
                 // passTime 0.5s gives 0.5 / 2 * 0.8 = 0.2.
                 float val = info.fadeTime > 0 ? info.passTime / info.fadeTime * (info.to - info.from) + info.from : info.to;
-                info.snd.volume = val;
+                if ((bool)info.snd)
+                    info.snd.volume = val;
             }
 
             // Finished fades are removed in a second pass because a List cannot change during
@@ -1408,7 +1436,8 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
             foreach (AudioInfo info in audioSE.Values)
             {
                 info.weight = info.weight + (_toSoundWeightRatio - info.weight) * (lerpRatio);
-                info.snd.volume = info.volume * info.weight * SEVolume;
+                if ((bool)info.snd)
+                    info.snd.volume = info.volume * info.weight * SEVolume;
             }
 
             _currSoundWeightLeftTime = _currSoundWeightLeftTime - Time.deltaTime;
@@ -1429,7 +1458,8 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
             foreach (AudioInfo info in audioVoice.Values)
             {
                 info.weight = info.weight + (_toVoiceWeightRatio - info.weight) * (lerpRatio);
-                info.snd.volume = info.volume * info.weight * VoiceVolume;
+                if ((bool)info.snd)
+                    info.snd.volume = info.volume * info.weight * VoiceVolume;
             }
 
             _currVoiceWeightLeftTime = _currVoiceWeightLeftTime - Time.deltaTime;
