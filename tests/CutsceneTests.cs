@@ -132,6 +132,19 @@ public class CutsceneTests
     }
 
     [Fact]
+    public void BattleRootPlaysOneSequenceAtATimeAndOneStartedFromItsFinish()
+    {
+        using (var l = Battle("Cutscenes/Revert"))
+        {
+            // A second start while the first still loads is ignored; one from the finish plays.
+            l.DoString(@"root:StartCutScene(skill)
+                root.AnimationFinish = function() log[#log + 1] = 'finish' root.AnimationFinish = function() log[#log + 1] = 'again' end root:StartCutScene(skill) end");
+            Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("again"), 240));
+            Assert.Equal("start,play 0,finish,start,play 0,again", Log(l));
+        }
+    }
+
+    [Fact]
     public void LuaPausesResumesAndSkipsTheCutscenes()
     {
         using (var l = Battle("Cutscenes/Skill", "Cutscenes/Skill"))

@@ -38,6 +38,7 @@ public class BattleRoot : MonoBehaviour {
     }
     private int index;
     private bool bPause = false;
+    private bool bRunning = false;
 
     /// <summary>
     /// Never read in the code shown here.
@@ -193,10 +194,12 @@ public class BattleRoot : MonoBehaviour {
         {
             return;
         }
-        if (cutScenePlay != null)
+        if (cutScenePlay != null || bRunning)
         {
             return;
         }
+        // Set only when the preload below will call back; an empty list never does.
+        bRunning = data.Cutscenes != null && data.Cutscenes.Count > 0;
         this.DATA = data;
         // The whole list is preloaded before the first entry plays; the per-entry loads in
         // StartPlay come after this.
@@ -381,14 +384,18 @@ public class BattleRoot : MonoBehaviour {
         }
 
         // Reset before AnimationFinish so the listener can start a new sequence; DATA is cleared
-        // after the callback.
+        // after the callback unless the listener started a new sequence.
         cutScenePlay = null;
+        bRunning = false;
         isPlaySkill = false;
         if (AnimationFinish != null)
         {
             AnimationFinish();
         }
-        DATA = null;
+        if (!bRunning)
+        {
+            DATA = null;
+        }
     }
 
 }
