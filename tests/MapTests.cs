@@ -242,6 +242,11 @@ public class MapTests
         curve.Free();
         Assert.False(body.gameObject.activeSelf);
         Assert.False(shadow.gameObject.activeSelf);
+
+        // Shown again at a fixed target, the arrow comes back.
+        curve.Show(new Vector3(4, 6, 10), new Vector3(0, -2, -10));
+        Assert.True(body.gameObject.activeSelf);
+        Assert.True(shadow.gameObject.activeSelf);
     }
 
     static string FindRepo()

@@ -113,7 +113,7 @@ public class BezierCurve : MonoBehaviour
 
         // The aim only updates while the target is above the start, so the arrow never points
         // downward.
-        if (tempEndPos.y > startPos.y && tempEndPos != beforeMousePos)
+        if (tempEndPos.y > startPos.y && (tempEndPos != beforeMousePos || !arrow.activeSelf))
         {
             beforeMousePos = tempEndPos;
 
