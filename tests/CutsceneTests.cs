@@ -32,6 +32,10 @@ public class CutsceneTests
         Item("Hide", "DDirector.HideEvent", 0.2f, 0.3f, @", ""runtimeRevertMode"": ""ALL"""),
         Item("Idle", "SetAttackIdleEvent", 0.2f, 0, @", ""runtimeRevertMode"": ""ALL"""));
 
+    // Camera cuts to a second attacker the skill lacks.
+    static readonly string Cut = Prefab(1,
+        Item("Cut", "CameraChangeEvent", 0.1f, 0, @", ""mode"": ""changeToAttack2"""));
+
     static Camera camera;
     static Renderer friend, enemy, tower;
     static AnimationControll attacker;
@@ -45,6 +49,7 @@ public class CutsceneTests
         Directory.CreateDirectory(Path.Combine(data, "Resources", "Cutscenes"));
         File.WriteAllText(Path.Combine(data, "Resources", "Cutscenes", "Skill.prefab"), Skill);
         File.WriteAllText(Path.Combine(data, "Resources", "Cutscenes", "Revert.prefab"), Revert);
+        File.WriteAllText(Path.Combine(data, "Resources", "Cutscenes", "Cut.prefab"), Cut);
         EngineHost.SetPaths(data, Path.Combine(data, "persistent"));
 
         var root = new GameObject("BattleRoot").AddComponent<BattleRoot>();
@@ -142,6 +147,25 @@ public class CutsceneTests
             Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("again"), 240));
             Assert.Equal("start,play 0,finish,start,play 0,again", Log(l));
         }
+    }
+
+    [Fact]
+    public void ACameraCutToAnAttackerTheSkillLacksLeavesTheCamera()
+    {
+        string error = null;
+        Application.LogCallback onLog = (text, trace, type) => { if (type == LogType.Exception) error = text; };
+        Application.logMessageReceived += onLog;
+        try
+        {
+            using (var l = Battle("Cutscenes/Cut"))
+            {
+                Assert.True(EngineHost.RunUntil(() => At(0.3f), 60));
+                Assert.Equal(new Vector3(0, 2, -10), camera.transform.position);
+                Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("finish"), 120));
+            }
+        }
+        finally { Application.logMessageReceived -= onLog; }
+        Assert.Null(error);
     }
 
     [Fact]

@@ -114,9 +114,11 @@ public class CameraChangeEvent : DDirectorGlobalEvent, IRevertable
                         // and the cut scene lists are not indexed.
                         tr = CutSceneUtility.getAttackPlayerCenter(animationRoot.gameObject, (CutSceneAnimationPlay.AttackPos)index);
                     } else if (battleRoot) {
-                        // Without an AnimationRoot the index goes straight into Attack, so this
-                        // path needs at least index+1 entries.
-                        tr = CutSceneUtility.getPlayerCenter(battleRoot.gameObject, cutSceneData.Attack[index]);
+                        // Without an AnimationRoot the index goes into Attack only when it has
+                        // at least index+1 entries.
+                        if (index < cutSceneData.Attack.Count) {
+                            tr = CutSceneUtility.getPlayerCenter(battleRoot.gameObject, cutSceneData.Attack[index]);
+                        }
                     }
                     return tr;
                 };
@@ -133,9 +135,9 @@ public class CameraChangeEvent : DDirectorGlobalEvent, IRevertable
                 };
 
 
-                // Attacker modes check no list length, while defender modes check Attacked.Count
-                // first; a defender mode with too few entries leaves targetTr null and the camera
-                // stays where it is.
+                // Defender modes check Attacked.Count first, attacker modes check Attack only
+                // without an AnimationRoot; a mode with too few entries leaves targetTr null and
+                // the camera stays where it is.
                 if (mode == CameraChangeMode.changeToAttack) {
                     targetTr = IsExistTargetOnAttcker(0);
                 } else if (mode == CameraChangeMode.changeToAttack2) {
