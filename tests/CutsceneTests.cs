@@ -32,9 +32,10 @@ public class CutsceneTests
         Item("Hide", "DDirector.HideEvent", 0.2f, 0.3f, @", ""runtimeRevertMode"": ""ALL"""),
         Item("Idle", "SetAttackIdleEvent", 0.2f, 0, @", ""runtimeRevertMode"": ""ALL"""));
 
-    // Camera cuts to a second attacker the skill lacks.
+    // Camera cuts to a second and a third attacker the skill lacks.
     static readonly string Cut = Prefab(1,
-        Item("Cut", "CameraChangeEvent", 0.1f, 0, @", ""mode"": ""changeToAttack2"""));
+        Item("Cut", "CameraChangeEvent", 0.1f, 0, @", ""mode"": ""changeToAttack2"""),
+        Item("Look", "CameraChangeTimeEvent", 0.1f, 0.2f, @", ""mode"": ""changeToAttack3"""));
 
     static Camera camera;
     static Renderer friend, enemy, tower;

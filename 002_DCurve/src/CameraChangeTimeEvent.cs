@@ -111,7 +111,7 @@ public class CameraChangeTimeEvent : DDirectorGlobalAction, IRevertable
                     Transform tr = null;
                     if (animationRoot) {
                         tr = CutSceneUtility.getAttackPlayerCenter(animationRoot.gameObject, (CutSceneAnimationPlay.AttackPos)index);
-                    } else if (battleRoot) {
+                    } else if (battleRoot && index < cutSceneData.Attack.Count) {
                         tr = CutSceneUtility.getPlayerCenter(battleRoot.gameObject, cutSceneData.Attack[index]);
                     }
                     return tr;
