@@ -228,8 +228,8 @@ public class CameraMoveEvent : DDirectorGlobalAction, DDirector.Helpers.IReverta
             // identity so the node alone carries the pose.
             camera.transform.LookAt(lookAtTarget);
             var rotation1 = camera.transform.rotation;
-            camera.transform.position = Vector3.zero;
-            camera.transform.rotation = Quaternion.identity;
+            camera.transform.localPosition = Vector3.zero;
+            camera.transform.localRotation = Quaternion.identity;
 
             CutSceneUtility.SetCameraNode(MoveToPostion, rotation1);
         }
