@@ -194,6 +194,22 @@ public class CharacterTests
     }
 
     [Fact]
+    public void CharacterAnimationChangeWithoutANameStepsTheModelByTheTimelinesSteps()
+    {
+        EngineHost.Reset();
+        var ctrl = Character(new GameObject("Model"), null);
+        ctrl.SetAnimationImm("idle@1");
+        EngineHost.RunFrames(1);
+        var change = Child(new GameObject("Cutscene").AddComponent<DDirector.Cutscene>().gameObject, "Change").AddComponent<CharacterAnimationChangeEvent>();
+        change.Duration = 1;
+        change.animator = ctrl;
+        float at = ctrl.spine.AnimationState.GetCurrent(0).TrackTime;
+        change.UpdateTime(null, 0.1f, 0.1f);
+        change.UpdateTime(null, 0.2f, 0.1f);
+        Assert.Equal(at + 0.2f, ctrl.spine.AnimationState.GetCurrent(0).TrackTime, 3);
+    }
+
+    [Fact]
     public void PlaySpineAnimPlaysAndBlendsOnTheSkeleton()
     {
         using (var l = NewState())

@@ -236,7 +236,7 @@ public class CharacterAnimationChangeEvent : DDirectorActorAction, DDirector.Hel
             {
                 // Re-triggers when another action has switched the animation, so scrubbing always
                 // shows this event's animation.
-                if (animator.GetCurrentTriggerName() != curAnimationName)
+                if (curAnimationName.Length > 0 && animator.GetCurrentTriggerName() != curAnimationName)
                 {
                     Trigger(Actor);
                 }
@@ -275,7 +275,7 @@ public class CharacterAnimationChangeEvent : DDirectorActorAction, DDirector.Hel
             var curAnimationName = animationName;
             if(animator != null)
             {
-                if (animator.GetCurrentTriggerName() != curAnimationName)
+                if (curAnimationName.Length > 0 && animator.GetCurrentTriggerName() != curAnimationName)
                 {
                     Trigger(Actor);
                 }
