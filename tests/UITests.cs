@@ -143,6 +143,21 @@ public class UITests
         EngineHost.SetMouse(new Vector2(60, 60), 0, false);
         EngineHost.RunFrames(1);
         Assert.Equal(new[] { "begindrag", "RightUp@45", "up", "enddrag" }, log);
+
+        // On a touch screen, a second finger taps while the first rests elsewhere: the press follows the tapping finger.
+        log.Clear();
+        EngineHost.TouchSupported = true;
+        EngineHost.SetTouches(new Touch { fingerId = 0, position = new Vector2(300, 300), phase = TouchPhase.Stationary },
+            new Touch { fingerId = 1, position = new Vector2(10, 10), phase = TouchPhase.Began });
+        var down = Pointer(new Vector2(10, 10));
+        down.pointerId = 1;
+        ExecuteEvents.Execute(l.gameObject, down, ExecuteEvents.pointerDownHandler);
+        EngineHost.RunFrames(1);
+        EngineHost.SetTouches(new Touch { fingerId = 0, position = new Vector2(300, 300), phase = TouchPhase.Stationary },
+            new Touch { fingerId = 1, position = new Vector2(10, 10), phase = TouchPhase.Ended });
+        EngineHost.RunFrames(1);
+        EngineHost.TouchSupported = false;
+        Assert.Equal(new[] { "up", "click" }, log);
     }
 
     [Fact]

@@ -229,8 +229,8 @@ public class ClickLongPressListener : MonoBehaviour, IPointerDownHandler, IClear
     }
 
     /// <summary>
-    /// With no tracked finger, this adopts the first active touch and stores its fingerId. That is
-    /// how OnPointerDown picks its finger.
+    /// With no tracked finger, this adopts the first active touch and stores its fingerId.
+    /// OnPointerDown tracks the pressing finger first, so only a press without one is adopted.
     /// </summary>
     private Vector2 GetTouchPosition()
     {
@@ -281,6 +281,7 @@ public class ClickLongPressListener : MonoBehaviour, IPointerDownHandler, IClear
         }
 
         multiTouch = GetInstanceID();
+        fingerId = eventData.pointerId;
         
         isPointDown = true;
         isGestured = false;

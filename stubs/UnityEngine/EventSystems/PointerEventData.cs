@@ -14,6 +14,8 @@ namespace UnityEngine.EventSystems
         {
         }
 
+        /// <summary>The touch's fingerId; -1 for the left mouse button, as in Unity.</summary>
+        public int pointerId { get; set; } = -1;
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
