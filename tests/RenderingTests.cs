@@ -214,6 +214,46 @@ public class RenderingTests
     }
 
     [Fact]
+    public void CombineOperaterMergesAStageOntoOneAtlas()
+    {
+        EngineHost.Reset();
+        var build = new GameObject("BuildRoot");
+        var stage = Child(build, "Stage_01");
+        var root = Child(stage, "Root");
+        Child(stage, "Lights");
+        var quad = new Mesh { vertices = new Vector3[3], uv = new[] { Vector2.zero, new Vector2(1, 0), Vector2.one } };
+        Shader diffuse = Shader.Find("Mobile/Diffuse");
+        var wood = new Material(diffuse) { mainTexture = new Texture2D(4, 4) { name = "wood" } };
+        var stone = new Material(diffuse) { mainTexture = new Texture2D(4, 4) { name = "stone" } };
+        foreach (var (name, mat) in new[] { ("A", wood), ("B", wood), ("C", stone) })
+        {
+            var go = Child(root, name);
+            go.AddComponent<MeshFilter>().sharedMesh = quad;   // one mesh asset shared by all three
+            go.AddComponent<MeshRenderer>().sharedMaterial = mat;
+        }
+        // A skinned part without a main texture beside a textured one.
+        var node = Child(root, "AnimationNode");
+        foreach (var mat in new[] { wood, new Material(diffuse) })
+        {
+            var skin = Child(node, "Part").AddComponent<SkinnedMeshRenderer>();
+            skin.sharedMesh = quad;
+            skin.sharedMaterial = mat;
+        }
+        var combine = build.AddComponent<CombineOperater>();
+        combine.BuildRoot = build.transform;
+
+        combine.StartCombine();
+
+        // A and B, which share a mesh and a texture, land on the same atlas rect, mapped once.
+        Vector2[] uv = root.transform.FindInChild("Mobile/Diffuse").GetComponent<MeshFilter>().sharedMesh.uv;
+        Assert.Equal(9, uv.Length);
+        Assert.Equal(new[] { uv[0], uv[1], uv[2] }, new[] { uv[3], uv[4], uv[5] });
+        Assert.Equal(new Vector2(0.5f, 1), uv[2]);
+        Assert.Equal(Vector2.one, quad.uv[2]);
+        Assert.Equal(6, node.GetComponent<SkinnedMeshRenderer>().sharedMesh.uv.Length);
+    }
+
+    [Fact]
     public void GhostShowsItsTargetShotIntoATextureOnAQuadOfItsSize()
     {
         EngineHost.Reset();

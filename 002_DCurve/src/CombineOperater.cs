@@ -208,8 +208,9 @@ public class CombineOperater : MonoBehaviour
 				matTexPathDic.Add (matNew, tex.name);
 				matNew.mainTexture = tex;
 			    // Packing resizes tex to fit within 2048; packing again into a shared atlas
-			    // repacks it with this group's textures.
-			    Rect[] uvs = tex.PackTextures (shaderTexList [listShaders [shaderIdx]].ToArray (), 0, 2048);
+			    // repacks it with the stored list, so the layout stays the same.
+			    List<Texture2D> packList = isNewButler ? shaderTexList [listShaders [shaderIdx]] : sameTexList;
+			    Rect[] uvs = tex.PackTextures (packList.ToArray (), 0, 2048);
 				List<MeshFilter> meshFilters = meshFilterDic [listShaders [shaderIdx]];
 				for (int i1 = 0; i1 < meshFilters.Count; i1++)
 				{
@@ -224,13 +225,17 @@ public class CombineOperater : MonoBehaviour
 					{
 						continue;
 					}
+					if (!isNewButler)
+					{
+						rectInList = sameTexList.FindIndex (item => item.name == tex2D.name);
+					}
 					Rect rect = uvs [rectInList];
-					Mesh meshUv = GetMesh (meshFilters [i1]);
+					Mesh meshUv = Instantiate (GetMesh (meshFilters [i1]));
 					Vector2[] temp_uv = new Vector2[meshUv.uv.Length];
 					for (int k = 0; k < temp_uv.Length; k++)
 					{
 						// Maps the 0..1 UVs into the atlas rect, e.g. u 0.5 in a rect x 0.25 width
-						// 0.5 gives 0.5. This writes over the shared mesh asset.
+						// 0.5 gives 0.5. This writes to a copy of the mesh.
 						temp_uv [k].x = rect.x + meshUv.uv [k].x * rect.width;
 						temp_uv [k].y = rect.y + meshUv.uv [k].y * rect.height;
 					}
@@ -286,17 +291,21 @@ public class CombineOperater : MonoBehaviour
 			{
 				ImportMesh (meshList [k], meshPath1);
 			}
-			// FindInChild is called on the result without a null check, so it must find both
-			// objects.
-			Transform tagTrans = localRoot.FindInChild("Mobile/Diffuse_OutStageTag").transform;
-			Transform buildTrans = localRoot.FindInChild("Stage_Building_Battle06").transform;
-			Debugger.Log("childObj::::::::::::::::::" + tagTrans.ToString());
-			Debugger.Log("parentObj::::::::::::::::::" + buildTrans.ToString());
-			Vector3 localPos = tagTrans.position;
-			// The child is moved under the building and its world position put back, because
-			// worldPositionStays is false.
-			tagTrans.SetParent(buildTrans, false);
-			tagTrans.position = localPos;
+			// The child is reparented only when both objects are found.
+			var tagObj = localRoot.FindInChild("Mobile/Diffuse_OutStageTag");
+			var buildObj = localRoot.FindInChild("Stage_Building_Battle06");
+			if (tagObj != null && buildObj != null)
+			{
+				Transform tagTrans = tagObj.transform;
+				Transform buildTrans = buildObj.transform;
+				Debugger.Log("childObj::::::::::::::::::" + tagTrans.ToString());
+				Debugger.Log("parentObj::::::::::::::::::" + buildTrans.ToString());
+				Vector3 localPos = tagTrans.position;
+				// The child is moved under the building and its world position put back, because
+				// worldPositionStays is false.
+				tagTrans.SetParent(buildTrans, false);
+				tagTrans.position = localPos;
+			}
 
 
 
@@ -403,16 +412,16 @@ public class CombineOperater : MonoBehaviour
 				ci.mesh          = sk.sharedMesh;
 				ci.subMeshIndex  = sub;
 				combines.Add(ci);
+				vector2List.Add (sk.sharedMesh.uv);
+				rendererList.Add (sk);
+				uvLenght += sk.sharedMesh.uv.Length;
 			}
-			vector2List.Add (sk.sharedMesh.uv);
-			rendererList.Add (sk);
-			uvLenght += sk.sharedMesh.uv.Length;
 			if (sk.material.renderQueue > maxRenderQuene)
 			{
 				maxRenderQuene = sk.material.renderQueue;
 			}
-			// Renderers without a main texture get no rectIndexDic entry, so the lookup at the UV
-			// step throws for them.
+			// Renderers without a main texture get no rectIndexDic entry, so their UVs are left
+			// at zero at the UV step.
 			if (sk.material.mainTexture != null)
 			{
 				Material mat = sk.GetComponent<Renderer> ().material;
@@ -462,9 +471,14 @@ public class CombineOperater : MonoBehaviour
 			tex.name = root.parent.name + "_TextureSkin";
 		} else
 		{
-			// Reusing a matched atlas packs the stored list, so the rect indices follow its order,
-			// not this renderer's texture order.
+			// Reusing a matched atlas packs the stored list, so the rect indices are remapped to
+			// its order by texture name.
 			tex = curBuildTexture [tempTexList];
+			foreach (var key in new List<SkinnedMeshRenderer> (rectIndexDic.Keys))
+			{
+				string texName = textures [rectIndexDic [key]].name;
+				rectIndexDic [key] = tempTexList.FindIndex (item => item.name == texName);
+			}
 			textures = tempTexList;
 		}
 		mat1.mainTexture = tex;
@@ -473,7 +487,12 @@ public class CombineOperater : MonoBehaviour
 		int indexLenght = 0;
 		for (int i2 = 0; i2 < vector2List.Count; i2++)
 		{
-			int rectInList = rectIndexDic [rendererList[i2]];
+			int rectInList;
+			if (!rectIndexDic.TryGetValue (rendererList[i2], out rectInList))
+			{
+				indexLenght += vector2List[i2].Length;
+				continue;
+			}
 			if (rectInList < 0)
 			{
 				continue;
