@@ -46,7 +46,7 @@ namespace DCurve.DevTools
 	                        var otherFilter = other.Filter;
                             if(otherFilter && otherFilter.sharedMesh == filter.sharedMesh)
 	                        {
-                                var newMesh = new Mesh();
+                                var newMesh = Instantiate(otherFilter.sharedMesh);
                                 newMesh.name = otherFilter.sharedMesh.name;
                                 // Assigning filter.mesh gives only this object a new mesh, named
                                 // after the shared one. The others keep the shared asset.
