@@ -129,8 +129,9 @@ public class DOTweenUIPreview : MonoBehaviour
     {
         if (tweenItem.data.animationType == UIAnimationType.Pos)
         {
-            tweenItem.oriVec3 = parent.endVec3 + tweenItem.data.startValue;
-            tweenItem.endVec3 = parent.endVec3 + tweenItem.data.endValue;
+            Vector3 baseVec = parent.data.animationType == UIAnimationType.Pos ? parent.endVec3 : tweenItem.trans.localPosition;
+            tweenItem.oriVec3 = baseVec + tweenItem.data.startValue;
+            tweenItem.endVec3 = baseVec + tweenItem.data.endValue;
         }
         else if (tweenItem.data.animationType == UIAnimationType.Alpha)
         {
@@ -139,13 +140,15 @@ public class DOTweenUIPreview : MonoBehaviour
         }
         else if (tweenItem.data.animationType == UIAnimationType.Scale)
         {
-            tweenItem.oriVec3 = parent.endVec3 + tweenItem.data.startValue;
-            tweenItem.endVec3 = parent.endVec3 + tweenItem.data.endValue;
+            Vector3 baseVec = parent.data.animationType == UIAnimationType.Scale ? parent.endVec3 : tweenItem.trans.localScale;
+            tweenItem.oriVec3 = baseVec + tweenItem.data.startValue;
+            tweenItem.endVec3 = baseVec + tweenItem.data.endValue;
         }
         else if (tweenItem.data.animationType == UIAnimationType.Rotation)
         {
-            tweenItem.oriVec3 = parent.endVec3 + tweenItem.data.startValue;
-            tweenItem.endVec3 = parent.endVec3 + tweenItem.data.endValue; ;
+            Vector3 baseVec = parent.data.animationType == UIAnimationType.Rotation ? parent.endVec3 : tweenItem.trans.eulerAngles;
+            tweenItem.oriVec3 = baseVec + tweenItem.data.startValue;
+            tweenItem.endVec3 = baseVec + tweenItem.data.endValue; ;
         }
 
         if (tweenItem.childs.Count > 0)
@@ -395,7 +398,7 @@ public class DOTweenUIPreview : MonoBehaviour
             if (tweenItem.data.animationType == UIAnimationType.Alpha)
             {
                 //先判断时间有没有交叉
-                if(tweenItem.alphaStartTime <= curItem.alphaStartTime || tweenItem.alphaEndTime >= curItem.alphaEndTime  )
+                if(tweenItem.alphaStartTime < curItem.alphaEndTime && tweenItem.alphaEndTime > curItem.alphaStartTime  )
                 {
                     //再判断有没有重复的图片组件
                     for(int j = 0; j < curItem.graphics.Length; ++j)
@@ -516,7 +519,11 @@ public class DOTweenUIPreview : MonoBehaviour
                             float tempVal = item.oriValues;
                             item.oriValues = item.endValues;
                             item.endValues = tempVal;
-                            item.tweener.ChangeStartValue(item.oriValues, item.data.durationTime).ChangeEndValue(item.endValues, item.data.durationTime);
+                            Color startColor = item.graphics[0].color;
+                            startColor.a = item.oriValues;
+                            Color endColor = startColor;
+                            endColor.a = item.endValues;
+                            item.tweener.ChangeStartValue(startColor, item.data.durationTime).ChangeEndValue(endColor, item.data.durationTime);
                             item.tweener.Restart(true);
                         }
                     }

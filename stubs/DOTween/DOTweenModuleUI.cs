@@ -14,9 +14,12 @@ namespace DG.Tweening
             return DOTween.To(() => target.alpha, a => target.alpha = a, endValue, duration).SetTarget(target);
         }
 
-        public static TweenerCore<float, float, FloatOptions> DOFade(this Graphic target, float endValue, float duration)
+        /// <summary>A colour tween, as DOTween's is: its start and end values are colours that differ in alpha.</summary>
+        public static TweenerCore<Color, Color, ColorOptions> DOFade(this Graphic target, float endValue, float duration)
         {
-            return DOTween.To(() => target.color.a, a => { var c = target.color; c.a = a; target.color = c; }, endValue, duration).SetTarget(target);
+            var end = target.color;
+            end.a = endValue;
+            return DOTween.To(() => target.color, c => target.color = c, end, duration).SetTarget(target);
         }
 
         public static TweenerCore<Color, Color, ColorOptions> DOColor(this Graphic target, Color endValue, float duration)
