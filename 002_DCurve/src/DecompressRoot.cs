@@ -44,11 +44,14 @@ public class DecompressRoot : MonoBehaviour
         yield return null;
         if (!string.IsNullOrEmpty(www.error))
         {
-            if (null != end)
+            if (null != exist)
                 exist(false);
+            if (null != end)
+                end(www.error);
             yield break;
         }
-        exist(true);
+        if (null != exist)
+            exist(true);
         // WriteFile's returned error string is passed to end as is.
         string error = DFileUtil.WriteFile(www.bytes, dest);
 
