@@ -216,6 +216,7 @@ public class EmotionSpineControl : MonoBehaviour
         animationState.SetAnimation(starCurr, name, true);
         Spine.TrackEntry emotionEntry = animationState.GetCurrent(starCurr);
         emotionEntry.Alpha = 0;
+        starCurr++;
     }
     void OnDestroy()
     {
