@@ -116,7 +116,7 @@ public class FontResMgr
         int index = 0;
         foreach (var ch in chars)
         {
-            uiText.font.GetCharacterInfo(ch, out characterInfo, uiText.fontSize);
+            uiText.font.GetCharacterInfo(ch, out characterInfo, uiText.fontSize, uiText.fontStyle);
             float nextWidth = width + characterInfo.advance;
             if (nextWidth > maxWidth)
             {
@@ -152,7 +152,7 @@ public class FontResMgr
         int index = 0;
         foreach (var ch in chars)
         {
-            uiText.font.GetCharacterInfo(ch, out characterInfo, uiText.fontSize);
+            uiText.font.GetCharacterInfo(ch, out characterInfo, uiText.fontSize, uiText.fontStyle);
             float nextWidth = width + characterInfo.advance;
             if (nextWidth > maxWidth)
             {
