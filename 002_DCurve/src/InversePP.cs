@@ -30,6 +30,12 @@ public class InversePP :PostProcessBase
 		isRun = false;
 	}
 
+	public void OnEnable()
+	{
+		if (isRun && mat == null)
+			mat = new Material(shader);
+	}
+
 	public void OnRenderImage(RenderTexture src, RenderTexture dst)
 	{
 		if (isRun)
@@ -43,8 +49,7 @@ public class InversePP :PostProcessBase
 	}
 
 	/// <summary>
-	/// The material is destroyed but the field is not cleared; Awake only creates a new one when
-	/// the field is null.
+	/// The material is destroyed; OnEnable makes a new one while the effect runs.
 	/// </summary>
 	public override void OnDisable()
 	{
