@@ -161,6 +161,34 @@ public class UITests
     }
 
     [Fact]
+    public void MainSelectBoxComMovesTheChosenButtonUpWhileTheListIsCollapsed()
+    {
+        EngineHost.Reset();
+        var root = NewRect("selectBox", null, new Vector2(100, 100));
+        root.gameObject.SetActive(false);
+        root.gameObject.AddComponent<Image>();
+        var box = root.gameObject.AddComponent<MainSelectBoxCom>();
+        box.mMask = root.gameObject.AddComponent<ClickLongPressListener>();
+        box.mArrow = NewRect("arrow", root, new Vector2(10, 10));
+        box.mCurNode = NewRect("cur", root, new Vector2(100, 30));
+        box.mUnSelected = NewRect("list", root, new Vector2(100, 90));
+        box.mUnSelected.gameObject.AddComponent<CanvasGroup>();
+        box.mBtnList = new List<GameObject>();
+        for (int i = 0; i < 3; i++) box.mBtnList.Add(NewRect("btn" + i, box.mUnSelected, new Vector2(100, 30)).gameObject);
+        root.gameObject.SetActive(true);
+
+        // The list is collapsed to zero height: the buttons moved in and out of it keep their size.
+        box.InitSelectIndex(1);
+        Assert.Equal(box.mCurNode, box.mBtnList[1].transform.parent);
+        Assert.Equal(Vector3.one, box.mBtnList[0].transform.localScale);
+        Assert.Equal(Vector3.one, box.mBtnList[1].transform.localScale);
+        box.ShowSelectBox(2);
+        Assert.Equal(box.mCurNode, box.mBtnList[2].transform.parent);
+        Assert.Equal(Vector3.one, box.mBtnList[1].transform.localScale);
+        Assert.Equal(Vector3.one, box.mBtnList[2].transform.localScale);
+    }
+
+    [Fact]
     public void GuideClickRunsItsActionOnTheFirstClickOnly()
     {
         EngineHost.Reset();

@@ -103,8 +103,12 @@ public class MainSelectBoxCom : MonoBehaviour
 	public void clear()
     {
 		mMask.clear();
-		mToggleBtn.clear();
-		toggleGroup.clear();
+		if (mToggleBtn != null) {
+			mToggleBtn.clear();
+		}
+		if (toggleGroup != null) {
+			toggleGroup.clear();
+		}
 	}
 
 
@@ -164,10 +168,10 @@ public class MainSelectBoxCom : MonoBehaviour
 			if (curSelectIndex == i) {
 				// Only the selected button is moved to mCurNode's origin. The others keep their
 				// local positions under mUnSelected.
-				mBtnList [i].transform.SetParent (mCurNode);
+				mBtnList [i].transform.SetParent (mCurNode, false);
 				mBtnList [i].transform.localPosition = Vector3.zero;
 			} else {
-				mBtnList [i].transform.SetParent (mUnSelected);
+				mBtnList [i].transform.SetParent (mUnSelected, false);
 			}
 		}
 		ToggleValueShow (isMerge);
@@ -192,10 +196,10 @@ public class MainSelectBoxCom : MonoBehaviour
 			curSelectIndex = index;
 			for (int i = 0, max = mBtnList.Count; i < max; ++i) {
 				if (curSelectIndex == i) {
-					mBtnList [i].transform.SetParent (mCurNode);
+					mBtnList [i].transform.SetParent (mCurNode, false);
 					mBtnList [i].transform.localPosition = Vector3.zero;
 				} else {
-					mBtnList [i].transform.SetParent (mUnSelected);
+					mBtnList [i].transform.SetParent (mUnSelected, false);
 				}
 			}
 		}
