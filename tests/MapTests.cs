@@ -128,9 +128,12 @@ public class MapTests
         path.state = MapPath.PathState.Enable;
         path.Refresh();
         Assert.Same(path.materials[2], renderer.sharedMaterial);
-        Assert.Equal(1, path.materials[2].GetInt("Reverse"));
+        var block = new MaterialPropertyBlock();
+        renderer.GetPropertyBlock(block);
+        Assert.Equal(1, block.GetInt("Reverse"));
         path.DoRefresh((int)MapPath.PathType.FromAtoB, (int)MapPath.PathState.Enable);
-        Assert.Equal(0, path.materials[2].GetInt("Reverse"));
+        renderer.GetPropertyBlock(block);
+        Assert.Equal(0, block.GetInt("Reverse"));
 
         // Event_NoChange keeps the look: a copy of the current material.
         path.DoRefresh((int)MapPath.PathType.Event_NoChange, (int)MapPath.PathState.Event_NoChange);

@@ -103,16 +103,19 @@ public class MapPath : MonoBehaviour
 				meshRenderer.sharedMaterial = createMaterial;
 			}
 			// FromBtoA sets the shader's Reverse flag so the same one-way material is drawn in the
-			// other direction. Because the material is shared, this flag affects every path that
-			// uses it.
+			// other direction. The flag is kept in this renderer's property block, so each path
+			// that shares the material keeps its own direction.
+			MaterialPropertyBlock block = new MaterialPropertyBlock();
+			meshRenderer.GetPropertyBlock(block);
 			if (type == PathType.FromBtoA)
 			{
-				meshRenderer.sharedMaterial.SetInt("Reverse", 1);
+				block.SetInt("Reverse", 1);
 			} 
 			else
 			{
-				meshRenderer.sharedMaterial.SetInt("Reverse", 0);
+				block.SetInt("Reverse", 0);
 			}
+			meshRenderer.SetPropertyBlock(block);
 
 			// While playing, the renderer's material is handed on; in the editor, the chosen asset
 			// is.
