@@ -88,9 +88,12 @@ public class ModelBlur : MonoBehaviour
         go[index].layer = 0;
         go[index].transform.position = pos[index];
         go[index] = null;
+        Destroy(materials[index]);
         materials[index] = null;
         rtGens[index] = null;
+        if (rt[index] != null) rt[index].Release();
         rt[index] = null;
+        Destroy(obj.GetComponent<MeshFilter>().sharedMesh);
         Destroy(obj);
     }
 
