@@ -504,9 +504,8 @@ public static class MyExtensions
         if (actObj != null && onComplete != null)
         {
             actObj.OnComplete(onComplete);
-            return actObj;
         }
-        return null;
+        return actObj;
     }
     /// <summary>
     /// Same as FadeTo but ignores DontFade. isSetUpdate is applied to the last tween started only.
