@@ -106,6 +106,13 @@ public class RichTextTests
         Assert.NotNull(hi.GetComponent<Outline>());
         Assert.NotNull(hi.GetComponent<RichTextGradient>());
         Assert.Equal(new Vector2(30, 1), hi.transform.Find("UnderLine").GetComponent<RectTransform>().sizeDelta);
+
+        // A styled run broken by a newline keeps its size on both lines when read back.
+        rich.setText("<richText size=\"30\">a\nb</richText>");
+        EngineHost.RunFrames(1);
+        again.setText(rich.Text);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { 30, 30 }, Texts(again).Select(t => t.fontSize));
     }
 
     [Fact]

@@ -141,9 +141,9 @@ namespace MyRichText
         }
 
         /// <summary>
-        /// Copies through the public getters; the bFont flags are set again as a side effect only
-        /// where the setters run, and here fields are assigned directly, so the copy writes none of
-        /// the font attributes in ToString. One and Index are not copied.
+        /// Copies through the public getters; fields are assigned directly, so the bFont flags are
+        /// copied from the source as well and the copy writes the same font attributes in ToString.
+        /// One and Index are not copied.
         /// </summary>
         public RichItemText(RichItemText obj)
         {
@@ -153,6 +153,10 @@ namespace MyRichText
             this._fontSize = obj.FontSize;
             this._fontStyle = obj.FontStyle;
             this._fontColor = obj.FontColor;
+            this.bFontName = obj.bFontName;
+            this.bFontSize = obj.bFontSize;
+            this.bFontStyle = obj.bFontStyle;
+            this.bFontColor = obj.bFontColor;
 
             this._bOutLine = obj.OutLine;
             this._outlineColor = obj.OutlineColor;
