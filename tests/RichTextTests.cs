@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using MyRichText;
 using UnityEngine;
@@ -52,6 +53,13 @@ public class RichTextTests
         rich.setText(new string('x', 30));
         EngineHost.RunFrames(1);
         Assert.Equal(new[] { 20, 10 }, Texts(rich).Select(t => t.text.Length));
+
+        // A run whose wide first character does not fit the 15 left on the line starts the next
+        // line and wraps there at the width again.
+        var narrow = NewRichText(95);
+        narrow.setText("abcdefgh<richText>中aaaaaaaaa</richText>");
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { "abcdefgh", "中aaaaaaa", "aa" }, Texts(narrow).Select(t => t.text));
     }
 
     [Fact]
@@ -59,6 +67,10 @@ public class RichTextTests
     {
         EngineHost.Reset();
         var rich = NewRichText(100);
+        // Text added right after the component wakes starts on line 1.
+        rich.addText("ab");
+        EngineHost.RunFrames(1);
+        Assert.Equal(20f, rich.GetComponent<RectTransform>().rect.size.y);
         rich.setText("abcdefgh");
         EngineHost.RunFrames(1);
         rich.addText("ijkl");
@@ -156,6 +168,18 @@ public class RichTextTests
         rich.addText("!");
         EngineHost.RunFrames(1);
         Assert.Equal("xyz!", rich.Content);
+
+        // An image still waiting for its turn shows once the reveal is turned off.
+        string data = Directory.CreateTempSubdirectory("richtext_").FullName;
+        Directory.CreateDirectory(Path.Combine(data, "Resources", "icon"));
+        File.WriteAllBytes(Path.Combine(data, "Resources", "icon", "star.png"), new byte[0]);
+        EngineHost.SetPaths(data, Path.Combine(data, "persistent"));
+        rich.setText("abc<richImage>icon/star</richImage>");
+        EngineHost.RunFrames(1);
+        var star = rich.GetComponentsInChildren<Image>(true).Single().gameObject;
+        Assert.False(star.activeSelf);
+        rich.UseSubtitle = false;
+        Assert.True(star.activeSelf);
     }
 
     // Two characters of a Text as the mesh arrives: a quad (4 vertices, 2 triangles) each, 10 wide.

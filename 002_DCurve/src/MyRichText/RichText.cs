@@ -321,6 +321,10 @@ namespace MyRichText
                         // QuickFinishSubtitle completes the effect at once.
                         text.text = item.GetContent();
                     }
+                    else if (this.component != null)
+                    {
+                        this.component.gameObject.SetActive(true);
+                    }
                 }
                 else
                 {
@@ -697,6 +701,7 @@ namespace MyRichText
         private void init()
         {
             Initialize();
+            _leftSpaceWidth = MaxWidth;
 
             CurrMinLine = 1;
             CurrMaxLine = 1;
@@ -1636,10 +1641,10 @@ namespace MyRichText
                             }
                         }
                         // canUseP2 goes negative only when _leftSpaceWidth is negative, which
-                        // drops the whole item.
+                        // moves the whole item to the next line.
                         if (canUseP2 < 0)
                         {
-                            return;
+                            canUseP2 = 0;
                         }
                         else if (canUseP2 == 0 && isNewLeftSpace())
                         {
@@ -1659,6 +1664,7 @@ namespace MyRichText
                         {
                             // Nothing fit, so the same Text object and item are retried on the new
                             // line instead of creating a new GameObject.
+                            text.text = item.Text;
                             handleItemText(item, rtObj, text);
                         }
                         else
