@@ -21,6 +21,14 @@ namespace SProtoSpace
         [ProtoMember(2)] public int b { get; set; }
         [ProtoMember(3)] public int sum { get; set; }
     }
+
+    // A message the handler has no id for.
+    [ProtoContract]
+    public class Ping : IExtensible
+    {
+        IExtension extensionObject;
+        public IExtension GetExtensionObject(bool createIfMissing) { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
 }
 
 public enum NetTestMsg { Add_id = 7 }
@@ -163,6 +171,8 @@ public class NetTests
         try
         {
             SProtoSpace.Add got = null;
+            // A message with no id is not sent and does not hold up the ones after it.
+            handler.QueueSend(new SProtoSpace.Ping());
             handler.QueueSend<SProtoSpace.Add>(new SProtoSpace.Add { a = 2, b = 40 }, r => got = r);
             Assert.True(EngineHost.RunUntil(() => { handler.Update(); return got != null; }, 3000));
             Assert.Equal(42, got.sum);

@@ -261,11 +261,15 @@ public class NetHandler : DragonObject, NetworkMgr.INetHandler
     }
 
     /// <summary>
-    /// GetProtocol returns null for a type with no registered id, and that null is enqueued as is.
+    /// GetProtocol returns null for a type with no registered id, and then nothing is enqueued.
     /// </summary>
     public void QueueSend(ProtoBuf.IExtensible proto)
     {
         Protocol protocol = GetProtocol(proto);
+        if (protocol == null)
+        {
+            return;
+        }
 
         lock (sendProtoQueue)
         {
@@ -403,7 +407,11 @@ public class NetHandler : DragonObject, NetworkMgr.INetHandler
                                 // Peek, not Dequeue. The protocol stays queued until the send
                                 // succeeds, so a failed send is retried after reconnecting rather
                                 // than lost.
-                                _sendingProtocol = sendProtoQueue.Peek();
+                                _sendingProtocol = sendProtoQueue.Count > 0 ? sendProtoQueue.Peek() : null;
+                            }
+                            if (_sendingProtocol == null)
+                            {
+                                continue;
                             }
 
                             if (Send(_sendingProtocol))
@@ -412,7 +420,10 @@ public class NetHandler : DragonObject, NetworkMgr.INetHandler
 
                                 lock (sendProtoQueue)
                                 {
-                                    sendProtoQueue.Dequeue();
+                                    if (sendProtoQueue.Count > 0 && ReferenceEquals(sendProtoQueue.Peek(), _sendingProtocol))
+                                    {
+                                        sendProtoQueue.Dequeue();
+                                    }
                                 }
                                 _sendingProtocol = null;
                             }
