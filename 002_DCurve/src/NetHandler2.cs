@@ -338,14 +338,21 @@ public class NetHandler2 : DragonObject, NetworkMgr2.INetHandler2
                         {
                             lock (sendProtoQueue)
                             {
-                                _sendingProtocol = sendProtoQueue.Peek();
+                                _sendingProtocol = sendProtoQueue.Count > 0 ? sendProtoQueue.Peek() : null;
+                            }
+                            if (_sendingProtocol == null)
+                            {
+                                continue;
                             }
 
                             if (Send(_sendingProtocol))
                             {
                                 lock (sendProtoQueue)
                                 {
-                                    sendProtoQueue.Dequeue();
+                                    if (sendProtoQueue.Count > 0 && object.ReferenceEquals(sendProtoQueue.Peek(), _sendingProtocol))
+                                    {
+                                        sendProtoQueue.Dequeue();
+                                    }
                                 }
                                 _sendingProtocol = null;
                             }
