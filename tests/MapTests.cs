@@ -173,6 +173,21 @@ public class MapTests
         parabola.Show(new Vector3(30, 0, 0), new Vector3(90, 40, 0));
         EngineHost.RunFrames(1);
         Assert.Equal(new Vector3(31, 2, 0), line1.GetPosition(0));
+
+        // Freed mid-arc, the marker stays put.
+        parabola.Free();
+        Vector3 held = marker.transform.position;
+        EngineHost.RunFrames(3);
+        Assert.Equal(held, marker.transform.position);
+
+        // A rise under 30 still has points to draw, and the fall ends at the last point.
+        parabola.Show(new Vector3(30, 0, 0), new Vector3(90, 10, 0));
+        EngineHost.RunFrames(1);
+        Assert.Equal(new Vector3(31, 2, 0), line1.GetPosition(0));
+        EngineHost.RunFrames(100);   // 31 rising and 60 falling frames
+        held = marker.transform.position;
+        EngineHost.RunFrames(3);
+        Assert.Equal(held, marker.transform.position);
     }
 
     [Fact]

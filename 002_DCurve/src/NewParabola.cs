@@ -78,8 +78,8 @@ public class NewParabola : MonoBehaviour{
 			line1.gameObject.SetActive(true);
 		}
 		// One block of 60 points per whole 30 units of amplitude, e.g. 170 gives 5*60 = 300
-		// points. An amplitude below 30 gives 0 points.
-		line1.positionCount = 60 * (int)(length_y/30);
+		// points. An amplitude below 30 still gets one block of 60 points, as rising writes 31.
+		line1.positionCount = Mathf.Max(60, 60 * (int)(length_y/30));
 		if (line2 == null)
 		{
 			GameObject go = new GameObject();
@@ -111,6 +111,8 @@ public class NewParabola : MonoBehaviour{
 	public void Free()
 	{
 		index = 0;
+		up = false;
+		down = false;
 		if (line1 != null)
 		{
 			line1.gameObject.SetActive(false);
@@ -191,6 +193,10 @@ public class NewParabola : MonoBehaviour{
 				line1.sortingOrder = gameObject.transform.GetChild(1).GetComponent<Renderer>().sortingOrder - 1;
 				line1.SetPosition((int)index-1, pos);
 				lastPos = pos;
+				if(index >= line1.positionCount)
+				{
+					down = false;
+				}
 			}
 			// lastPos is in line2's local space. The line objects are created at the origin with
 			// unit scale. The marker is lifted 0.015 and its z becomes 0.
