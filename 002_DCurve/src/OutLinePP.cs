@@ -89,11 +89,13 @@ public class OutLinePP : PostProcessBase
 	{
 		if (!this.isRun)
 		{
+			Graphics.Blit(source, desture);
 			return;
 		}
 		// Temporaries must be released on every path, or the pool keeps growing each frame.
 		RenderTexture temporary = RenderTexture.GetTemporary(this.outlineRenderTex.width, this.outlineRenderTex.height, 0);
 		this.MixRender(this.outlineRenderTex, ref temporary);
+		Graphics.Blit(source, desture);
 		Graphics.Blit(temporary, desture, this.compositeMaterial);
 		RenderTexture.ReleaseTemporary(temporary);
 	}
