@@ -51,6 +51,9 @@ public class CharacterTests
             Sprite sprite = face.GetComponent<SpriteRenderer>().sprite;
             Assert.Same(l["face"], sprite.texture);
             Assert.Equal(new Vector3(1, 6, 0), face.transform.localPosition);
+            // Shown again with the same offset, it stays where it is.
+            l.DoString("emotion:SetEmotion(face, offset, 2)");
+            Assert.Equal(new Vector3(1, 6, 0), face.transform.localPosition);
         }
     }
 

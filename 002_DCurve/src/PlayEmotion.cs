@@ -8,12 +8,14 @@ using DG.Tweening;
 public class PlayEmotion : MonoBehaviour {
 	private Transform Emotion_base;
 	private Transform Emotion;
+	private Vector3 EmotionOrigin;
 	// Use this for initialization
 	void Awake () {
 		// Find only searches direct children by name. A missing child leaves the field null, and
 		// the setters below then throw.
 		Emotion_base = gameObject.transform.Find("emotion_base");
 		Emotion = gameObject.transform.Find("emotion");
+		if (Emotion != null) EmotionOrigin = Emotion.localPosition;
 	}
 
 	public void SetBase(Texture2D texture,float y)
@@ -29,10 +31,10 @@ public class PlayEmotion : MonoBehaviour {
 		Vector3 vector3 = gameObject.transform.localPosition;
 		// This moves the whole object's y, while SetBase moves only the base child.
 		gameObject.transform.localPosition = new Vector3(vector3.x,y,vector3.z);
-		Vector3 localPosition = Emotion.localPosition;
+		Vector3 localPosition = EmotionOrigin;
 		Emotion.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0,0,texture.width, texture.height), new Vector2(0.5f, 0.5f));
-		// The offset is added to the current position, so calls add up, e.g. (0,5) twice moves the
-		// emotion up 10.
+		// The offset is added to the starting position, so calls do not add up, e.g. (0,5) twice
+		// leaves the emotion up 5.
 		Emotion.localPosition = new Vector3(localPosition.x+offset.x,localPosition.y+offset.y,localPosition.z);
 		gameObject.SetActive(true);
 	}

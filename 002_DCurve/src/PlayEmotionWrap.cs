@@ -39,7 +39,7 @@ public class PlayEmotionWrap
 	{
 		try
 		{
-			// Self, texture, offset and y. The offset is added to the emotion's current position.
+			// Self, texture, offset and y. The offset is added to the emotion's starting position.
 			ToLua.CheckArgsCount(L, 4);
 			PlayEmotion obj = (PlayEmotion)ToLua.CheckObject(L, 1, typeof(PlayEmotion));
 			UnityEngine.Texture2D texture = (UnityEngine.Texture2D)ToLua.CheckUnityObject(L, 2, typeof(UnityEngine.Texture2D));
