@@ -34,6 +34,7 @@ public class ReStartGame_CSharp : MonoBehaviour
         GameObject[] objs = Object.FindObjectsOfType<GameObject>();
         foreach (GameObject go in objs)
         {
+            if (go == null) continue;
             if (go == this.gameObject) continue;
             if (go.name == UICamera_name) continue;
             if (go.name == DoTween_name) continue;
