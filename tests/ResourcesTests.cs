@@ -54,6 +54,8 @@ public class ResourcesTests
         var copy = res.LoadObjectSync<GameObject>("UI/View.prefab");
         Assert.NotSame(view, copy);
         Assert.NotNull(copy.transform.Find("Title"));
+        res.unload("UI/View.prefab");                          // a prefab is released without UnloadAsset
+        Assert.False(res.IsLoaded("UI/View.prefab"));
 
         res.unload("Texts/hello.txt");
         Assert.False(res.IsLoaded("Texts/hello.txt"));

@@ -612,11 +612,13 @@ public class ResLoader : MonoSingleton<ResLoader>
             if (EngineGlobal.BundleMode)
             {
                 AutoPackLoader.Instance.Unload(GetFullPath(fileName));
-                UnityEngine.Resources.UnloadAsset(context.res);
+                if (!(context.res is GameObject) && !(context.res is Component))
+                    UnityEngine.Resources.UnloadAsset(context.res);
             }
             else
             {
-                UnityEngine.Resources.UnloadAsset(context.res);
+                if (!(context.res is GameObject) && !(context.res is Component))
+                    UnityEngine.Resources.UnloadAsset(context.res);
             }
         }
     }

@@ -4,7 +4,7 @@
 // (PrefabLoader.LoadAsset's JSON); any other Object type: a blank placeholder of that type named after the file
 // (art is not in the repository). A load of Object takes the type Unity's importer gives the file: .prefab
 // GameObject, .ttf/.otf Font, .wav/.ogg/.mp3 AudioClip, .png/.jpg Texture2D, .asset its ScriptableObject, else
-// TextAsset. Missing: null. Loads are cached.
+// TextAsset. Missing: null. Loads are cached. UnloadAsset throws for a GameObject or Component, as Unity's does.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -84,6 +84,8 @@ namespace UnityEngine
 
         public static void UnloadAsset(Object assetToUnload)
         {
+            if (assetToUnload is GameObject || assetToUnload is Component)
+                throw new ArgumentException("UnloadAsset takes an asset, not a GameObject or Component");
             lock (s_Cache)
                 foreach (var k in s_Cache.Where(p => ReferenceEquals(p.Value, assetToUnload)).Select(p => p.Key).ToList()) s_Cache.Remove(k);
         }
