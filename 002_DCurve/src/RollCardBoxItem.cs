@@ -52,10 +52,10 @@ public class RollCardBoxItem : MonoBehaviour {
     public void SetLineImage(bool isDark)
     {
         // Each line is toggled only when its active state differs from the wanted one.
-        if (lightline != null && lightline.gameObject.activeInHierarchy == isDark) {
+        if (lightline != null && lightline.gameObject.activeSelf == isDark) {
             lightline.gameObject.SetActive(!isDark);
         }
-        if (darkline != null && darkline.gameObject.activeInHierarchy != isDark)
+        if (darkline != null && darkline.gameObject.activeSelf != isDark)
         {
             darkline.gameObject.SetActive(isDark);
         }
