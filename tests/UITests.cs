@@ -432,6 +432,14 @@ public class UITests
         Assert.True(wheel.CheckIsResOnCenter());
         Assert.Equal(600, wheel.ChildOnCenter(5));
         Assert.Equal(600, wheel.ChildOnCenter(9));
+        EngineHost.RunFrames(10);
+
+        // Dragged down 400, past the grid's zero: the cards keep coming round, and card 4 (500) ends on the centre.
+        Drag(sr.gameObject, new Vector2(0, 0), new Vector2(0, -400));
+        EngineHost.RunFrames(20);
+        Assert.Equal(new[] { 400, 500 }, values);
+        Assert.Equal(-150, sr.content.anchoredPosition.y, 2);
+        Assert.True(wheel.CheckIsResOnCenter());
     }
 
     [Fact]

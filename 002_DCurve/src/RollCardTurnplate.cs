@@ -113,7 +113,7 @@ public class RollCardTurnplate : MonoBehaviour
         postionY = gridRect.anchoredPosition.y;
         // oldMoveIndex is the number of whole slots the grid has moved; OnScrollValueChanged
         // recycles one card per slot of change against it.
-        oldMoveIndex = Mathf.FloorToInt(Mathf.Abs(gridRect.anchoredPosition.y / itemHeight));
+        oldMoveIndex = Mathf.FloorToInt(gridRect.anchoredPosition.y / itemHeight);
 
         StartCoroutine(CenterDelay());
     }
@@ -182,7 +182,7 @@ public class RollCardTurnplate : MonoBehaviour
             // The callback fires as the second tween starts, not when it ends, so the positions
             // stored here are from before that snap.
             postionY = gridRect.anchoredPosition.y;
-            oldMoveIndex = Mathf.FloorToInt(Mathf.Abs(gridRect.anchoredPosition.y / itemHeight));
+            oldMoveIndex = Mathf.FloorToInt(gridRect.anchoredPosition.y / itemHeight);
             if (randomCallback != null)
             {
                 randomCallback(startValue + centerIndex * deltaValue);
@@ -220,7 +220,7 @@ public class RollCardTurnplate : MonoBehaviour
         }
 
         postionY = gridRect.anchoredPosition.y;
-        oldMoveIndex = Mathf.FloorToInt(Mathf.Abs(gridRect.anchoredPosition.y / itemHeight));
+        oldMoveIndex = Mathf.FloorToInt(gridRect.anchoredPosition.y / itemHeight);
 
         return startValue + centerIndex * deltaValue;
     }
@@ -253,7 +253,7 @@ public class RollCardTurnplate : MonoBehaviour
         });
 
         postionY = gridRect.anchoredPosition.y;
-        oldMoveIndex = Mathf.FloorToInt(Mathf.Abs(gridRect.anchoredPosition.y / itemHeight));
+        oldMoveIndex = Mathf.FloorToInt(gridRect.anchoredPosition.y / itemHeight);
         centerIndex = prefabsList[targetIndex].GetIndex();
         return startValue + centerIndex * deltaValue;
     }
@@ -302,7 +302,7 @@ public class RollCardTurnplate : MonoBehaviour
         centerIndex = prefabsList[targetIndex].GetIndex();
 
         postionY = gridRect.anchoredPosition.y;
-        oldMoveIndex = Mathf.FloorToInt(Mathf.Abs(gridRect.anchoredPosition.y / itemHeight));
+        oldMoveIndex = Mathf.FloorToInt(gridRect.anchoredPosition.y / itemHeight);
 
         if(isInitFinish)
         {
@@ -336,7 +336,7 @@ public class RollCardTurnplate : MonoBehaviour
         float curPosY = gridRect.anchoredPosition.y;
        
         //计算绝对偏移在那里
-        int curAbsIndex = Mathf.FloorToInt(Mathf.Abs(gridRect.anchoredPosition.y / itemHeight));
+        int curAbsIndex = Mathf.FloorToInt(gridRect.anchoredPosition.y / itemHeight);
 
         // One recycle for each whole slot crossed since the last event, so a fast fling that jumps
         // several slots still moves enough cards.
