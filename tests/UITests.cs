@@ -77,6 +77,13 @@ public class UITests
         view.SetIndex(2, false);
         EngineHost.RunFrames(20);
         Assert.Equal(-620, sr.content.anchoredPosition.x, 3);
+
+        // After a flick back to page 1, a forced re-init lays the pages out again from page 0.
+        Drag(sr.gameObject, new Vector2(0, 0), new Vector2(40, 0));
+        EngineHost.RunFrames(20);
+        Assert.Equal(-310, sr.content.anchoredPosition.x, 3);
+        view.ForceInitUI();
+        Assert.Equal(0, sr.content.anchoredPosition.x, 3);
     }
 
     // A 100 x 100 button at the origin; with no UI camera, screen points are world points.

@@ -149,10 +149,10 @@ public class SelectScrollView : MonoBehaviour, IBeginDragHandler, IDragHandler, 
 
         if (isLoop)
         {
-            fIndex %= allChildNum - 1;
+            fIndex %= allChildNum;
             if (fIndex < 0)
             {
-                fIndex = allChildNum - 1 - fIndex;
+                fIndex = allChildNum + fIndex;
             }
         }
         
@@ -342,6 +342,7 @@ public class SelectScrollView : MonoBehaviour, IBeginDragHandler, IDragHandler, 
                 canMove = false;
                 // The pending step is folded into the index once the move ends.
                 curIndex += sliderNum;
+                sliderNum = 0;
                 if (MoveFinishCallBack != null)
                 {
                     MoveFinishCallBack();
