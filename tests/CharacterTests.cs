@@ -118,6 +118,15 @@ public class CharacterTests
         Assert.Equal(new Vector3(1, 2, 3), model.transform.localPosition);
         Assert.Null(GameObject.Find("shakeNode"));
 
+        // A shake of another target while one runs moves that target and puts the first back.
+        var other = Child(parent, "Weapon");
+        shake.SetShake(model.transform, 0, 0.5f, 4, 0.5f, Vector3.right, (int)ShakeManager.ShakeType.fix);
+        shake.SetShake(other.transform, 0, 0.5f, 4, 0.5f, Vector3.right, (int)ShakeManager.ShakeType.fix);
+        Assert.Same(parent.transform, model.transform.parent);
+        Assert.Equal("shakeNode", other.transform.parent.name);
+        EngineHost.RunFrames(40);
+        Assert.Same(parent.transform, other.transform.parent);
+
         // After clear, shakes are refused.
         shake.clear();
         shake.SetShake(model.transform, 0, 0.5f, 4, 0.5f, Vector3.right, (int)ShakeManager.ShakeType.fix);

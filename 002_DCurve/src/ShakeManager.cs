@@ -156,10 +156,19 @@ public class ShakeManager : MonoNewSingleton<ShakeManager>
                 shakeDir = new Vector3(Mathf.Cos(angle) * shakeDir.x + Mathf.Sin(angle) * shakeDir.y, Mathf.Cos(angle) * shakeDir.y - Mathf.Sin(angle) * shakeDir.x, shakeDir.z);
                 // The wrapper takes the target's place under its parent. Offsets go to the
                 // wrapper, so the target's own local position is kept. A shake that is still
-                // running reuses the wrapper and resets it.
+                // running reuses the wrapper, moved onto a new target, and resets it.
                 if (shakeNode == null)
                 {
                     shakeNode = new GameObject("shakeNode");
+                    shakeNode.transform.SetParent(shakeTS.parent, false);
+                    shakeNode.transform.localPosition = Vector3.zero;
+                    shakeTS.SetParent(shakeNode.transform, false);
+                }
+                else if (shakeTS.parent != shakeNode.transform)
+                {
+                    shakeNode.transform.localPosition = Vector3.zero;
+                    while (shakeNode.transform.childCount > 0)
+                        shakeNode.transform.GetChild(0).SetParent(shakeNode.transform.parent, false);
                     shakeNode.transform.SetParent(shakeTS.parent, false);
                     shakeNode.transform.localPosition = Vector3.zero;
                     shakeTS.SetParent(shakeNode.transform, false);
