@@ -60,7 +60,7 @@ public class SpineAnimationChangeFixEvent : DDirectorActorAction, IRevertable
 
     private string preAnimationName = string.Empty;
 
-    private float preTime = -1f;
+    private float preTime = 0f;
 
     public bool bLoop = true;
 
@@ -96,7 +96,7 @@ public class SpineAnimationChangeFixEvent : DDirectorActorAction, IRevertable
     /// </summary>
     public override void Initialize()
     {
-        preTime = -1f;
+        preTime = 0f;
         animator = null;
         setAnimator();
     }
@@ -210,14 +210,14 @@ public class SpineAnimationChangeFixEvent : DDirectorActorAction, IRevertable
 
     /// <summary>
     /// Editor-only scrubbing. If another animation is showing, it switches to this item's
-    /// animation. Time is clamped to 0..Duration, and LateUpdate is called to refresh the skeleton
-    /// outside the play loop.
+    /// animation. Time is clamped to 0..Duration, the skeleton steps by the change since the last
+    /// update, and LateUpdate is called to refresh it outside the play loop.
     /// </summary>
     public override void UpdateTime(GameObject Actor, float time, float deltaTime)
     {
         if (!Application.isPlaying)
         {
-            if (animator != null && animator.AnimationName != animationName)
+            if (animator != null && animationName.Length > 0 && animator.AnimationName != animationName)
             {
                 Trigger(Actor);
             }
@@ -231,6 +231,7 @@ public class SpineAnimationChangeFixEvent : DDirectorActorAction, IRevertable
                 {
                     time = Duration;
                 }
+                animator.Update(time - preTime);
                 animator.LateUpdate();
                 preTime = time;
             }
