@@ -23,7 +23,7 @@ public class StartTrigger : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if (!hasTriggered && Cutscene != null)
+		if (!hasTriggered && Cutscene != null && TriggerObject == null)
 		{
 			hasTriggered = true;
 			StartCoroutine(PlayCutscene());
