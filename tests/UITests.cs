@@ -301,6 +301,25 @@ public class UITests
     }
 
     [Fact]
+    public void TouchScaleTurnsOnceToTheEdgeTheDeviceIsHeldTowards()
+    {
+        EngineHost.Reset();
+        var map = new GameObject("map").AddComponent<TouchScale>();
+        var turns = new List<float>();
+        TouchScale.rotateCallback = turns.Add;
+        // Held tilted for ten frames, so each frame asks for the same turn while it waits out its 0.4 s delay.
+        for (int i = 0; i < 10; i++)
+        {
+            map.DoRotate(90);
+            EngineHost.RunFrames(1);
+        }
+        EngineHost.RunFrames(60);
+        TouchScale.rotateCallback = null;
+        Assert.Equal(new[] { 90f }, turns);
+        Assert.Equal(90, map.transform.eulerAngles.z, 2);
+    }
+
+    [Fact]
     public void EventTriggerListenerForwardsPointerEventsToItsDelegates()
     {
         EngineHost.Reset();

@@ -12,6 +12,8 @@ public class TouchScale : MonoBehaviour
     /// Static, so it is shared by every instance, and clear() empties it for all of them.
     /// </summary>
     public static Action<float> rotateCallback;
+    private Tweener rotateTweener;
+    private float rotateTarget;
     private float screenWidth;
     private float screenHeight;
 
@@ -161,7 +163,15 @@ public class TouchScale : MonoBehaviour
         }
         // Rotation starts after a 0.4 s delay. When it completes, the angle is set exactly and
         // zoom and pan are reset.
+        if (rotateTweener != null && rotateTweener.IsActive())
+        {
+            if (rotateTarget == angle)
+                return;
+            rotateTweener.Kill();
+        }
+        rotateTarget = angle;
         var doTweener = transform.DOLocalRotate(new Vector3(0, 0, angle), 0.3f).SetDelay(0.4f);
+        rotateTweener = doTweener;
         doTweener.OnComplete(() =>
         {
             transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));

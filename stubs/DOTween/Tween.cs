@@ -167,6 +167,11 @@ namespace DG.Tweening
             if (started) Apply(0);
         }
 
+        public bool IsActive()
+        {
+            return active;
+        }
+
         public bool IsPlaying()
         {
             return active && isPlaying && !isComplete;
