@@ -167,7 +167,7 @@ public class UIDownload : MonoBehaviour
                 // Fields read: 0 id, 1 character id, 2 use flag, 3 background path, 4 scale, 5-8
                 // name, race, desc, character sprite, 9-11 position, 12-14 English texts, 15-36
                 // status texts. A row is therefore read up to index 36.
-                if (itemList != null && itemList.Length > 10)
+                if (itemList != null && itemList.Length > 36)
                 {
                     // Only rows with 1 in field 2 are kept. A non-numeric value makes int.Parse
                     // throw.
