@@ -320,6 +320,25 @@ public class UITests
     }
 
     [Fact]
+    public void UIImageMoveLoopsTwoImagesMovingUp()
+    {
+        EngineHost.Reset();
+        var root = NewRect("sky", null, new Vector2(100, 100));
+        root.gameObject.SetActive(false);
+        var move = root.gameObject.AddComponent<UIImageMove>();
+        move.moveDir = UIImageMove.MoveDirection.Up;
+        move.speed = 100;
+        move.uiOnes = NewRect("one", root, new Vector2(100, 100));
+        move.uiScens = NewRect("two", root, new Vector2(100, 100));
+        move.uiScens.localPosition = new Vector3(0, -100, 0);
+        root.gameObject.SetActive(true);
+        // Three seconds at 100 a second: each image that passes the top goes back below the other.
+        EngineHost.RunFrames(180);
+        Assert.InRange(move.uiOnes.localPosition.y, -101, 101);
+        Assert.InRange(move.uiScens.localPosition.y, -101, 101);
+    }
+
+    [Fact]
     public void EventTriggerListenerForwardsPointerEventsToItsDelegates()
     {
         EngineHost.Reset();

@@ -51,18 +51,23 @@ public class UIImageMove : MonoBehaviour
 		if (this.isMove)
 		{
 			this.UIMoveFunc(this.direction * Time.deltaTime * this.speed);
-			// Only x is compared, so the wrap logic responds to horizontal travel; when both
+			// Positions are compared along the move direction; when both
 			// images have gone past uiOnes' start, the one further behind is moved to uiScens'
 			// start slot.
-			if (this.uiOnes.localPosition.x < this.uiOnesPosition.x && this.uiScens.localPosition.x < this.uiOnesPosition.x && this.uiOnes.localPosition.x < this.uiScens.localPosition.x)
+			if (this.Along(this.uiOnes.localPosition) > this.Along(this.uiOnesPosition) && this.Along(this.uiScens.localPosition) > this.Along(this.uiOnesPosition) && this.Along(this.uiOnes.localPosition) > this.Along(this.uiScens.localPosition))
 			{
 				this.uiOnes.localPosition = this.uiScensPosition;
 			}
-			if (this.uiOnes.localPosition.x < this.uiOnesPosition.x && this.uiScens.localPosition.x < this.uiOnesPosition.x && this.uiScens.localPosition.x < this.uiOnes.localPosition.x)
+			if (this.Along(this.uiOnes.localPosition) > this.Along(this.uiOnesPosition) && this.Along(this.uiScens.localPosition) > this.Along(this.uiOnesPosition) && this.Along(this.uiScens.localPosition) > this.Along(this.uiOnes.localPosition))
 			{
 				this.uiScens.localPosition = this.uiScensPosition;
 			}
 		}
+	}
+
+	private float Along(Vector3 pos)
+	{
+		return Vector3.Dot(pos, this.direction);
 	}
 
 	private void UIMoveFunc(Vector3 MovePos)
