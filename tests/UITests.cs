@@ -339,6 +339,23 @@ public class UITests
     }
 
     [Fact]
+    public void UINodeKeepsEachKeysListenersWithItsKey()
+    {
+        EngineHost.Reset();
+        var node = new GameObject("node").AddComponent<UINode>();
+        node.keys = new List<string>();
+        node.values = new List<bool>();
+        node.listenerValues = new List<string>();
+        node.SetValue("a", true);
+        node.SetValue("b", true);
+        Assert.True(node.SetListenerValue("a", "x", true));
+        Assert.True(node.SetListenerValue("b", "y", true));
+        node.RemoveKeyValue("a", true);
+        Assert.True(node.GetListenerValue("b", "y", out bool listening));
+        Assert.True(listening);
+    }
+
+    [Fact]
     public void EventTriggerListenerForwardsPointerEventsToItsDelegates()
     {
         EngineHost.Reset();

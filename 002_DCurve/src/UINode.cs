@@ -85,8 +85,8 @@ public class UINode : MonoBehaviour
 	/// <returns></returns>
 	public void SetValue(string key, bool value)
 	{
-		// Updates in place when the key exists, otherwise appends a new pair; listenerValues is
-		// not extended here, so its indices can fall out of step with keys.
+		// Updates in place when the key exists, otherwise appends a new entry to keys, values
+		// and listenerValues.
 		for (int i = 0; i < keys.Count; i++)
 		{
 			if (keys[i] == key)
@@ -97,6 +97,10 @@ public class UINode : MonoBehaviour
 		}
 		keys.Add(key);
 		values.Add(value);
+		while (listenerValues.Count < keys.Count)
+		{
+			listenerValues.Add(string.Empty);
+		}
 	}
 
 	/// <summary>
@@ -120,6 +124,10 @@ public class UINode : MonoBehaviour
 		{
 			keys.RemoveAt(r);
 			values.RemoveAt(r);
+			if (r < listenerValues.Count)
+			{
+				listenerValues.RemoveAt(r);
+			}
 		}
 	}
 
