@@ -657,6 +657,50 @@ public class UITests
         Assert.Equal(600f, sr.content.rect.height);
     }
 
+    [Fact]
+    public void TableViewFitsCellsWiderThanItsViewAndPadsAColumnFromTheTop()
+    {
+        EngineHost.Reset();
+        UTableView NewTable(bool horizontal)
+        {
+            var root = NewRect("scroll", null, new Vector2(200, 300));
+            var sr = root.gameObject.AddComponent<ScrollRect>();
+            sr.horizontal = horizontal;
+            sr.vertical = !horizontal;
+            sr.movementType = ScrollRect.MovementType.Unrestricted;
+            sr.viewport = NewRect("viewport", root, new Vector2(200, 300));
+            sr.content = NewRect("content", sr.viewport, new Vector2(200, 300));
+            var t = sr.content.gameObject.AddComponent<UTableView>();
+            t.alignment = UTableView.Alignment.LeftTop;
+            t.getNumberOfCells = () => 3;
+            t.onUpdateItem = (item, index, size) => item ?? NewRect("cell", null, size).gameObject;
+            return t;
+        }
+
+        // Counted from the view, cells 300 wide in a 200 wide view go one a row.
+        var list = NewTable(false);
+        list.ConstraintCount = 0;
+        list.cellWidth = 300;
+        EngineHost.RunFrames(1);
+        list.ReloadData(0);
+        EngineHost.RunFrames(1);
+        Assert.Equal(1, list.ConstraintCount);
+        Assert.Equal(3, list.GetComponentsInChildren<UTableCell>().Length);
+
+        // Scrolling sideways, three cells a column: reloaded, they are laid out again below the top padding.
+        var strip = NewTable(true);
+        strip.ConstraintCount = 3;
+        strip.TopPadding = 10;
+        strip.BottomPadding = 5;
+        EngineHost.RunFrames(1);
+        strip.ReloadData(0);
+        EngineHost.RunFrames(1);
+        strip.ReloadData(0);
+        EngineHost.RunFrames(1);
+        foreach (var cell in strip.GetComponentsInChildren<UTableCell>())
+            Assert.Equal(new Vector2(0, -10 - cell.index * 100), cell.rectTrans.anchoredPosition);
+    }
+
     static List<int> Enumerable(int start, int n)
     {
         var l = new List<int>();

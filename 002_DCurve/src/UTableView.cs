@@ -196,11 +196,11 @@ public partial class UTableView : MonoBehaviour,IClear
         if(this.ConstantCellSize){
             if(this.ConstraintCount <= 0){
                 if(this.direction == DirectionType.Horizontal){
-                    this.ConstraintCount = (int)((v2ScrollSize.y - this.TopPadding - this.BottomPadding)/this.cellHeight);
+                    this.ConstraintCount = Mathf.Max(1, (int)((v2ScrollSize.y - this.TopPadding - this.BottomPadding)/this.cellHeight));
                     this.directionDeltaSizeY = (v2ScrollSize.y - this.TopPadding - this.BottomPadding) - (this.ConstraintCount * this.cellHeight);
                     this.directionDeltaSizeX = 0f;
                 }else{
-                    this.ConstraintCount = (int)((v2ScrollSize.x- this.LeftPadding - this.RightPadding)/this.cellWidth);
+                    this.ConstraintCount = Mathf.Max(1, (int)((v2ScrollSize.x- this.LeftPadding - this.RightPadding)/this.cellWidth));
                     this.directionDeltaSizeX = (v2ScrollSize.x - this.LeftPadding - this.RightPadding) - (this.ConstraintCount * this.cellWidth);
                     this.directionDeltaSizeY = 0f;
                 }
@@ -333,7 +333,7 @@ public partial class UTableView : MonoBehaviour,IClear
 
         int perRowCol = 1,newPrerRowCol = 1;
 
-        Vector2 rowcolStartPos = this.direction == DirectionType.Horizontal ? new Vector2(-startPos.x + this.LeftPadding, startPos.y + this.BottomPadding) : new Vector2(startPos.x + this.LeftPadding, - startPos.y - this.TopPadding);
+        Vector2 rowcolStartPos = this.direction == DirectionType.Horizontal ? new Vector2(-startPos.x + this.LeftPadding, startPos.y - this.TopPadding) : new Vector2(startPos.x + this.LeftPadding, - startPos.y - this.TopPadding);
 
         int cellNum = mChild.Count;
 
