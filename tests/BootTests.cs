@@ -149,6 +149,18 @@ public class BootTests : IDisposable
     }
 
     [Fact]
+    public void UpdateManagerListsEveryNewFileWhenThereIsNoOldList()
+    {
+        Directory.CreateDirectory(persistent);
+        var list = new UpdateFileList();
+        list.Add("a.lua", "h", 1, false);
+        string newList = Path.Combine(persistent, "new.txt");
+        File.WriteAllText(newList, list.ToString());
+        var diff = UpdateManager.GetShouldUpdateFileList(Path.Combine(persistent, "old.txt"), newList);
+        Assert.Equal(new[] { "a.lua" }, diff.UpdateList.Select(u => u.name));
+    }
+
+    [Fact]
     public void UnreachableServerOrBrokenListEndsInTheErrorBoxWhoseOkQuits()
     {
         Func<UIErrorMsgBox> box = () => UnityEngine.Object.FindObjectOfType<UIErrorMsgBox>();

@@ -198,7 +198,7 @@ public class UpdateManager : MonoNewSingleton<UpdateManager>
     public static UpdateFileList GetShouldUpdateFileList(string srcUpdateFile, string newUpdateFile)
     {
         var newFileList = ReadUpdateList(newUpdateFile);
-        var srcFileList = ReadUpdateList(srcUpdateFile);
+        var srcFileList = ReadUpdateList(srcUpdateFile) ?? new UpdateFileList();
 
         return GetShouldUpdateFileList(srcFileList, newFileList);
     }
