@@ -103,7 +103,7 @@ public class InitGame_CSharp : MonoBehaviour
     }
 
     /// <summary>
-    /// Shared by the exists-check and the copy. On a load error, only exist is notified. The bytes
+    /// Shared by the exists-check and the copy. On a load error, exist and end are notified. The bytes
     /// are written only when dest is given.
     /// </summary>
     static IEnumerator WWWFileExists(string path, string src, string dest, Action<float> progress, Action<string> end,Action<string,bool> exist)
@@ -122,6 +122,8 @@ public class InitGame_CSharp : MonoBehaviour
         {
             if (exist != null)
                 exist(src, false);
+            if (end != null)
+                end(www.error);
             yield break;
         }
 
