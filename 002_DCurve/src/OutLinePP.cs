@@ -24,7 +24,8 @@ public class OutLinePP : PostProcessBase
 	public void Awake()
 	{
 		// Materials are built only here; each stays null when its shader is missing or
-		// unsupported, and Close, Free and OnDisable never rebuild them.
+		// unsupported. OnEnable rebuilds those OnDisable destroyed while the effect runs; Close
+		// and Free stop the effect for good.
 		Shader shader = Shader.Find("Custom/SolidColor");
 		if (!this.solidMaterail && shader && shader.isSupported)
 		{
@@ -70,6 +71,14 @@ public class OutLinePP : PostProcessBase
 			// Sized once from the outline camera's pixel size at this point.
 			this.outlineRenderTex = new RenderTexture(this.outlineCamera.pixelWidth, this.outlineCamera.pixelHeight, 16);
 			this.isRun = true;
+		}
+	}
+
+	public void OnEnable()
+	{
+		if (this.isRun)
+		{
+			this.Awake();
 		}
 	}
 
