@@ -215,7 +215,7 @@ public class UpdateManager_CSharp : MonoNewSingleton<UpdateManager_CSharp>
     public static UpdateFileList GetShouldUpdateFileList(string srcUpdateFile, string newUpdateFile)
     {
         var newFileList = ReadUpdateList(newUpdateFile);
-        var srcFileList = ReadUpdateList(srcUpdateFile);
+        var srcFileList = ReadUpdateList(srcUpdateFile) ?? new UpdateFileList();
 
         return GetShouldUpdateFileList(srcFileList, newFileList);
     }
