@@ -687,18 +687,19 @@ public class UITests
         Assert.Equal(1, list.ConstraintCount);
         Assert.Equal(3, list.GetComponentsInChildren<UTableCell>().Length);
 
-        // Scrolling sideways, three cells a column: reloaded, they are laid out again below the top padding.
+        // Scrolling sideways, three cells a column: loaded and reloaded, they sit below the top padding.
         var strip = NewTable(true);
         strip.ConstraintCount = 3;
         strip.TopPadding = 10;
         strip.BottomPadding = 5;
         EngineHost.RunFrames(1);
-        strip.ReloadData(0);
-        EngineHost.RunFrames(1);
-        strip.ReloadData(0);
-        EngineHost.RunFrames(1);
-        foreach (var cell in strip.GetComponentsInChildren<UTableCell>())
-            Assert.Equal(new Vector2(0, -10 - cell.index * 100), cell.rectTrans.anchoredPosition);
+        for (int load = 0; load < 2; load++)
+        {
+            strip.ReloadData(0);
+            EngineHost.RunFrames(1);
+            foreach (var cell in strip.GetComponentsInChildren<UTableCell>())
+                Assert.Equal(new Vector2(0, -10 - cell.index * 100), cell.rectTrans.anchoredPosition);
+        }
     }
 
     static List<int> Enumerable(int start, int n)

@@ -19,7 +19,7 @@ public partial class UTableView
         rowColIndex = 0;
         if (this.direction == DirectionType.Horizontal)
         {
-            lineStartPos = new Vector2(-this.startPos.x + this.LeftPadding, this.startPos.y + this.BottomPadding);
+            lineStartPos = new Vector2(-this.startPos.x + this.LeftPadding, this.startPos.y - this.TopPadding);
         }
         else
         {
