@@ -35,7 +35,7 @@ public class UHudTextEntry : MonoBehaviour {
     public CanvasGroup LayoutRoot;
 
     /// <summary>
-    /// True if the entry is not currently in use.
+    /// True while the entry is in use; UHudText pools it once this is false.
     /// </summary>
 
     [HideInInspector]

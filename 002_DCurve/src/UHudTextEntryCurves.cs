@@ -60,7 +60,7 @@ public class UHudTextEntryCurves : MonoBehaviour
     public Image image;
     public CanvasGroup LayoutRoot;
     /// <summary>
-    /// True if the entry is not currently in use.
+    /// True while the entry is in use; UHudText pools it once this is false.
     /// </summary>
     [HideInInspector]
     public bool isEntryDelete = true;
