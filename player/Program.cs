@@ -31,7 +31,7 @@ public static class Player
         get
         {
             string dir = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "002_DCurve")))
+            while (!Directory.Exists(Path.Combine(dir, "Assets")))
                 dir = Path.GetDirectoryName(dir.TrimEnd('/', '\\'));
             return dir;
         }
@@ -94,7 +94,7 @@ public static class Player
     /// </summary>
     public static void Boot(string persistentDataPath, bool pathA = false)
     {
-        EngineHost.SetPaths(Path.Combine(RepoRoot, "002_DCurve", "Assets"), persistentDataPath);
+        EngineHost.SetPaths(Path.Combine(RepoRoot, "Assets"), persistentDataPath);
         EngineHost.Platform = Platform;
         // The build's settings: Lua ships packed and assets in bundles, installed and hot-updated under
         // persistentDataPath; what ships only in Resources (Origin/*) still loads from there.

@@ -60,7 +60,7 @@ public class BootTests : IDisposable
     void Data()
     {
         EngineHost.Reset();
-        EngineHost.SetPaths(Path.Combine(Player.RepoRoot, "002_DCurve", "Assets"), persistent);
+        EngineHost.SetPaths(Path.Combine(Player.RepoRoot, "Assets"), persistent);
     }
 
     string R(string rel) => Path.Combine(persistent, "R", rel);

@@ -270,7 +270,7 @@ public class MapTests
     static string FindRepo()
     {
         string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "002_DCurve")))
+        while (!Directory.Exists(Path.Combine(dir, "Assets")))
             dir = Path.GetDirectoryName(dir.TrimEnd('/'));
         return dir;
     }
@@ -279,7 +279,7 @@ public class MapTests
     public void ValueTablesParseFromTheirStringAndWriteTheSameValuesBack()
     {
         EngineHost.Reset();
-        EngineHost.SetPaths(Path.Combine(FindRepo(), "002_DCurve", "Assets"), Path.Combine(Path.GetTempPath(), "persistent"));
+        EngineHost.SetPaths(Path.Combine(FindRepo(), "Assets"), Path.Combine(Path.GetTempPath(), "persistent"));
         // LuaMgr looks for EffectXlsx/ under StreamingAssets in Windows and Mac players.
         EngineHost.Platform = RuntimePlatform.WindowsPlayer;
         try
