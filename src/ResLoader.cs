@@ -612,14 +612,9 @@ public class ResLoader : MonoSingleton<ResLoader>
             if (EngineGlobal.BundleMode)
             {
                 AutoPackLoader.Instance.Unload(GetFullPath(fileName));
-                if (!(context.res is GameObject) && !(context.res is Component))
-                    UnityEngine.Resources.UnloadAsset(context.res);
             }
-            else
-            {
-                if (!(context.res is GameObject) && !(context.res is Component))
-                    UnityEngine.Resources.UnloadAsset(context.res);
-            }
+            if (!(context.res is GameObject) && !(context.res is Component))
+                UnityEngine.Resources.UnloadAsset(context.res);
         }
     }
 
