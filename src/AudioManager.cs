@@ -1025,13 +1025,13 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
         return soundKey;
     }
 
-    public void StopSE(string key)
+    public void StopSE(string key, bool bCallBack = false)
     {
         AudioInfo audioInfo;
         if (audioSE.TryGetValue(key, out audioInfo))
         {
             audioSE.Remove(key);
-            FreeSoundSource(audioInfo);
+            FreeSoundSource(audioInfo, bCallBack);
         }
         __SetAudioWeight();
     }
@@ -1046,13 +1046,7 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
     private IEnumerator DestroySECoroutine(string key, float time)
     {
         yield return new WaitForSeconds(time);
-        AudioInfo audioInfo;
-        if (audioSE.TryGetValue(key, out audioInfo))
-        {
-            audioSE.Remove(key);
-            FreeSoundSource(audioInfo, true);
-        }
-        __SetAudioWeight();
+        StopSE(key, true);
     }
 
     #endregion
@@ -1240,13 +1234,13 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
         return soundKey;
     }
 
-    public void StopVoice(string key)
+    public void StopVoice(string key, bool bCallBack = false)
     {
         AudioInfo audioInfo;
         if (audioVoice.TryGetValue(key, out audioInfo))
         {
             audioVoice.Remove(key);
-            FreeSoundSource(audioInfo);
+            FreeSoundSource(audioInfo, bCallBack);
         }
         __SetAudioWeight();
     }
@@ -1261,13 +1255,7 @@ public class AudioManager : MonoSingleton<AudioManager>, IClear
     private IEnumerator DestroyVoiceCoroutine(string key, float time)
     {
         yield return new WaitForSeconds(time);
-        AudioInfo audioInfo;
-        if (audioVoice.TryGetValue(key, out audioInfo))
-        {
-            audioVoice.Remove(key);
-            FreeSoundSource(audioInfo, true);
-        }
-        __SetAudioWeight();
+        StopVoice(key, true);
     }
 
     #endregion
