@@ -790,9 +790,6 @@ namespace MyRichText
             }
             _formatTextDirty = true;
             _subtitleIndex = 0;
-            // Setting the free width before init relies on MaxWidth having been set by an earlier
-            // Initialize.
-            _leftSpaceWidth = MaxWidth;
             init();
         }
 
