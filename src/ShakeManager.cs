@@ -166,7 +166,6 @@ public class ShakeManager : MonoNewSingleton<ShakeManager>
                 }
                 else if (shakeTS.parent != shakeNode.transform)
                 {
-                    shakeNode.transform.localPosition = Vector3.zero;
                     while (shakeNode.transform.childCount > 0)
                         shakeNode.transform.GetChild(0).SetParent(shakeNode.transform.parent, false);
                     shakeNode.transform.SetParent(shakeTS.parent, false);
