@@ -170,7 +170,9 @@ public class CharactorRevertEvent : DDirectorGlobalEvent, IRevertable
         List<RevertInfo> _clip_info = new List<RevertInfo>();
         CutSceneData m_cutscene_data = CutSceneUtility.GetCutSceneData(true);
         BattleRoot m_battle_root = CutSceneUtility.GetBattleRoot();
-        AnimationRoot m_animation_root = CutSceneUtility.GetAnimationRoot();
+        // Trigger destroys the animation root first when deleteAnimation is set, so the records
+        // are then taken from the battle root that it changes instead.
+        AnimationRoot m_animation_root = deleteAnimation ? null : CutSceneUtility.GetAnimationRoot();
         // Either root is enough to proceed. Whenever the animation root exists it takes priority,
         // and the battle root is used only in the else branches.
         if (m_battle_root != null || m_animation_root != null)

@@ -32,6 +32,9 @@ public class CutsceneTests
         Item("Hide", "DDirector.HideEvent", 0.2f, 0.3f, @", ""runtimeRevertMode"": ""ALL"""),
         Item("Idle", "SetAttackIdleEvent", 0.2f, 0, @", ""runtimeRevertMode"": ""ALL"""));
 
+    static readonly string Delete = Prefab(1,
+        Item("Revert", "CharactorRevertEvent", 0.2f, 0, @", ""deleteAnimation"": true"));
+
     // Camera cuts to a second and a third attacker the skill lacks.
     static readonly string Cut = Prefab(1,
         Item("Cut", "CameraChangeEvent", 0.1f, 0, @", ""mode"": ""changeToAttack2"""),
@@ -51,6 +54,7 @@ public class CutsceneTests
         File.WriteAllText(Path.Combine(data, "Resources", "Cutscenes", "Skill.prefab"), Skill);
         File.WriteAllText(Path.Combine(data, "Resources", "Cutscenes", "Revert.prefab"), Revert);
         File.WriteAllText(Path.Combine(data, "Resources", "Cutscenes", "Cut.prefab"), Cut);
+        File.WriteAllText(Path.Combine(data, "Resources", "Cutscenes", "Delete.prefab"), Delete);
         EngineHost.SetPaths(data, Path.Combine(data, "persistent"));
 
         var root = new GameObject("BattleRoot").AddComponent<BattleRoot>();
@@ -226,6 +230,20 @@ public class CutsceneTests
             Assert.True(shown.IsIdle());
             Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("finish"), 60));
             Assert.Equal("attack@1", shown.GetCurrentTriggerName());
+        }
+    }
+
+    [Fact]
+    public void CharactorRevertThatDeletesTheAnimationRootRevertsTheBattleRootsFighters()
+    {
+        using (var l = Battle("Cutscenes/Delete"))
+        {
+            new GameObject("Animation").AddComponent<AnimationRoot>();
+            Assert.True(EngineHost.RunUntil(() => At(0.3f), 60));
+            Assert.Null(CutSceneUtility.GetAnimationRoot());
+            Assert.True(attacker.IsIdle());
+            Assert.True(EngineHost.RunUntil(() => Log(l).EndsWith("finish"), 60));
+            Assert.Equal("attack@1", attacker.GetCurrentTriggerName());
         }
     }
 }
