@@ -38,6 +38,8 @@ public class ClickBtnLimit : MonoBehaviour
 	{
 		if (!isEnabled)
 		{
+			// Switched off here, not in OnClickBtn, so that the press which called it is finished first.
+			clickListener.enabled = isEnabled;
 			counter += Time.deltaTime;
 			// With enableTime 1.0, the listener comes back on the first frame where the summed
 			// deltas reach 1 second.
@@ -53,6 +55,5 @@ public class ClickBtnLimit : MonoBehaviour
 	void OnClickBtn(Vector2 v2)
 	{
 		isEnabled = false;
-		clickListener.enabled = isEnabled;
 	}
 }

@@ -165,6 +165,20 @@ public class UITests
         EngineHost.RunFrames(1);
         EngineHost.TouchSupported = false;
         Assert.Equal(new[] { "up", "click" }, log);
+
+        // A ClickBtnLimit hooks onUp when onClick is taken: a drag released still ends as a drag, then the button rests.
+        log.Clear();
+        ClickLongPressListener.ClickUpdate();
+        l.onUp = null;
+        l.gameObject.AddComponent<ClickBtnLimit>();
+        EngineHost.RunFrames(1);
+        Press(l.gameObject, new Vector2(0, 0));
+        EngineHost.SetMouse(new Vector2(30, 30), 0, true);
+        EngineHost.RunFrames(1);
+        EngineHost.SetMouse(new Vector2(30, 30), 0, false);
+        EngineHost.RunFrames(1);
+        Assert.Equal(new[] { "begindrag", "enddrag" }, log);
+        Assert.False(l.enabled);
     }
 
     [Fact]
