@@ -12,8 +12,8 @@ public class UIItemShake : MonoBehaviour
 	{
 		this.mShakeObj = base.transform;
 		this.mOriPos = this.mShakeObj.localPosition;
-		// mGlobalLastTime, mShakeDeltaTime and mMoveDis are set here but never read when shaking,
-		// so the min/max delta time and random-weight settings do not change the motion.
+		// mMoveDis is set here but never read when shaking, so the random-weight setting does not
+		// change the motion.
 		this.mGlobalLastTime = Time.time;
 		this.mMoveDis = this.mShakeWeight;
 		if (this.mIsAllShake)
@@ -35,12 +35,20 @@ public class UIItemShake : MonoBehaviour
 		// Each enable starts a fresh chain, while curShakeIndex keeps counting from where it was.
 		if (this.mIsAutoShake)
 		{
+			this.mGlobalLastTime = Time.time;
 			this.CalShake();
 		}
 	}
 
 	private void Update()
 	{
+		// Auto shake starts a fresh run of mShakeTimes shakes every mShakeDeltaTime seconds.
+		if (this.mIsAutoShake && Time.time - this.mGlobalLastTime >= this.mShakeDeltaTime)
+		{
+			this.mGlobalLastTime = Time.time;
+			this.curShakeIndex = 0;
+			this.CalShake();
+		}
 	}
 
 	private void OnDisable()
@@ -60,9 +68,8 @@ public class UIItemShake : MonoBehaviour
 	public void CalShake()
 	{
 		this.curShakeIndex++;
-		// With mIsAutoShake on, the callback is always passed, so shaking never stops and runs
-		// back to back with no pause, since the delta time goes unused.
-		if (this.curShakeIndex >= this.mShakeTimes && !this.mIsAutoShake)
+		// A run ends after mShakeTimes shakes; with mIsAutoShake on, Update starts the next one.
+		if (this.curShakeIndex >= this.mShakeTimes)
 		{
 			this.Shake(this.curShakeIndex, null);
 		}

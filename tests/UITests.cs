@@ -301,6 +301,18 @@ public class UITests
         EngineHost.RunFrames(1);
         Assert.Equal(new Vector3(5, 100, 0), jump.transform.localPosition);
         Assert.Equal(Vector3.one, jump.transform.localScale);
+
+        // Auto shake, the default, starts a shake every 7.5 s (between its 5 and 10 s): two shakes in 10 s.
+        var auto = new GameObject("auto").AddComponent<UIItemShake>();
+        int shakes = 0;
+        bool raised = false;
+        for (int i = 0; i < 600; i++)
+        {
+            EngineHost.RunFrames(1);
+            if (auto.transform.localPosition.y > 0 && !raised) shakes++;
+            raised = auto.transform.localPosition.y > 0;
+        }
+        Assert.Equal(2, shakes);
     }
 
     [Fact]
